@@ -1,0 +1,139 @@
+using Android.Content;
+using Android.OS;
+using Droid2.Fragments.Standard;
+using IdsService;
+using System;
+using System.Threading.Tasks;
+
+namespace Droid2
+{
+  public static partial class Globals
+  {
+    public static class Android
+    {
+      private static int _MajorVersion = -1;
+      private static int _MinorVersion = -1;
+      private static int _Build = -1;
+      private static int AsInt = -1;
+
+      public static string Version
+      {
+        get
+        {
+          string Ver = global::Android.OS.Build.VERSION.Release;
+          // Example: a release of "9" gives a major version of 9 and a minor version of 0. A
+          // release with text in it makes int.Parse throw.
+          string[] Vstrs = Ver.Split(new[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
+
+          _MajorVersion = int.Parse(Vstrs[0]);
+          _MinorVersion = Vstrs.Length > 1 ? int.Parse(Vstrs[1]) : 0;
+          // Build mirrors the minor version, which is never -1 after a parse.
+          _Build = _MinorVersion;
+
+          return Ver;
+        }
+      }
+
+      public static int MajorVersion
+      {
+        get
+        {
+          if (_MajorVersion == -1)
+          {
+            string F = Version;
+          }
+
+          return _MajorVersion;
+        }
+      }
+
+      public static int MinorVersion
+      {
+        get
+        {
+          if (_MinorVersion == -1)
+          {
+            string F = Version;
+          }
+
+          return _MinorVersion;
+        }
+      }
+
+      public static int Build
+      {
+        get
+        {
+          if (_Build == -1)
+          {
+            string F = Version;
+          }
+
+          return _Build;
+        }
+      }
+
+      public static int VersionAsInt
+      {
+        get
+        {
+          if (AsInt == -1)
+          {
+            // Example: "8.1.0" gives 810 and "9" gives 9, so the values do not compare as
+            // versions.
+            AsInt = int.Parse(Version.Replace(".", "").Trim());
+          }
+          return AsInt;
+        }
+      }
+
+      public static int ConvertPixelsToDp(float pixelValue)
+      {
+        return (int)(pixelValue / Debug.Activity.Resources.DisplayMetrics.Density);
+      }
+
+      /// <summary>
+      ///   Function convert dp to pixel.
+      /// </summary>
+      /// <param name="pixelValue"></param>
+      /// <returns></returns>
+      public static int ConvertDpToPixels(float pixelValue)
+      {
+        return (int)(pixelValue * Debug.Activity.Resources.DisplayMetrics.Density);
+      }
+
+      public static void Restart()
+      {
+        // Stops the update timer before the service is torn down.
+        Globals.Version.CheckForUpdates = false;
+
+        _ = Task.Run(() =>
+        {
+          Fragment.KillCurrentFragment();
+          OperatingMode.Mode = OperatingMode.OPERATING_MODE.UNDEFINED;
+
+          var MainActivity = Debug.Activity;
+
+          if (MainActivity != null)
+          {
+            MainActivity.StoppingAll = true;
+            MainActivity.StopService(Background.ServiceIntent);
+            IdsDroidService Service = MainActivity.Binder.Service;
+
+            Service.StopService();
+            // Blocks this worker thread until the service reports that it has stopped. There is no
+            // timeout.
+            while (Service.ServiceStarted)
+            {
+              System.Threading.Thread.Sleep(100);
+            }
+
+            Intent Intent = new Intent(MainActivity, typeof(MainActivity));
+            Intent.AddFlags(ActivityFlags.NewTask | ActivityFlags.ClearTop);
+            MainActivity.StartActivity(Intent);
+          }
+        });
+      }
+    }
+  }
+}

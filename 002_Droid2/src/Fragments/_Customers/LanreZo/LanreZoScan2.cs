@@ -1,0 +1,17 @@
+using static Globals.OperatingMode;
+using DS = Globals.OperatingMode.OPERATING_MODE;
+
+namespace Droid2.Fragments._Customers.LanreZo
+{
+    /// <summary>
+    /// BellaDor for Lanrezo specifically.
+    /// </summary>
+    public class LanreZoScan2 : Droid2.Fragments._Customers.Lanvaria.BellaDor.BellaDorAudit
+    {
+        /// <summary>
+        /// On leaving the audit screen it goes back to the Lanrezo scan1/scan2 menu, not the
+        /// generic one.
+        /// </summary>
+        protected override DS OnExit() => DS.LANREZO_SCAN1_SCAN2;
+    }
+}

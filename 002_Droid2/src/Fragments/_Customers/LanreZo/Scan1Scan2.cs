@@ -1,0 +1,39 @@
+using Android.Content;
+using Droid2.Adapters;
+using Droid2.Barcode;
+using Droid2.Controllers;
+using Droid2.Fragments._Standard;
+using Droid2.Fragments._Standard_Customers.Lanvaria.BellaDor;
+using Service.Interfaces;
+using Globals;
+using Android.Widget;
+using Utils;
+using static Utils.Output;
+using Android.Views;
+using Java.Lang;
+using Android.App;
+using Android.Content.PM;
+using static Globals.OperatingMode;
+using static Droid2.Controllers.DatabaseResponse;
+using DS = Globals.OperatingMode.OPERATING_MODE;
+using IT = Service.Interfaces.ITrip;
+using STATUS = Service.Interfaces.STATUS;
+using CommsDb;
+using Android.Graphics;
+using CommsDb.Database;
+
+namespace Droid2.Fragments._Customers.LanreZo
+{
+    /// <summary>
+    /// BellaDor for Lanrezo specifically.
+    /// </summary>
+    public class Scan1Scan2 : Droid2.Fragments._Standard_Customers.Lanvaria.BellaDor.BellaDor
+    {
+        /// <summary>
+        /// The menu's two choices are pointed at the Lanrezo pickups and audit modes, so each
+        /// screen stays in the Lanrezo flow.
+        /// </summary>
+        protected override DS OnScan1() => DS.LANREZO_BELLADOR_PICKUPS;
+        protected override DS OnScan2() => DS.LANREZO_BELLADOR_AUDIT;
+    }
+}

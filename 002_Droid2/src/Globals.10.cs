@@ -1,0 +1,12 @@
+using IdsService;
+
+namespace Droid2
+{
+  public static partial class Globals
+  {
+    public static class DroidService
+    {
+      public static IdsDroidService Service;
+    }
+  }
+}
