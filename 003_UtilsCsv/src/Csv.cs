@@ -19,6 +19,7 @@ namespace Utils.Csv
         {
             COMMA_IN_QUOTE = 0xffff,
             COMMA = 0xfffe,
+            LF_IN_QUOTE = 0xfffd,
         }
 
         public IEnumerator GetEnumerator()
@@ -61,7 +62,7 @@ namespace Utils.Csv
 
             // A quoted empty last cell loses its quotes here; the comma before it still yields an
             // empty cell.
-            str.Replace("\"\"\n", "\n");                                        // Remove trailing empty cells
+            str.Replace(",\"\"\n", ",\n");                                      // Remove trailing empty cells
 
             var Len = str.Length;
             var s2 = new StringBuilder();
@@ -104,6 +105,10 @@ namespace Utils.Csv
                     {
                         c = (char)TOKENS.COMMA_IN_QUOTE;
                     }
+                    else if ((c == '\n') && inQuotes)
+                    {
+                        c = (char)TOKENS.LF_IN_QUOTE;
+                    }
 
                     s2.Append(c);
                 }
@@ -122,7 +127,7 @@ namespace Utils.Csv
             Len = _Rows.Length;
             for (int index = 0; index < Len; index++)
             {
-                this._Rows.AddRow(index, _Rows[index]);                         // Add row to the CSV table with it row number as index
+                this._Rows.AddRow(index, _Rows[index].Replace((char)TOKENS.LF_IN_QUOTE, '\n'));                         // Add row to the CSV table with it row number as index
             }
         }
 
