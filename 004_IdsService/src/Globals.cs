@@ -36,41 +36,41 @@ namespace IdsService {
 
             // ** TEST/DEBUG **
             public static readonly ServerPair TestServerPair = new ServerPair {
-                Main = IdsService.Globals.EndPoints.APP,
-                Peek = IdsService.Globals.EndPoints.PEEK_APP
+                Main = Globals.EndPoints.APP,
+                Peek = Globals.EndPoints.PEEK_APP
             };
 
             public static readonly ServerPair[] StandardServers = new[] {
                 new ServerPair {
-                    Main = IdsService.Globals.EndPoints.DRIVERS,
-                    Peek = IdsService.Globals.EndPoints.PEEK_DRIVERS
+                    Main = Globals.EndPoints.DRIVERS,
+                    Peek = Globals.EndPoints.PEEK_DRIVERS
             }, new ServerPair {
-                    Main = IdsService.Globals.EndPoints.APP,
-                    Peek = IdsService.Globals.EndPoints.PEEK_APP
+                    Main = Globals.EndPoints.APP,
+                    Peek = Globals.EndPoints.PEEK_APP
                 }
             };
 
             public static readonly ServerPair[] DebugServers = new[] {
                 new ServerPair {
-                    Main = IdsService.Globals.EndPoints.CYNEDEX,
-                    Peek = IdsService.Globals.EndPoints.PEEK_APP
+                    Main = Globals.EndPoints.CYNEDEX,
+                    Peek = Globals.EndPoints.PEEK_APP
             }};
 
             public static readonly ServerPair[] UsersServer = new[] {
                 new ServerPair {
-                    Main = IdsService.Globals.EndPoints.USERS,
-                    Peek = IdsService.Globals.EndPoints.PEEK_USERS
+                    Main = Globals.EndPoints.USERS,
+                    Peek = Globals.EndPoints.PEEK_USERS
             }};
 
             public static readonly ServerPair[] CustomServer = new[] {
                 new ServerPair {
-                    Main = IdsService.Globals.EndPoints.CUSTOM,
-                    Peek = IdsService.Globals.EndPoints.PEEK_CUSTOM
+                    Main = Globals.EndPoints.CUSTOM,
+                    Peek = Globals.EndPoints.PEEK_CUSTOM
             }};
 
             public static readonly ServerPair[] LanvariaOzServers = new[] {
                 new ServerPair {
-                    Main = IdsService.Globals.EndPoints.OZ,
+                    Main = Globals.EndPoints.OZ,
                     Peek = Globals.EndPoints.PEEK_OZ
                 }
             };
@@ -108,6 +108,7 @@ namespace IdsService {
 
                     if (UseTestingServer) {
                         Servers = DebugServers;
+                        CurrentServer = Servers[0];
                     } else {
                         foreach (var s in ClientServersArray) {
                             if (s.ResellerId == value) {
@@ -117,6 +118,7 @@ namespace IdsService {
                             }
                         }
                         Servers = StandardServers;
+                        CurrentServer = Servers[0];
                     }
                 }
             }

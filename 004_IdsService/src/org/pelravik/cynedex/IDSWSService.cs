@@ -4,6 +4,19 @@ namespace IdsService.org.pelravik.cynedex {
     public partial class IDSWSService : global::System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         /// <summary>
+        /// The routes are returned as unqualified "return" items under the wrapper
+        /// findRoutesForUserResponse.
+        /// </summary>
+        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [return: global::System.Xml.Serialization.XmlArrayAttribute("findRoutesForUserResponse", Namespace="http://remote.server.id.com/")]
+        [return: global::System.Xml.Serialization.XmlArrayItemAttribute("return", Form=global::System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+        public string[] findRoutesForUser([global::System.Xml.Serialization.XmlElementAttribute("findRoutesForUser", Namespace="http://remote.server.id.com/")] findRoutesForUser findRoutesForUser1) {
+            object[] results = this.Invoke("findRoutesForUser", new object[] {
+                        findRoutesForUser1});
+            return ((string[])(results[0]));
+        }
+        
+        /// <summary>
         /// This overload passes a null user state. Calls started this way cannot be told apart by
         /// state in the completion handler.
         /// </summary>
@@ -524,6 +537,13 @@ namespace IdsService.org.pelravik.cynedex {
             // protocol finds its serialization metadata.
             this.InvokeAsync("findTripsByPalletsField", new object[] {
                         findTripsByPalletsField1}, this.findTripsByPalletsFieldOperationCompleted, userState);
+        }
+        
+        private void OnfindTripsByPalletsFieldOperationCompleted(object arg) {
+            if ((this.findTripsByPalletsFieldCompleted != null)) {
+                global::System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((global::System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
+                this.findTripsByPalletsFieldCompleted(this, new findTripsByPalletsFieldCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            }
         }
     }
 }

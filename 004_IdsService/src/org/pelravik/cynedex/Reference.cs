@@ -189,6 +189,8 @@ namespace IdsService.org.pelravik.cynedex {
         
         private string[] barcodesInReferenceFieldField;
         
+        private string binField;
+        
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string authToken {
@@ -208,6 +210,17 @@ namespace IdsService.org.pelravik.cynedex {
             }
             set {
                 this.barcodesInReferenceFieldField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string bin {
+            get {
+                return this.binField;
+            }
+            set {
+                this.binField = value;
             }
         }
     }

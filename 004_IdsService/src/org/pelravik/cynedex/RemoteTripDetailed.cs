@@ -12,7 +12,7 @@ namespace IdsService.org.pelravik.cynedex
     [DesignerCategory("code")]
     [DebuggerStepThrough]
     [GeneratedCode("System.Xml", "4.8.4084.0")]
-    public class remoteTripDetailed
+    public partial class remoteTrip
     {
         private string internalIdField;
 
@@ -267,6 +267,8 @@ namespace IdsService.org.pelravik.cynedex
         private long priorityInvoiceIdField;
 
         private bool priorityInvoiceIdFieldSpecified;
+
+        private string signatureField;
 
         [XmlElement(Form = XmlSchemaForm.Unqualified)]
         public string internalId
@@ -1155,6 +1157,16 @@ namespace IdsService.org.pelravik.cynedex
         {
             get { return this.priorityInvoiceIdFieldSpecified; }
             set { this.priorityInvoiceIdFieldSpecified = value; }
+        }
+
+        /// <summary>
+        /// The signature drawn by the recipient, as the device captured it.
+        /// </summary>
+        [XmlElement(Form = XmlSchemaForm.Unqualified)]
+        public string signature
+        {
+            get { return this.signatureField; }
+            set { this.signatureField = value; }
         }
     }
 }
