@@ -46,7 +46,11 @@ namespace Droid2
         LANREZO_SCAN1_SCAN2,
         LANREZO_BELLADOR_PICKUPS,
         LANREZO_BELLADOR_AUDIT,
-        METRO_TOTE_PICKUP
+        METRO_TOTE_PICKUP,
+
+        // Another name for the Priority deliveries program, where leaving Priority pickup by
+        // barcode goes. A member added after this one needs an explicit value.
+        SINGLE_SCAN_FORM_ANY = PRIORITY_DELIVERIES
       }
 
       private static OPERATING_MODE _Mode = OPERATING_MODE.UNDEFINED;

@@ -53,7 +53,7 @@ namespace Droid2
       return ContextCompat.GetDrawable(Debug.Activity, resourceColour);
     }
 
-    public static IdsDatabase Database => _Database ?? (_Database = new IdsDatabase("IdsDatabase"));
+    public static IdsDatabase Database => _Database ?? (_Database = new IdsDatabase("IdsDatabase") { Service = RemoteService });
     public static IdsService.IdsService RemoteService => _RemoteService ?? (_RemoteService = new IdsService.IdsService());
 
     public static bool DisableTripSounds
@@ -665,8 +665,8 @@ namespace Droid2
               // stay hidden.
               if (!EnableFilter || Filters.Intersect(SplitFilters(AllowedMode.Filter)).Any())
               {
-                // The handler is added again on every call, so repeated calls attach it several
-                // times.
+                // Removed first, so a second login does not attach the handler twice.
+                RB.Click -= RadioButtonOnClick;
                 RB.Click += RadioButtonOnClick;
                 RB.Tag = (int)(byte)AllowedMode.Mode;
 

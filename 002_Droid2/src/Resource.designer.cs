@@ -74,6 +74,10 @@ namespace Droid2 {
 			
 			public const int PushOutRight = 2130771972;
 			
+			public const int slide_in_left = 2130771973;
+			
+			public const int slide_out_left = 2130771974;
+			
 			static Animation() {
 				Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -340,6 +344,16 @@ namespace Droid2 {
 			
 			public const int Yellow = 2130968598;
 			
+			public const int Blue = 2130968619;
+			
+			public const int Purple = 2130968620;
+			
+			public const int Plum = 2130968621;
+			
+			public const int NewTripColour = 2130968622;
+			
+			public const int LightRed = 2130968623;
+			
 			static Color() {
 				Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -557,6 +571,14 @@ namespace Droid2 {
 			public const int ReturnsIcon = 2131099718;
 			
 			public const int signature_pad_background = 2131099719;
+			
+			public const int Delivery = 2131099720;
+			
+			public const int pickup = 2131099721;
+			
+			public const int Notify = 2131099722;
+			
+			public const int titlebar_background = 2131099723;
 			
 			static Drawable() {
 				Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1104,6 +1126,8 @@ namespace Droid2 {
 			
 			public const int radioGroup2 = 2131165451;
 			
+			public const int reason = 2131166088;
+			
 			public const int refButton = 2131165452;
 			
 			public const int referenceLayout = 2131165453;
@@ -1378,6 +1402,374 @@ namespace Droid2 {
 			
 			public const int zxingScannerButton = 2131165588;
 			
+			public const int BReason = 2131166388;
+			
+			public const int pickupDeliveries = 2131165589;
+			
+			public const int driverPickup = 2131165590;
+			
+			public const int DockTransfer = 2131165591;
+			
+			public const int LanreZo = 2131165592;
+			
+			public const int scan1Scan2 = 2131165593;
+			
+			public const int Lanvaria = 2131165594;
+			
+			public const int LanvariaDsdDeliveries = 2131165595;
+			
+			public const int LanvariaAudit = 2131165596;
+			
+			public const int LanvariaClaims = 2131165597;
+			
+			public const int LanvariaCrossDock = 2131165598;
+			
+			public const int LanvariaStartTrack = 2131165599;
+			
+			public const int Metro = 2131165600;
+			
+			public const int metroDriverVerification = 2131165601;
+			
+			public const int metroWarehouseScan = 2131165602;
+			
+			public const int metroDsdDeliveries = 2131165603;
+			
+			public const int metroClaims = 2131165604;
+			
+			public const int metroBuild = 2131165605;
+			
+			public const int metroLoad = 2131165606;
+			
+			public const int metroUnload = 2131165607;
+			
+			public const int metroCreateEdit = 2131165608;
+			
+			public const int metroDestructionTrailer = 2131165609;
+			
+			public const int metroForeignWaybill = 2131165610;
+			
+			public const int metroRcClaim = 2131165611;
+			
+			public const int metroTotePickup = 2131165612;
+			
+			public const int Priority = 2131165613;
+			
+			public const int priorityDeliveries = 2131165614;
+			
+			public const int priorityPickupByBarcode = 2131165615;
+			
+			public const int priorityClaims = 2131165616;
+			
+			public const int password = 2131165617;
+			
+			public const int Sort_Heading = 2131165618;
+			
+			public const int SortByStatus = 2131165619;
+			
+			public const int SortById = 2131165620;
+			
+			public const int SortByDueDate = 2131165621;
+			
+			public const int SortByAccountId = 2131165622;
+			
+			public const int SortByAccountNumber = 2131165623;
+			
+			public const int SortByCompany = 2131165624;
+			
+			public const int SortByReference = 2131165625;
+			
+			public const int SortByNew = 2131165626;
+			
+			public const int SortByServiceLevel = 2131165627;
+			
+			public const int ShowAll = 2131165628;
+			
+			public const int ShowPickup = 2131165629;
+			
+			public const int ShowDelivery = 2131165630;
+			
+			public const int ShowOnlyNew = 2131165631;
+			
+			public const int SignatureLayout = 2131165632;
+			
+			public const int SignaturePad = 2131165633;
+			
+			public const int SignatureCancel = 2131165634;
+			
+			public const int SignatureAccept = 2131165635;
+			
+			public const int BarcodeLayout = 2131165636;
+			
+			public const int BarcodeInput = 2131165637;
+			
+			public const int BarcodeAccept = 2131165638;
+			
+			public const int BarcodeCancel = 2131165639;
+			
+			public const int ZxingScannerButton = 2131165640;
+			
+			public const int RlWaitForTrips = 2131165641;
+			
+			public const int TvDpWaitingTripsTitle = 2131165642;
+			
+			public const int RlDpMainLayout = 2131165643;
+			
+			public const int TvDpTitle = 2131165644;
+			
+			public const int TvBillingAccount = 2131165645;
+			
+			public const int FdDpDynamic = 2131165646;
+			
+			public const int LlDpTotalScanned = 2131165647;
+			
+			public const int TvDpTotalScanned = 2131165648;
+			
+			public const int LvDriverPickup = 2131165649;
+			
+			public const int LlDpButtons = 2131165650;
+			
+			public const int BAccept = 2131165651;
+			
+			public const int BDpCancelDelivery = 2131165652;
+			
+			public const int BFutile = 2131165653;
+			
+			public const int DpDetails = 2131165654;
+			
+			public const int LlTripId = 2131165655;
+			
+			public const int TvDpId = 2131165656;
+			
+			public const int LlTripDetail = 2131165657;
+			
+			public const int TvDpService = 2131165658;
+			
+			public const int TvDpPackageType = 2131165659;
+			
+			public const int TvDpDueTime = 2131165660;
+			
+			public const int LlReference = 2131165661;
+			
+			public const int TvDpReference = 2131165662;
+			
+			public const int LlPiecesWeight = 2131165663;
+			
+			public const int TvDpPieces = 2131165664;
+			
+			public const int LlWeight = 2131165665;
+			
+			public const int TvDpWeight = 2131165666;
+			
+			public const int LlPallets = 2131165667;
+			
+			public const int TvDpPallets = 2131165668;
+			
+			public const int LlCharge = 2131165669;
+			
+			public const int TvChargeAmount = 2131165670;
+			
+			public const int LlPUPiecesDetail = 2131165671;
+			
+			public const int TvDpPickupCompany = 2131165672;
+			
+			public const int TvDpPickupCompanyAddress = 2131165673;
+			
+			public const int TvDpPickupNotes = 2131165674;
+			
+			public const int TvDpPickupContact = 2131165675;
+			
+			public const int LlDeliverToDetail = 2131165676;
+			
+			public const int TvDpDeliveryCompany = 2131165677;
+			
+			public const int TvDpDeliveryAddress = 2131165678;
+			
+			public const int TvDpDeliveryNotes = 2131165679;
+			
+			public const int TvDpDeliveryContact = 2131165680;
+			
+			public const int LlDpPod = 2131165681;
+			
+			public const int TvDpPod = 2131165682;
+			
+			public const int EtDpPod = 2131165683;
+			
+			public const int TvUndeliverable = 2131165684;
+			
+			public const int LlUndeliverable = 2131165685;
+			
+			public const int BUndeliverable = 2131165686;
+			
+			public const int LlDelButtons = 2131165687;
+			
+			public const int BDpDetailsBack = 2131165688;
+			
+			public const int BSign = 2131165689;
+			
+			public const int BupDatePickup = 2131165690;
+			
+			public const int Sig = 2131165691;
+			
+			public const int ListViewLayout = 2131165692;
+			
+			public const int toteButton = 2131165693;
+			
+			public const int ToteScanner = 2131165694;
+			
+			public const int Landscape = 2131165695;
+			
+			public const int ExitButton = 2131165696;
+			
+			public const int CancelDeliveries = 2131165697;
+			
+			public const int tripID = 2131165698;
+			
+			public const int resetsCanned = 2131165699;
+			
+			public const int remove = 2131165700;
+			
+			public const int undeliverable = 2131165701;
+			
+			public const int singleItemSingle = 2131165702;
+			
+			public const int zoneFilterButton = 2131165703;
+			
+			public const int zoneFilterClear = 2131165704;
+			
+			public const int cancel = 2131165705;
+			
+			public const int tableRow = 2131165706;
+			
+			public const int DeliveryPickupImageView = 2131165707;
+			
+			public const int TripId = 2131165708;
+			
+			public const int ServiceLevel = 2131165709;
+			
+			public const int PackageType = 2131165710;
+			
+			public const int Pieces = 2131165711;
+			
+			public const int Weight = 2131165712;
+			
+			public const int DueTime = 2131165713;
+			
+			public const int Name = 2131165714;
+			
+			public const int addy = 2131165715;
+			
+			public const int Undeliverable = 2131165716;
+			
+			public const int showHiddenCheckbox = 2131165717;
+			
+			public const int landscapeCheckbox = 2131165718;
+			
+			public const int barcodeScanFragment = 2131165719;
+			
+			public const int inspectiontypesListview = 2131165720;
+			
+			public const int signaturePad = 2131165721;
+			
+			public const int navigationLayout = 2131165722;
+			
+			public const int cyrovelUnderscanButton = 2131165723;
+			
+			public const int closeNoButton = 2131165724;
+			
+			public const int signature = 2131165725;
+			
+			public const int OkButton = 2131165726;
+			
+			public const int tripidtext = 2131165727;
+			
+			public const int resetscan = 2131165728;
+			
+			public const int brokenseal = 2131165729;
+			
+			public const int failedhma = 2131165730;
+			
+			public const int faileddriverport = 2131165731;
+			
+			public const int WaitingLayout = 2131165732;
+			
+			public const int container = 2131165733;
+			
+			public const int Barcodes = 2131165734;
+			
+			public const int ShowSignedCheckBox = 2131165735;
+			
+			public const int CurrentDeliveryListView = 2131165736;
+			
+			public const int ClaimButton = 2131165737;
+			
+			public const int ClaimButton2 = 2131165738;
+			
+			public const int Barcode = 2131165739;
+			
+			public const int MercuryId = 2131165740;
+			
+			public const int CompanyName = 2131165741;
+			
+			public const int OrginalPieces = 2131165742;
+			
+			public const int DeliveryAddressLine1 = 2131165743;
+			
+			public const int BadScanReason = 2131165744;
+			
+			public const int FragmentMetroToteScanToteScanLayout = 2131165745;
+			
+			public const int FragmentMetroToteScanLocationLayout = 2131165746;
+			
+			public const int FragmentMetroToteScanLocationText = 2131165747;
+			
+			public const int FragmentNorletoUnloadTrailerBarcodeInputFragment = 2131165748;
+			
+			public const int FragmentMetroToteScanToteListView = 2131165749;
+			
+			public const int FragmentMetroToteScanToteOkButton = 2131165750;
+			
+			public const int FragmentMetroToteScanToteCancelButton = 2131165751;
+			
+			public const int FragmentMetroToteScanDetailsLayout = 2131165752;
+			
+			public const int FragmentMetroToteScanPodText = 2131165753;
+			
+			public const int FragmentMetroToteScanBackButton = 2131165754;
+			
+			public const int FragmentMetroToteScanSignButton = 2131165755;
+			
+			public const int FragmentMetroToteScanPickupButton = 2131165756;
+			
+			public const int FragmentMetroToteScanSignatureLayout = 2131165757;
+			
+			public const int FragmentNorletoUnloadTrailerHeader = 2131165758;
+			
+			public const int FragmentNorletoUnloadTrailerProNumberText = 2131165759;
+			
+			public const int FragmentNorletoUnloadTrailerListView = 2131165760;
+			
+			public const int FragmentNorletoUnloadTrailerFinaliseButton = 2131165761;
+			
+			public const int FragmentNorletoUnloadTrailerCancelButton = 2131165762;
+			
+			public const int driverPickupByTripIdLocationLayout = 2131165763;
+			
+			public const int statusFragment = 2131165764;
+			
+			public const int priorityPickupListView = 2131165765;
+			
+			public const int Pharmacy = 2131165766;
+			
+			public const int Route = 2131165767;
+			
+			public const int ClearButton = 2131165768;
+			
+			public const int NextButton = 2131165769;
+			
+			public const int CloseButton = 2131165770;
+			
+			public const int BackgroundFrame = 2131165771;
+			
 			static Id() {
 				Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -1540,6 +1932,52 @@ namespace Droid2 {
 			
 			public const int zxingscannerfragmentlayout = 2131296323;
 			
+			public const int Sort = 2131296324;
+			
+			public const int Visibility = 2131296325;
+			
+			public const int Signature = 2131296326;
+			
+			public const int BarcodeInput = 2131296327;
+			
+			public const int Blank = 2131296328;
+			
+			public const int FDriverPickup = 2131296329;
+			
+			public const int AcceptJobMetroStandard = 2131296330;
+			
+			public const int LanvariaTripsFragment = 2131296331;
+			
+			public const int ClaimsPieces = 2131296332;
+			
+			public const int fragment_droid = 2131296333;
+			
+			public const int CustomerLanvariaAudit = 2131296334;
+			
+			public const int LanvariaScanSatchel = 2131296335;
+			
+			public const int customers_lanvaria_selectreason_activity = 2131296336;
+			
+			public const int customers_lanvaria_driververify_options = 2131296337;
+			
+			public const int metro_scan_options = 2131296338;
+			
+			public const int metro_driververify_options = 2131296339;
+			
+			public const int metro_ndc_list_item = 2131296340;
+			
+			public const int metro_warehouse_list_item = 2131296341;
+			
+			public const int Fragment_MetroToteScan = 2131296342;
+			
+			public const int Fragment_NorletoUnloadTrailer = 2131296343;
+			
+			public const int PriorityPickupByBarcode = 2131296344;
+			
+			public const int PrioritySelectRouteScreen = 2131296345;
+			
+			public const int LanvariaClaimsScreen = 2131296346;
+			
 			static Layout() {
 				Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -1557,6 +1995,10 @@ namespace Droid2 {
 			public const int DebugBeep = 2131361794;
 			
 			public const int WarehouseNotify = 2131361795;
+			
+			public const int BarcodeBad = 2131361796;
+			
+			public const int BarcodeDebugBeep = 2131361797;
 			
 			static Raw() {
 				Android.Runtime.ResourceIdManager.UpdateIdValues();

@@ -10,12 +10,10 @@ using Android.Views;
 using Android.Widget;
 using CommsDb.Database;
 using Droid2.Fragments.Standard;
-using Droid2.Utilities;
-using Globals.Core;
-using Globals.Filters;
+using static Droid2.Globals.Filters;
 using Service.Interfaces;
 using Button = Android.Widget.Button;
-using Debug = Globals.Utilities.Debug;
+using Debug = Droid2.Globals.Debug;
 
 namespace Droid2.Adapters
 {

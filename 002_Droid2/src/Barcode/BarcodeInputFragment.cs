@@ -24,7 +24,7 @@ namespace Droid2.Barcode
 	/// <summary>
 	/// Barcode Scanner utility for Android dynamic layouts
 	/// </summary>
-	public class BarcodeInputFragment : Fragment
+	public class BarcodeInputFragment : Android.App.Fragment
 	{
 		// Lock object for key handler
 		private readonly object KbdLockObject = new object();

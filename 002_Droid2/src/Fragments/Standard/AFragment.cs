@@ -9,12 +9,6 @@ using Android.Graphics.Drawables;
 using Android.OS;
 using AndroidX.Core.Content;
 
-using Droid2.Service.Interfaces;
-using Droid2.Service.Exceptions;
-using Droid2.Utilities.Drawer.Abstract;
-
-using CommsDb.ResultCodes;
-
 using static Droid2.MainActivity;
 
 namespace Droid2.Fragments.Standard
@@ -164,7 +158,7 @@ namespace Droid2.Fragments.Standard
             }
         }
 
-        protected static Droid2.Service.Interfaces.STATUS[] TripStatusFilterSet
+        protected static Service.Interfaces.STATUS[] TripStatusFilterSet
         {
             get => Globals.Database.StatusFilterSet;
             set => Globals.Database.StatusFilterSet = value;

@@ -7,9 +7,8 @@ using System.Text;
 using Android.App;
 
 using Droid2.Adapters;
-using Droid2.Service.Abstracts;
-using Droid2.Service.Interfaces;
-using Droid2.Service.Exceptions;
+using Service.Interfaces;
+using Trip = CommsDb.Database.Db<IdsService.Client, IdsService.AuthToken, IdsService.org.pelravik.cynedex.remoteTrip>.Trip;
 
 using CommsDb.Abstracts;
 

@@ -12,7 +12,7 @@ using IdsService.org.pelravik.cynedex;
 using static Droid2.MainActivity;
 
 using Droid2.Adapters;
-using Droid2.Service.Interfaces;
+using Service.Interfaces;
 
 namespace Droid2.Fragments.Standard
 {

@@ -1,6 +1,6 @@
 using Droid2;
 
-using static Droid2.Fragments.Standard;
+using Droid2.Fragments.Standard;
 
 
 namespace Droid2.Fragments._Standard

@@ -16,7 +16,6 @@ using Droid2.Adapters;
 using Droid2.Adapters.Customers.Metro;
 using Droid2.Fragments.Customers.Metro;
 using Utils;
-using AppCore;
 using Droid2.Adapters._Customers.Lanvaria;
 using IdsService;
 using IdsService.org.pelravik.cynedex;

@@ -5,7 +5,6 @@ using Android.Widget;
 using CommsDb.Abstracts;
 using Droid2.Adapters;
 using Droid2.Fragments.Standard;
-using Droid2.Snippets;
 using Utils;
 using Droid2.Barcode;
 using CommsDb.Database;
@@ -147,6 +146,32 @@ namespace Droid2.Fragments.Customers.Metro
 
         protected override async void OnExecute(object arg = null)
         {
+            // The route's totes arrive through OnTripsChanged; ClaimButton_Click turns both off.
+            IgnoreTripAddress = true;
+            LookForTrips = true;
+            ListAdapter.Callback = ProcessNewTrip;
+
+            // Queued after OnCreateFragment's choice of claim button, so ClaimButton is set.
+            RunOnUiThread(() =>
+            {
+                ClaimButton.Click += ClaimButton_Click;
+                IndicateWaiting();
+            });
+
+            await System.Threading.Tasks.Task.Run(WaitForScans);
+
+            if (!Executing)
+                return;
+
+            RunOnUiThread(ShowList);
+
+            while (Executing)
+            {
+                var Barcode = (await Scanner.Scan()).Trim();
+
+                if (Barcode != "" && Executing)
+                    ProcessBarcode(Barcode);
+            }
         }
 
         protected override async void OnDestroyFragment()
@@ -207,7 +232,7 @@ namespace Droid2.Fragments.Customers.Metro
                 {
                     var Now = Date.NowKindUnspecified;
                     Globals.Database.UpdateTripStatus(ListAdapter.Trips.Select(T => new Db.TripStatus
-                        {TripId = T.TripId, Status = Service.Interfaces.STATUS.CLAIMED, UpdateTime = Now}).ToList());
+                        {TripId = T.TripId, Status = global::Service.Interfaces.STATUS.CLAIMED, UpdateTime = Now}).ToList());
                     // The list is cleared only after the statuses have been sent, since the update
                     // reads its trip ids from the adapter.
                     ListAdapter.Clear();
@@ -216,7 +241,8 @@ namespace Droid2.Fragments.Customers.Metro
                     TripsClaimed = true;
                     LookForTrips = false;
                     IgnoreTripAddress = false;
-                    Return(Globals.OperatingMode.OPERATING_MODE.MODE_VERIFY_LOAD);
+                    // The claimed totes go on to be delivered.
+                    Return(Globals.OperatingMode.OPERATING_MODE.METRO_DSD_DELIVERIES);
                 }
             );
         }

@@ -2,10 +2,6 @@ using Android.App;
 using Android.OS;
 using Android.Widget;
 
-using CommsDb.RoadNet;
-
-using ProtocolData;
-
 namespace Droid2.Fragments.Customers.Metro
 {
     [Activity(NoHistory = false,

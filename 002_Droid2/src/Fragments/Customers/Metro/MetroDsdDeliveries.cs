@@ -476,7 +476,7 @@ namespace Droid2.Fragments.Customers.Metro
 					string code = await ToteScanner.Scan();
 					string code2 = code.Trim();
 					ToteScanner.Abort();
-					if (IsNotNullOrWhiteSpace(code2))
+					if (Strings.IsNotNullOrWhiteSpace(code2))
 					{
 						char c = code2[0];
 						if (c == 'L' || c == 'T')
@@ -535,7 +535,7 @@ namespace Droid2.Fragments.Customers.Metro
 				List<string> totes = ToteAdapter.StringList;
 				// Totes are saved only when at least one was scanned and a delivered CTT trip
 				// exists; the account comes from the first trip in the adapter.
-				if (totes.Count > 0 && IsNotNullOrWhiteSpace(textTrip))
+				if (totes.Count > 0 && Strings.IsNotNullOrWhiteSpace(textTrip))
 				{
 					string account = Adapter.Trips[0].AccountId;
 					Globals.Database.NorletoUpdateAssets(account, textTrip, totes);
@@ -548,6 +548,15 @@ namespace Droid2.Fragments.Customers.Metro
 			return (from T in trips
 					where T.Status == STATUS.DELIVERED || (T.Status == STATUS.COLLECTED && IsAssetServiceLevel(T)) || IsReturnOrCWD(T)
 					select T).ToList();
+		}
+
+		/// <summary>
+		/// The trip statuses this screen asks the database for: the delivered totes, and the
+		/// collected assets and returns that OnFilterTrips also keeps.
+		/// </summary>
+		protected override STATUS[] GetTripFilterSet()
+		{
+			return new STATUS[] { STATUS.COLLECTED, STATUS.DELIVERED };
 		}
 
 		protected override List<Db.Trip> OnFilterPickupDeliveryTrips(List<Db.Trip> trips)

@@ -1,13 +1,12 @@
 using Android.Graphics;
 using Android.Widget;
-using CommsDb;
+using Database = CommsDb.Database;
 using Droid2.Adapters;
 using Droid2.Fragments.Standard;
 using Droid2.Fragments.Standard.PickupDeliveries;
 using IdsService;
 using IdsService.org.pelravik.cynedex;
 using Service.Interfaces;
-using Services.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -26,6 +25,18 @@ namespace Droid2.Fragments.Customers.Priority
         private bool ProcessingSingleTrip = false;
         private Button ReasonButton;
         public override UNDELIVERABLE_MODE UndeliverableMode => UNDELIVERABLE_MODE.DELIVERY;
+        [Obsolete]
+        protected override void OnCreateFragment()
+        {
+            base.OnCreateFragment();
+            // The reason button sits with the delivery buttons; its text is the chosen reason.
+            ReasonButton = FindViewById<Button>(Resource.Id.BReason);
+            ReasonButton.Click += OnReasonButtonClick;
+            // The station scan's title colour, put back after a delivery's gold title.
+            SaveColor = TitleColor;
+            // A long press on a listed trip scans its id.
+            TripListAdapter.OnTripLongClick = InjectTripBarcode;
+        }
         protected override bool ProcessSingleTrip(bool processMany)
         {
             // Once a delivered trip has been opened in detail, single-trip processing stays on

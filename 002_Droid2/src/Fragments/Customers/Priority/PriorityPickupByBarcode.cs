@@ -3,7 +3,7 @@ using Droid2.Adapters._Customers.Priority;
 using Droid2.Barcode;
 using Droid2.Fragments._Customers.Priority;
 using Droid2.Fragments.Standard;
-using Droid2.Globals.Priority;
+using static Droid2.Globals.Priority;
 using System;
 using System.Collections.Generic;
 using System.Threading;

@@ -939,7 +939,7 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 				ProcessPiecesPickup = false;
 				HideDeliveryButtons = true;
 				HideTripDetails = false;
-				TripStatusFilterSet = Db.DefaultStatusFilter;
+				TripStatusFilterSet = GetTripFilterSet();
 				WaitAnimation();
 				RunOnUiThread(() =>
 				{
@@ -2040,6 +2040,10 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 		}
 
 		protected virtual List<Trip> OnFilterTrips(List<Trip> trips) => trips;
+		/// <summary>
+		/// The trip statuses the screen asks the database for at each location scan.
+		/// </summary>
+		protected virtual STATUS[] GetTripFilterSet() => Db.DefaultStatusFilter;
 		protected virtual List<ScannedTrip> FilterLocationTrips(List<ScannedTrip> trips) => trips;
 		protected virtual List<Trip> FilterLocationTrips(List<Trip> trips) => trips;
 	}

@@ -4,13 +4,10 @@ using System.Linq;
 using Android.Widget;
 using CommsDb.Database;
 using Droid2.Adapters;
-using Droid2.Controllers;
 using Droid2.Fragments.Standard.PickupDeliveries;
 using Service.Interfaces;
 using Utils;
 using IT = IdsService.org.pelravik.cynedex.remoteTrip;
-using static Droid2.Controllers.DatabaseResponse;
-using static Utils.Output;
 using static Utils.DateTimeExtensions;
 
 namespace Droid2.Fragments._Customers.DaldeVia

@@ -4,8 +4,8 @@ using Droid2.Adapters._Customers.Lanvaria;
 using Droid2.Fragments._Customers.Lanvaria.BellaDor;
 using Droid2.Fragments._Standard_Customers.Lanvaria.BellaDor;
 
-using static Globals.OperatingMode;
-using DS = Globals.OperatingMode.OPERATING_MODE;
+using static Droid2.Globals.OperatingMode;
+using DS = Droid2.Globals.OperatingMode.OPERATING_MODE;
 
 namespace Droid2.Fragments._Customers.LanreZo
 {

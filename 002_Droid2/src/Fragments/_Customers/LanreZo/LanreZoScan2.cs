@@ -1,5 +1,5 @@
-using static Globals.OperatingMode;
-using DS = Globals.OperatingMode.OPERATING_MODE;
+using static Droid2.Globals.OperatingMode;
+using DS = Droid2.Globals.OperatingMode.OPERATING_MODE;
 
 namespace Droid2.Fragments._Customers.LanreZo
 {

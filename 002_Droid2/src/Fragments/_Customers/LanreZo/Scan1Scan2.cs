@@ -1,24 +1,20 @@
 using Android.Content;
 using Droid2.Adapters;
 using Droid2.Barcode;
-using Droid2.Controllers;
 using Droid2.Fragments._Standard;
 using Droid2.Fragments._Standard_Customers.Lanvaria.BellaDor;
 using Service.Interfaces;
-using Globals;
+using static Droid2.Globals;
 using Android.Widget;
 using Utils;
-using static Utils.Output;
 using Android.Views;
 using Java.Lang;
 using Android.App;
 using Android.Content.PM;
-using static Globals.OperatingMode;
-using static Droid2.Controllers.DatabaseResponse;
-using DS = Globals.OperatingMode.OPERATING_MODE;
+using static Droid2.Globals.OperatingMode;
+using DS = Droid2.Globals.OperatingMode.OPERATING_MODE;
 using IT = Service.Interfaces.ITrip;
 using STATUS = Service.Interfaces.STATUS;
-using CommsDb;
 using Android.Graphics;
 using CommsDb.Database;
 

@@ -4,8 +4,7 @@ using Android.Views.InputMethods;
 using Android.Content;
 using Android.Content.PM;
 
-using Droid2.Standard;
-using static Globals.Globals;
+using static Droid2.Globals;
 
 namespace Droid2.Fragments._Customers.Lanvaria
 {

@@ -1,5 +1,5 @@
 using System;
-using Droid2.Fragments.Standard.Claims;
+using StandardFragment = Droid2.Fragments.Standard.Claims.StandardFragment;
 
 namespace Droid2.Fragments._Customers.Metro
 {

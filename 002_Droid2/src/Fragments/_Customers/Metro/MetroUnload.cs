@@ -5,7 +5,6 @@ using Droid2.Adapters;
 using Droid2.Barcode;
 using Droid2.Fragments.Standard;
 using Utils;
-using static Utils.Output;
 
 namespace Droid2.Fragments._Customers.Metro
 {

@@ -7,7 +7,7 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 
-using Globals;
+using static Droid2.Globals;
 
 namespace Droid2.Fragments._Customers.Priority
 {

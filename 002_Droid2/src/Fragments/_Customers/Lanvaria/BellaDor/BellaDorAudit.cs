@@ -3,9 +3,6 @@ using IdsService;
 using CommsDb.Database;
 
 using Service.Interfaces;
-using Service.Notification;
-
-using Droid2.Standard;
 
 namespace Droid2.Fragments._Customers.Lanvaria.BellaDor
 {

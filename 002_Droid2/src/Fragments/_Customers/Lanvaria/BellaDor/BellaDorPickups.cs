@@ -11,18 +11,12 @@ using IdsService;
 using IdsService.org.pelravik.cynedex;
 
 using Service.Interfaces;
-using Service.Internet;
-using Service.Notification;
 
 using Droid2.Adapters;
 using Droid2.Adapters._Customers.Lanvaria;
 using Droid2.Adapters._Customers.Lanvaria.BellaDor;
 using Droid2.Fragments.Customers.Lanvaria;
-using Droid2.Standard;
-
-using Droid2.Fragments.Standard.PickupDeliveries.DriverPickup;
-using static Droid2.Fragments.Standard.PickupDeliveries.DriverPickup.DriverPickupSpecifics;
-using Globals;
+using static Droid2.Globals;
 
 namespace Droid2.Fragments._Customers.Lanvaria.BellaDor
 {
@@ -101,7 +95,7 @@ namespace Droid2.Fragments._Customers.Lanvaria.BellaDor
             base.OnActivityCreated(savedInstanceState);
 
             ExitButton.Visibility = Android.Views.ViewStates.Visible;
-            ExitButton.Click += (object sender, System.EventArgs args) => Return(Globals.OperatingMode.OPERATING_MODE.LANVARIA_BELLADOR_PICKUP);
+            ExitButton.Click += (object sender, System.EventArgs args) => Return(Globals.OperatingMode.OPERATING_MODE.LANVARIA_BELLADOR);
         }
 
         protected override bool ValidateLocation(string locationCode, out LocationCompany location)
@@ -130,7 +124,7 @@ namespace Droid2.Fragments._Customers.Lanvaria.BellaDor
 
                         Globals.Database.UpdateTrip(T);
 
-                        AddCompanyBarcode(T.PickupCompanyName, new Db<Client, AuthToken, remoteTrip>.Trip(T));
+                        AddCompanyBarcode(T.PickupCompanyName, new Db<Client, AuthToken, remoteTrip>.Trip(T), false);
                     }
                 }
 

@@ -4,8 +4,6 @@ using Utils;
 
 using Service.Interfaces;
 
-using Droid2.Standard;
-
 namespace Droid2.Fragments._Customers.Lanvaria.BellaDor
 {
     [Activity(Label = "LanvariaSatchel", Theme = "@android:style/Theme.Translucent.NoTitleBar", AlwaysRetainTaskState = true, NoHistory = true)]
