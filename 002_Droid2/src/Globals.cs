@@ -159,6 +159,13 @@ namespace Droid2
               }
             });
           }
+          else
+          {
+            // Logged out: the next login reads its reseller and its overrides again.
+            _ResellerId = null;
+            _Preferences = null;
+            Property.Reset();
+          }
         }
       }
 
@@ -342,6 +349,19 @@ namespace Droid2
         }
 
         public static implicit operator bool(Property prop) => prop.Value;
+
+        /// <summary>
+        /// Forgets which reseller matched, so Value and NoModifications are worked out again.
+        /// </summary>
+        internal static void Reset()
+        {
+          HasNoMods = false;
+
+          foreach (Property Property in Properties)
+          {
+            Property.HasProperty = false;
+          }
+        }
       }
 
       /// <summary>
@@ -616,6 +636,17 @@ namespace Droid2
             if (LayoutRoot != null)
             {
               LayoutRoot.Visibility = ViewStates.Gone;
+            }
+
+            // Buttons a login filter hid show again for the next login, whose filter may differ.
+            foreach (ProgramEntry Entry in Property.AllowedPrograms.Where(E => E.RadioButton != ALWAYS_HIDDEN_BUTTON))
+            {
+              View RB = Debug.Activity.FindViewById(Entry.RadioButton);
+
+              if (RB != null)
+              {
+                RB.Visibility = ViewStates.Visible;
+              }
             }
           }
         });

@@ -123,7 +123,9 @@ namespace Droid2
         OnConnected = Service =>
         {
           Globals.DroidService.Service = Service;
-          Service.OnPing = ShowPing;
+          // The ping keeps the first service it was started with, so the screen showing now is
+          // looked up on each result, also after a restart.
+          Service.OnPing = Online => Globals.Debug.Activity?.ShowPing(Online);
         }
       };
       BindService(Globals.Background.ServiceIntent, Globals.Background.Connection, Bind.AutoCreate);
@@ -187,11 +189,12 @@ namespace Droid2
 
     /// <summary>
     /// Shows the Login screen until the server accepts a driver, then the reseller's panel, and
-    /// starts the saved program (or the reseller's default). Runs on a worker thread.
+    /// starts the saved program (or the reseller's default). After a restart the driver is still
+    /// logged in and goes straight to the panel. Runs on a worker thread.
     /// </summary>
     private void SignIn()
     {
-      if (!Globals.Login.Execute())
+      if (!Globals.Login.LoggedIn && !Globals.Login.Execute())
       {
         return;
       }

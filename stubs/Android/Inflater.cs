@@ -27,6 +27,13 @@ namespace Android.StandIn
       return XmlIds.TryGetValue(view, out string Xml) ? Xml : null;
     }
 
+    /// <summary>True when the view takes no room: width or height 0 with no layout_weight.</summary>
+    public static bool Collapsed(View view)
+    {
+      ViewGroup.LayoutParams P = view.LayoutParameters;
+      return P != null && P.Weight == 0 && (P.Width == 0 || P.Height == 0);
+    }
+
     /// <summary>Builds the view tree of one layout element (a merge adds its children to root).</summary>
     public static View Build(Context context, XElement element, ViewGroup root)
     {
@@ -98,7 +105,11 @@ namespace Android.StandIn
         view.Background = Drawable(Value);
       int? Width = Size(Attr(element, "layout_width")), Height = Size(Attr(element, "layout_height"));
       if (Width != null || Height != null)
-        view.LayoutParameters = new ViewGroup.LayoutParams(Width ?? ViewGroup.LayoutParams.WrapContent, Height ?? ViewGroup.LayoutParams.WrapContent);
+        view.LayoutParameters = new ViewGroup.LayoutParams(Width ?? ViewGroup.LayoutParams.WrapContent, Height ?? ViewGroup.LayoutParams.WrapContent)
+        {
+          Weight = float.TryParse(Attr(element, "layout_weight"), System.Globalization.NumberStyles.Float,
+                                  System.Globalization.CultureInfo.InvariantCulture, out float W) ? W : 0,
+        };
       if (view is LinearLayout Linear && (Value = Attr(element, "orientation")) != null)
         Linear.Orientation = Value == "vertical" ? Orientation.Vertical : Orientation.Horizontal;
       if (view is TextView Text)

@@ -40,14 +40,8 @@ namespace Java.Lang
     public static object ToValue(Object o) => o == null ? null : o.Value ?? o;
 
     public static implicit operator Object(int value) => new Object(value);
-    public static implicit operator Object(long value) => new Object(value);
-    public static implicit operator Object(bool value) => new Object(value);
-    public static implicit operator Object(double value) => new Object(value);
     public static implicit operator Object(string value) => FromValue(value);
     public static explicit operator int(Object o) => Convert.ToInt32(o.Value);
-    public static explicit operator long(Object o) => Convert.ToInt64(o.Value);
-    public static explicit operator bool(Object o) => (bool)o.Value;
-    public static explicit operator double(Object o) => Convert.ToDouble(o.Value);
     public static explicit operator string(Object o) => o == null ? null : o.Value as string ?? o.ToString();
   }
 

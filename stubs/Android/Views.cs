@@ -448,6 +448,9 @@ namespace Android.Views
 
       public int Width { get; set; }
       public int Height { get; set; }
+
+      /// <summary>The layout_weight the layout gave (a weighted view with size 0 still gets space).</summary>
+      internal float Weight { get; set; }
     }
   }
 

@@ -265,7 +265,7 @@ namespace Device
     private static bool Shown(View view)
     {
       for (View V = view; V != null; V = V.Parent as View)
-        if (V.Visibility != ViewStates.Visible)
+        if (V.Visibility != ViewStates.Visible || Inflater.Collapsed(V))
           return false;
       return true;
     }
@@ -325,7 +325,7 @@ namespace Device
 
     private static void Print(View view, StringBuilder output, int depth)
     {
-      if (view.Visibility != ViewStates.Visible)
+      if (view.Visibility != ViewStates.Visible || Inflater.Collapsed(view))
         return;
       string Line = Describe(view);
       if (Line != null)
@@ -356,7 +356,8 @@ namespace Device
         case TextView Tv when Id == null && Tv.Text.Length == 0 && string.IsNullOrEmpty(Tv.Hint):
           return null;
         case TextView Tv:
-          Text.Append(" \"").Append(Tv.Text).Append('"');
+          bool Password = (Tv.InputType & Android.Text.InputTypes.TextVariationPassword) != 0;
+          Text.Append(" \"").Append(Password ? new string('*', Tv.Text.Length) : Tv.Text).Append('"');
           if (Tv.Text.Length == 0 && !string.IsNullOrEmpty(Tv.Hint))
             Text.Append(" hint \"").Append(Tv.Hint).Append('"');
           break;

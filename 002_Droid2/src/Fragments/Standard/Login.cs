@@ -79,7 +79,7 @@ namespace Droid2.Fragments.Standard
             return;
           }
 
-          Error(Status == CONNECTION_STATUS.TIME_ERROR ? "The device's clock is wrong, please correct it" : "Invalid account, user or password");
+          Error("Invalid account, user or password");
         }
         catch (Exception E)
         {
