@@ -346,11 +346,7 @@ namespace Droid2
     /// </summary>
     public void ShowUpdateAvailable()
     {
-      RunOnUiThread(() =>
-      {
-        UpdateText.Text = "Software update available";
-        UpdateText.Visibility = ViewStates.Visible;
-      });
+      RunOnUiThread(() => UpdateText.Visibility = ViewStates.Visible);
 
       Globals.Version.DoUpdateIfNeeded();
     }

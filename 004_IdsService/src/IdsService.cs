@@ -28,11 +28,13 @@ namespace IdsService {
 
         /// <summary>
         /// GetTrips asks for the driver's trips from new up to delivery notification, and keeps
-        /// those still open: not delivered, verified, posted, deleted or scheduled.
+        /// those still on the driver's round: not verified, posted, deleted or scheduled. Delivered
+        /// trips stay for the screens that work on them after delivery (the Metro tote stages);
+        /// the database's status filter keeps them out of the others.
         /// </summary>
         private const STATUS LOW_TRIP_STATUS = STATUS.NEW, UPPER_TRIP_STATUS = STATUS.DELIVERY_NOTIFICATION;
 
-        private static bool IsOpen(remoteTrip t) => t.status < (int)STATUS.DELIVERED || t.status > (int)STATUS.SCHEDULED;
+        private static bool IsOpen(remoteTrip t) => t.status < (int)STATUS.VERIFIED || t.status > (int)STATUS.SCHEDULED;
 
         private static bool CallFailed(Exception e) => e is WebException || e is SoapException;
 

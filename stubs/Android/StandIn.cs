@@ -35,6 +35,7 @@ namespace Android.StandIn
 
     private static void Loop()
     {
+      SynchronizationContext.SetSynchronizationContext(new Context());
       while (true)
       {
         Action Next;
@@ -62,6 +63,17 @@ namespace Android.StandIn
           }
         }
       }
+    }
+
+    /// <summary>
+    /// The UI thread's synchronization context, as Android's main looper has one: an await begun
+    /// on the UI thread goes on there.
+    /// </summary>
+    private sealed class Context : SynchronizationContext
+    {
+      public override void Post(SendOrPostCallback d, object state) => UiThread.Post(() => d(state));
+      public override void Send(SendOrPostCallback d, object state) => Invoke(() => d(state));
+      public override SynchronizationContext CreateCopy() => this;
     }
 
     /// <summary>Queues an action for the UI thread.</summary>

@@ -295,9 +295,13 @@ namespace Android.Widget
         _Adapter = value;
         if (value is BaseAdapter New)
           New.Changed += PostRefresh;
+        NewAdapter = true;
         PostRefresh();
       }
     }
+
+    // A new adapter gets no row views of the old one to reuse, as Android clears its recycler.
+    private bool NewAdapter;
 
     internal override IAdapter RawAdapter => _Adapter;
 
@@ -308,7 +312,8 @@ namespace Android.Widget
     /// <summary>Asks the adapter for Count and each row's view (reusing the row views it had).</summary>
     protected virtual void Refresh()
     {
-      List<View> Old = ChildrenCopy();
+      List<View> Old = NewAdapter ? new List<View>() : ChildrenCopy();
+      NewAdapter = false;
       RemoveAllViews();
       IAdapter Source = _Adapter;
       int Count = Source?.Count ?? 0;

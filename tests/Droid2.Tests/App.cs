@@ -28,6 +28,8 @@ namespace Droid2Tests
       Server = new Server.Program(Port, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.json"));
       Server.Start();
       WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + Port);
+      // Mono's HttpClient (the update check) reads the proxy setting from the environment.
+      Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + Port);
       Screen = Host.Start(typeof(Droid2.MainActivity));
     }
 

@@ -101,7 +101,7 @@ namespace IdsServiceTests
             Assert.True(found);
             Assert.Equal(STATUS.DELIVERED, stored.Status);
             Assert.Equal("Ann Lee", stored.PodName);
-            Assert.DoesNotContain(service.GetTrips().Result.Item1, t => t.TripId == "CO2002");
+            Assert.Equal(STATUS.DELIVERED, service.GetTrips().Result.Item1.Single(t => t.TripId == "CO2002").Status);
             Assert.False(service.GetTrip("NOSUCH").Result.Item2);
 
             var pickup = trips.Single(t => t.TripId == "CO2001");

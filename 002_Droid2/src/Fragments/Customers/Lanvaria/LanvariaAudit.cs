@@ -414,8 +414,7 @@ namespace Droid2.Fragments.Customers.Lanvaria
             ListView.Adapter = Adapter;
             NextButton = FindViewById<Button>(Resource.Id.nextButton);
             // Two-step Next button. The first press (PROCESSING to ACCEPT) shows hidden lines for
-            // review. The second press accepts the delivery straight away, using whatever POD name
-            // and signature have been entered by then.
+            // review. The second press shows the POD name and signature; Accept then delivers.
             NextButton.Click += (_, __) =>
                                 {
                                     SatchelText.Visibility = ViewStates.Gone;
@@ -434,8 +433,6 @@ namespace Droid2.Fragments.Customers.Lanvaria
                                             PodSignature.Visibility = ViewStates.Visible;
                                             NextButton.Visibility = ViewStates.Gone;
                                             AcceptButton.Enabled = false;
-                                            Process();
-                                            cancelAll();
                                             break;
                                         case ACCEPT_STATE.FINALISE:
                                             break;

@@ -108,6 +108,7 @@ namespace Droid2.Fragments.Customers.Lanvaria
                                                      }
                                                      else
                                                      {
+                                                         Satchel = x;
                                                          Status = STATUS.OK;
                                                          return x;
                                                      }

@@ -122,11 +122,13 @@ namespace Droid2.Fragments.Customers.Metro
 			{
 				MetroDsdDeliveries.DoingReturns = false;
 				SavedAssetTrips.AddRange(Adapter.Trips);
-				Adapter.Replace(SavedAssetTrips);
-				foreach (Db.Trip trip in Adapter.Trips)
+				// Hidden is set before the list becomes the adapter's, whose refresh sorts it on
+				// the UI thread.
+				foreach (Db.Trip trip in SavedAssetTrips)
 				{
 					trip.Hidden = (IsReturn(trip) || IsAsset(trip));
 				}
+				Adapter.Replace(SavedAssetTrips);
 				RunOnUiThread(delegate {
 					Adapter.NotifyDataSetChanged();
 					AcceptButton.Visibility = ViewStates.Visible;

@@ -225,9 +225,11 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 			Globals.Keyboard.Hide = true;
 		}
 
-		protected void CloseDetails()
+		protected void CloseDetails() => CloseDetails(CurrentTrip);
+
+		protected void CloseDetails(Trip trip)
 		{
-			Trip Trp = CurrentTrip;
+			Trip Trp = trip;
 			if (Trp is not null)
 				RunOnUiThread(async () =>
 				{
@@ -244,7 +246,7 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 							BillingAccount.Text = "";
 							BillingAccount.Visibility = ViewStates.Gone;
 							ScannerLayout.Visibility = UseLocationBarcodes ? ViewStates.Visible : ViewStates.Gone;
-							Scanner.Abort();
+							Scanner?.Abort();
 							HideDetails();
 						});
 					}
@@ -642,10 +644,11 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 
 		private Task DoUpdateTrip()
 		{
-			// The update starts before the details close; CancelDelivery then ends the scan loop
-			// for this location.
+			// The update starts before the details close, for the trip shown before the update
+			// cleared it; CancelDelivery then ends the scan loop for this location.
+			Trip Shown = CurrentTrip;
 			Task T = OnUpdateTrip();
-			DetailsBackButtonClick(null, null);
+			CloseDetails(Shown);
 			CancelDelivery = true;
 			return T;
 		}
@@ -1133,8 +1136,7 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 		[Obsolete]
 		protected override void OnCreateDynamicFragments()
 		{
-			// The scanner fragment only exists in location or pieces mode; code that calls
-			// Scanner.Abort otherwise needs it to be created.
+			// The scanner fragment only exists in location or pieces mode.
 			if (LocationOrPieces)
 			{
 				Scanner = new BarcodeInputFragment();
@@ -1144,7 +1146,7 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 			AddDynamicFragment(Resource.Id.Sig, Signature);
 		}
 
-		protected override void OnDestroyFragment() => Scanner.Abort();
+		protected override void OnDestroyFragment() => Scanner?.Abort();
 
 		private SignatureFragment Signature;
 
@@ -1342,7 +1344,7 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 						DisableUpdateDisplayFromDatabase = false;
 						UpdateDisplayFromDatabase();
 						CancelDelivery = true;
-						Scanner.Abort();
+						Scanner?.Abort();
 						TripListAdapter.OnTripClick = OnTripClick;
 					},
 				() =>
@@ -1497,16 +1499,14 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 														RunOnUiThread(() =>
 														{
 															TripListAdapter.Remove(STrip);
-															// The single item is marked in route both in the
-															// database and in the cached location trips, so a
+															// OnUpdateTrip stored the single item's new status;
+															// the cached location trips take it too, so a
 															// rescan of this location does not offer it again.
-															STrip.Status = STATUS.IN_ROUTE_TO_DELIVERY;
-															Globals.Database.UpdateTrip(STrip, false);
 															string STripId = STrip.TripId;
 															foreach (Trip Trp in Location.Trips)
 																if (Trp.TripId == STripId)
 																{
-																	Trp.Status = STATUS.IN_ROUTE_TO_DELIVERY;
+																	Trp.Status = STrip.Status;
 																	break;
 																}
 															if (TripListAdapter.Trips.Count <= 0)
@@ -1640,8 +1640,9 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 					InUpdate = true;
 					try
 					{
-						// Only trips not yet delivered are shown and indexed by location barcode.
-						trips = trips.Where(T => T.Status < STATUS.DELIVERED).ToList();
+						// Only open trips are shown and indexed by location barcode: the closed states run
+						// from DELIVERED to SCHEDULED, and those after them (returns, notifications) are open.
+						trips = trips.Where(T => T.Status < STATUS.DELIVERED || T.Status > STATUS.SCHEDULED).ToList();
 						RunOnUiThread(Replac);
 						if (UseLocationBarcodes)
 						{
@@ -1823,7 +1824,7 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 			Reference = DL.FindViewById<TextView>(Resource.Id.TvDpReference);
 			Reference.TextChanged += (_, _) =>
 			{
-				EnableUpdateTrip();
+				UpdateTripButton.Enabled = EnableUpdateTrip();
 			};
 			PiecesWeightLayout = DL.FindViewById<LinearLayout>(Resource.Id.LlPiecesWeight);
 			Pieces = DL.FindViewById<TextView>(Resource.Id.TvDpPieces);

@@ -16,9 +16,10 @@ namespace Droid2.Fragments._Customers.LanreZo
     {
         /// <summary>
         /// Reuses the BellaDor pickups screen with its own title and a Lanrezo adapter for the
-        /// claims and pieces list.
+        /// claims and pieces list; Exit goes back to the Lanrezo scan1/scan2 menu.
         /// </summary>
         protected override string Title => "Lanrezo Dispatch Scan";
         protected override LanvariaClaimsPiecesAdapter GetLanvariaAdapter => new LanreZoClaimsPiecesAdapter(Activity, ListView);
+        protected override DS OnExit() => DS.LANREZO_SCAN1_SCAN2;
     }
 }

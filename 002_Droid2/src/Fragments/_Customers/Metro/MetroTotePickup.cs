@@ -10,6 +10,7 @@ using Droid2.Signature;
 using Service.Interfaces;
 using Utils;
 using static Utils.DateTimeExtensions;
+using static Droid2.Fragments.Customers.Metro.MetroDsdDeliveries;
 using IT = Service.Interfaces.ITrip;
 using STATUS = Service.Interfaces.STATUS;
 
@@ -256,17 +257,17 @@ namespace Droid2.Fragments._Customers.Metro
                                 OriginalPickupAddressId = "",
                                 OriginalDeliveryAddressId = "",
                                 DeliveryAddressId = "15b8d6ea75061c4f01750f49cae04155",
-                                DeliveryCompanyName = "(HubCA44) Example Goods Inc",
-                                DeliveryAddressLine1 = "100 Example Road",
+                                DeliveryCompanyName = TOTE_COMPANY,
+                                DeliveryAddressLine1 = TOTE_ADDRESS,
                                 DeliveryAddressLine2 = "",
-                                DeliveryCity = "100 Example Road",
+                                DeliveryCity = TOTE_CITY,
                                 DeliveryRegion = "Ontario",
                                 DeliveryPostalCode = "A1A 1A1",
                                 PickupAddressId = "15b8d6ea75061c4f01750f49cae04155",
-                                PickupCompanyName = "(HubCA44) Example Goods Inc",
-                                PickupAddressLine1 = "100 Example Road",
+                                PickupCompanyName = TOTE_COMPANY,
+                                PickupAddressLine1 = TOTE_ADDRESS,
                                 PickupAddressLine2 = "",
-                                PickupCity = "100 Example Road",
+                                PickupCity = TOTE_CITY,
                                 PickupRegion = "Ontario",
                                 PickupPostalCode = "A1A 1A1"
                             };

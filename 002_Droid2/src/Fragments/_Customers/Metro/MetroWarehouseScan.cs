@@ -99,7 +99,7 @@ namespace Droid2.Fragments._Customers.Metro
 
     protected override void OnTripsChanged(int totalTrips, bool hasNew, bool hasDeleted, bool hasChanged)
     {
-      List<Db.Trip> Trips = new List<Db.Trip>(Globals.Database.Trips);
+      List<Db.Trip> Trips = Globals.Database.Trips;
 
       // Rows keep their counts; trips gone from the driver's list are dropped and new ones added.
       RunOnUiThread(() =>

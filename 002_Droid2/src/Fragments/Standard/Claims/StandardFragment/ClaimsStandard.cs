@@ -81,7 +81,7 @@ namespace Droid2.Fragments.Standard.Claims.StandardFragment
           string TripId = (await Scanner.Scan()).Trim();
 
           if (TripId.IsNotNullOrWhiteSpace() && !Claiming && Executing)
-            Count(TripId);
+            RunOnUiThread(() => Count(TripId));
         }
       }
       finally
@@ -90,8 +90,13 @@ namespace Droid2.Fragments.Standard.Claims.StandardFragment
       }
     }
 
+    /// <summary>
+    /// Runs on the UI thread, like every change to the list, because the adapter sorts the list
+    /// there.
+    /// </summary>
     private void Count(string tripId)
     {
+      // A trip the driver does not hold gets a row of one piece, so it can still be claimed.
       if (!Adapter.HasTrip(tripId))
         Adapter.Append(Adapter.ConvertToAdapterType(new List<Db.Trip> { new Db.Trip { TripId = tripId, Pieces = 1 } }));
 
@@ -108,24 +113,23 @@ namespace Droid2.Fragments.Standard.Claims.StandardFragment
     {
       List<ScannedTrip> Scanned = ScannedTrips;
 
-      RunOnUiThread(() =>
-      {
-        TotalTrips.Text = $"Trips: {Scanned.Count}";
-        TotalItems.Text = $"Pieces: {Scanned.Sum(T => T.Scanned):0}";
-        ClaimButton.Enabled = Scanned.Count > 0;
-      });
+      TripCount = Adapter.Trips.Count;
+      TotalTrips.Text = $"Trips: {Scanned.Count}";
+      TotalItems.Text = $"Pieces: {Scanned.Sum(T => T.Scanned):0}";
+      ClaimButton.Enabled = Scanned.Count > 0;
     }
 
     protected override void OnTripsChanged(int totalTrips, bool hasNew, bool hasDeleted, bool hasChanged)
     {
-      List<Db.Trip> Trips = new List<Db.Trip>(Globals.Database.Trips);
+      List<Db.Trip> Trips = Globals.Database.Trips;
 
       // Rows with a scan stay until they are claimed; the others follow the driver's trips.
-      Adapter.Remove(Adapter.Trips.Where(T => T is ScannedTrip S && S.Scanned == 0 && Trips.All(L => L.TripId != T.TripId)).ToList());
-      Adapter.Append(Adapter.ConvertToAdapterType(Trips.Where(T => !Adapter.HasTrip(T.TripId)).ToList()));
-
-      TripCount = Adapter.Trips.Count;
-      ShowTotals();
+      RunOnUiThread(() =>
+      {
+        Adapter.Remove(Adapter.Trips.Where(T => T is ScannedTrip S && S.Scanned == 0 && Trips.All(L => L.TripId != T.TripId)).ToList());
+        Adapter.Append(Adapter.ConvertToAdapterType(Trips.Where(T => !Adapter.HasTrip(T.TripId)).ToList()));
+        ShowTotals();
+      });
     }
 
     private void EnableClaimNow()
@@ -154,13 +158,13 @@ namespace Droid2.Fragments.Standard.Claims.StandardFragment
       Adapter = new ClaimsPiecesAdapter(Activity, ListView)
       {
         // Remove drops a row from the claim; a reset has already been done by the adapter.
-        Callback = (trip, action, zone) =>
+        Callback = (trip, action, zone) => RunOnUiThread(() =>
         {
           if (action == PickupDeliveriesOptionsActivity.SCAN_STATUS.REMOVE)
             Adapter.Remove(trip);
           ShowTotals();
-        },
-        ResetScanCallback = ShowTotals
+        }),
+        ResetScanCallback = () => RunOnUiThread(ShowTotals)
       };
       ListView.Adapter = Adapter;
 

@@ -95,8 +95,13 @@ namespace Droid2.Fragments._Customers.Lanvaria.BellaDor
             base.OnActivityCreated(savedInstanceState);
 
             ExitButton.Visibility = Android.Views.ViewStates.Visible;
-            ExitButton.Click += (object sender, System.EventArgs args) => Return(Globals.OperatingMode.OPERATING_MODE.LANVARIA_BELLADOR);
+            ExitButton.Click += (object sender, System.EventArgs args) => Return(OnExit());
         }
+
+        /// <summary>
+        /// Mode returned by the Exit button; subclasses may point it elsewhere.
+        /// </summary>
+        protected virtual Globals.OperatingMode.OPERATING_MODE OnExit() => Globals.OperatingMode.OPERATING_MODE.LANVARIA_BELLADOR;
 
         protected override bool ValidateLocation(string locationCode, out LocationCompany location)
         {

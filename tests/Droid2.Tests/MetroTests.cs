@@ -1,0 +1,251 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Service.Interfaces;
+using Xunit;
+
+namespace Droid2Tests
+{
+  /// <summary>
+  /// A12-A19: the Metro programs of rbandh_metro and what reaches the server. driver1 has FAX=Required
+  /// (the DSD asset stage), driver2 the Cage programs' filter, driver3 a route of two totes of his own.
+  /// </summary>
+  [Collection("App")]
+  public class MetroTests
+  {
+    private const string UPDATE = "Installing a software update.";
+    private readonly App App;
+
+    public MetroTests(App app)
+    {
+      App = app;
+    }
+
+    /// <summary>Runs the commands; the software update offered after a login is accepted, and a command it stopped runs again.</summary>
+    private string Run(params string[] commands)
+    {
+      string Screen = App.Screen;
+      foreach (var Command in commands)
+      {
+        Screen = App.Run(Command);
+        if (Screen.Contains(UPDATE))
+        {
+          bool Stopped = Screen.StartsWith("!");
+          Screen = App.Run("button OK");
+          if (Stopped)
+            Screen = App.Run(Command);
+        }
+      }
+      return Screen;
+    }
+
+    /// <summary>Logs in as the Metro driver and starts the program by its radio button; the screen once it shows the text.</summary>
+    private string Open(string user, string program, string text)
+    {
+      App.LogIn("rbandh_metro", user, user.Replace("driver", "pass"));
+      App.Until("RadioButton " + program);
+      Run("tap " + program);
+      return App.Until(text);
+    }
+
+    /// <summary>Waits for the error the scan gives and closes it.</summary>
+    private void Refused(string message)
+    {
+      App.Until(message);
+      Run("button Cancel");
+    }
+
+    private void PopAndSign(string podId, string pod, string signButton)
+    {
+      Run("type " + podId + " " + pod, "tap " + signButton, "sign SignaturePad", "tap SignatureAccept");
+    }
+
+    private int RowOf(string id) => int.Parse(Regex.Match(App.Host.Screen(), "\\[(\\d+)\\] [Tt]ripId \"" + id + "\"").Groups[1].Value);
+
+    /// <summary>The server's trip (by id or reference) once it passes the test, read until it does.</summary>
+    private Server.Trip OnServer(string id, Func<Server.Trip, bool> test)
+    {
+      Server.Trip Trip = null;
+      for (int I = 0; I < 100; I++)
+      {
+        Trip = App.Server.Store.Data.Trips.ToList().LastOrDefault(T => T.TripId == id || T.Reference == id);
+        if (Trip != null && test(Trip))
+          return Trip;
+        Thread.Sleep(200);
+      }
+      Assert.Fail(id + " on the server: " + (Trip == null ? "none" : Trip.Status + " " + Trip.Pallets + " " + Trip.PodName) + "\n" + App.Host.Screen());
+      return null;
+    }
+
+    [Fact]
+    public void DriverVerificationClaimsTheRouteOnceEveryToteIsScanned()
+    {
+      Open("driver3", "metroDriverVerification", "tripId \"MV8102\"");
+      Run("scan MV8101", "scan MV8101", "scan T404");
+      Refused("Tote is not for this route.");
+      Assert.Contains("ClaimButton2 \"Claim\" (disabled)", App.Host.Screen());
+
+      Run("scan MV8102");
+      App.Until("ClaimButton2 \"Claim\"\n");
+      Run("tap ClaimButton2", "button Yes");
+
+      App.Until("\"DSD Deliveries\"");
+      OnServer("MV8101", T => T.Status == STATUS.CLAIMED);
+      OnServer("MV8102", T => T.Status == STATUS.CLAIMED);
+    }
+
+    [Fact]
+    public void WarehouseScanCountsResidualsShowsTheMissingAndResolves()
+    {
+      Open("driver1", "metroWarehouseScan", "TripId \"MT8007\"");
+      Run("scan W5000001", "scan W5000001");
+      App.Until("TripId \"MT8007\" | Pieces \"2\" | OrginalPieces \"4\"");
+
+      Run("tap finaliseButton");
+      string Screen = App.Until("ListView missing");
+      Assert.Contains("Barcode \"T1000001\" | TripId \"MT8001\"", Screen);
+      Assert.DoesNotContain("Barcode \"W5000001\"", Screen);
+
+      Run("row warehouseListView " + RowOf("MT8007"));
+      App.Until("tripId \"MT8007\"");
+      Run("type reason Damaged", "tap okButton");
+      App.Until("BadScanReason \"Damaged\"");
+    }
+
+    [Fact]
+    public void DsdDeliveryTakesTheAssetsThenTheReturnsWithABrokenSeal()
+    {
+      Open("driver1", "metroDsdDeliveries", "TripId \"CTT8006\"");
+      Run("scan ST100");
+      App.Until("TvDpTitle \"Pick-up Tote (Asset)\"");
+      Run("scan A4000001");
+      App.Until("BAccept \"Next\"\n");
+      Run("tap BAccept");
+      App.Until("tripId \"MT8009\" | pieces \"1\" | scanned \"0\"");
+
+      Run("row LvDriverPickup 0", "tap brokenseal", "scan R2000009");
+      App.Until("BAccept \"Next\"\n");
+      Run("tap BAccept");
+      App.Until("BAccept \"Accept Pickup\"");
+      Run("tap BAccept");
+      App.Until("EtDpPod");
+      PopAndSign("EtDpPod", "Eve", "BSign");
+      App.Until("BupDatePickup \"Deliver\"\n");
+      Run("tap BupDatePickup");
+
+      Server.Trip Return = OnServer("MT8009", T => T.Status == STATUS.DELIVERED);
+      Assert.Equal("Eve", Return.PodName);
+      Assert.StartsWith("Broken Seal", Return.BillingNote);
+      OnServer("CTT8006", T => T.Status == STATUS.DELIVERED);
+    }
+
+    [Fact]
+    public void BuildTakesOnlyPimpOrPdomBinsAndSendsTheReferences()
+    {
+      Open("driver1", "metroBuild", "hint \"Bin Number\"");
+      Run("scan CAGE1");
+      Refused("Invalid Bin Number");
+      Run("scan PIMP0115", "scan R2000115");
+      App.Until("text \"R2000115\"");
+      Run("tap finaliseButton");
+
+      OnServer("MR8115", T => T.Pallets == "PIMP0115" && T.Status == STATUS.RETURN);
+    }
+
+    [Fact]
+    public void CageCreateEditMakesTheBinOnTheServer()
+    {
+      Open("driver2", "metroCreateEdit", "title \"Create / Edit\"");
+      Run("scan PDOM0116", "scan R2000116");
+      App.Until("text \"R2000116\"");
+      Run("tap finaliseButton");
+
+      OnServer("MR8116", T => T.Pallets == "PDOM0116");
+      Assert.Equal("Bin", OnServer("PDOM0116", T => true).PackageType);
+    }
+
+    [Fact]
+    public void LoadSendsTheBinsWithThePopAndSignature()
+    {
+      Open("driver1", "metroLoad", "hint \"Pro Number\"");
+      Run("scan PRO7121", "scan PIMP0121", "scan TRL1");
+      Refused("Invalid Bin Number");
+      App.Until("text \"PIMP0121\"");
+      PopAndSign("popName", "Carl", "signButton");
+      App.Until("finaliseButton \"Finalise\"\n");
+      Run("tap finaliseButton");
+
+      Server.Trip Bin = OnServer("MB8121", T => T.Pallets == "PRO7121");
+      Assert.Equal("Carl", Bin.PodName);
+      Assert.Equal("driver1", Bin.Driver);
+      Assert.NotEmpty(Bin.Signature);
+    }
+
+    [Fact]
+    public void DestructionTrailerTakesAnyBin()
+    {
+      Open("driver2", "metroDestructionTrailer", "title \"Destruction Trailer\"");
+      Run("scan TRL9", "scan PDOM0122", "scan CAGE1");
+      App.Until("text \"CAGE1\"");
+      PopAndSign("popName", "Dee", "signButton");
+      App.Until("finaliseButton \"Finalise\"\n");
+      Run("tap finaliseButton");
+
+      Assert.Equal("Dee", OnServer("MB8122", T => T.Pallets == "TRL9").PodName);
+    }
+
+    [Fact]
+    public void UnloadListsTheServersBinsAndFinalisesWhenAllAreScanned()
+    {
+      Open("driver1", "metroUnload", "hint \"Pro Number\"");
+      Run("scan PRO404");
+      Refused("Probill Number Not Found.");
+      Run("scan PRO5551");
+      App.Until("text \"PDOM0002\"");
+      Run("scan PIMP0121");
+      Refused("Invalid Bin Number");
+      Run("scan PIMP0001", "scan PDOM0002");
+      App.Until("FinaliseButton \"Finalise\"\n");
+      Run("tap FragmentNorletoUnloadTrailerFinaliseButton");
+
+      OnServer("MB8011", T => T.Status == STATUS.DELIVERED);
+      OnServer("MB8012", T => T.Status == STATUS.DELIVERED);
+    }
+
+    [Fact]
+    public void ForeignWaybillSendsTheWaybillsWithTheBins()
+    {
+      Open("driver2", "metroForeignWaybill", "hint \"Waybill\"");
+      Run("scan FW100", "scan FW101", "scan FW100");
+      Refused("Already scanned.");
+      Run("tap nextButton", "scan CAGE7");
+      App.Until("text \"CAGE7\"");
+      Run("tap finaliseButton");
+
+      OnServer("FW100", T => T.Pallets == "CAGE7" && T.Status == STATUS.RETURN);
+      OnServer("FW101", T => T.Pallets == "CAGE7");
+    }
+
+    [Fact]
+    public void TotePickupCreatesOneTripPerLOrTTote()
+    {
+      Open("driver1", "metroTotePickup", "hint \"Location Code\"");
+      Run("scan ST200", "scan T9100001", "scan X9100003");
+      Refused("Not a valid tote.");
+      Run("scan T9100001");
+      Refused("Already scanned.");
+      Run("scan L9100002");
+      App.Until("text \"L9100002\"");
+      Run("tap FragmentMetroToteScanToteOkButton", "type FragmentMetroToteScanPodText Ann", "tap FragmentMetroToteScanPickupButton");
+
+      foreach (var Tote in new[] { "T9100001", "L9100002" })
+      {
+        Server.Trip Trip = OnServer(Tote, T => T.Status == STATUS.PICKED_UP);
+        Assert.Equal("ST200", Trip.Reference);
+        Assert.Equal("Ann", Trip.PodName);
+        Assert.Equal("(HubCA44) Northwind Supplies Ltd", Trip.Pickup.Company);
+      }
+    }
+  }
+}

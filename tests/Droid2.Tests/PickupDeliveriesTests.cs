@@ -1,0 +1,226 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Xunit;
+
+namespace Droid2Tests
+{
+  /// <summary>
+  /// A5, A6, A7 and A11: the Pickups / Deliveries screen in its plain, location-barcode, by-pieces
+  /// and by-piece-number modes, chosen by each account's server preferences, and what reaches the
+  /// server. AppDemo scans locations and needs a POD name and signature; Coral has neither;
+  /// IntExp counts pieces at a location; Dravodor counts pieces by number.
+  /// </summary>
+  [Collection("App")]
+  public class PickupDeliveriesTests : IDisposable
+  {
+    private const string UPDATE = "Installing a software update.";
+    private const string PIECE_NUMBER = "CARRIER_PREF_TRIPID_PLUS_PIECE_COUNT";
+    private readonly App App;
+
+    public PickupDeliveriesTests(App app)
+    {
+      App = app;
+    }
+
+    /// <summary>Runs the commands; the software update offered after a login is accepted, and a command it stopped runs again.</summary>
+    private string Run(params string[] commands)
+    {
+      string Screen = App.Screen;
+      foreach (var Command in commands)
+      {
+        Screen = App.Run(Command);
+        if (Screen.Contains(UPDATE))
+        {
+          bool Stopped = Screen.StartsWith("!");
+          Screen = App.Run("button OK");
+          if (Stopped)
+            Screen = App.Run(Command);
+        }
+      }
+      return Screen;
+    }
+
+    private string Until(string text)
+    {
+      if (App.Host.Screen().Contains(UPDATE))
+        App.Run("button OK");
+      return App.Until(text);
+    }
+
+    /// <summary>Logs in to the account and starts Pickups / Deliveries; the screen once the trip is listed.</summary>
+    private string Open(string account, string tripId)
+    {
+      App.LogIn(account);
+      Until("RadioButton driverPickup");
+      Run("tap driverPickup");
+      return Until("\"" + tripId + "\"");
+    }
+
+    private string Row(string tripId) =>
+      Run("row LvDriverPickup " + Regex.Match(App.Host.Screen(), "\\[(\\d+)\\] [Tt]ripId \"" + tripId + "\"").Groups[1].Value);
+
+    /// <summary>The POD name, a signature, and the details' update button once it is enabled.</summary>
+    private void PodAndSign(string pod, string button)
+    {
+      Run("type EtDpPod " + pod, "tap BSign", "sign SignaturePad", "tap SignatureAccept");
+      Until("BupDatePickup \"" + button + "\"\n");
+      Run("tap BupDatePickup");
+    }
+
+    /// <summary>The server's trip once it passes the test, read until it does.</summary>
+    private Server.Trip OnServer(string tripId, Func<Server.Trip, bool> test)
+    {
+      for (int I = 0; I < 200; I++)
+      {
+        Server.Trip Trip = App.Server.Store.Data.Trips.First(T => T.TripId == tripId);
+        if (test(Trip))
+          return Trip;
+        Thread.Sleep(200);
+      }
+      Server.Trip Last = App.Server.Store.Data.Trips.First(T => T.TripId == tripId);
+      Assert.Fail($"{tripId} on the server: {Last.Status} {Last.Pieces} {Last.Reference} {Last.PodName} {Last.BillingNote}");
+      return null;
+    }
+
+    /// <summary>Closes what a failed test left open (a dialog, a pop-up screen) for the next test's login.</summary>
+    public void Dispose()
+    {
+      for (int I = 0; I < 5; I++)
+      {
+        string Screen = App.Host.Screen();
+        if (!Screen.Contains("-- dialog: ") && Screen.StartsWith("== MainActivity =="))
+          break;
+        App.Run("back");
+      }
+    }
+
+    [Fact]
+    public void A5_ADeliveryWaitsForThePodAndSignatureThenReachesTheServer()
+    {
+      Open("appdemo", "AD1003");
+      Row("AD1003");
+      string Screen = Until("TvDpId \"AD1003\"");
+
+      Assert.Contains("TvDpPod \"POD Name:\"", Screen);
+      Assert.Contains("BUndeliverable \"Undeliverable\"", Screen);
+      Assert.Contains("BupDatePickup \"Deliver\" (disabled)", Screen);
+      Assert.Contains("-- dialog: View Pickup --", Run("longtap LlPUPiecesDetail"));
+      Assert.Contains("BupDatePickup \"Deliver\" (disabled)", Run("back", "type EtDpPod Mary"));
+
+      PodAndSign("Mary", "Deliver");
+      Server.Trip Trip = OnServer("AD1003", T => T.Status == Service.Interfaces.STATUS.DELIVERED);
+      Assert.Equal("Mary", Trip.PodName);
+      Assert.NotEmpty(Trip.Signature);
+    }
+
+    [Fact]
+    public void A5_WithoutAScannerEditsAndAnUndeliverableReachTheServer()
+    {
+      Open("coral", "CO2002");
+      Row("CO2002");
+      Until("TvDpId \"CO2002\"");
+      Run("tap BDpDetailsBack");
+      Until("RlDpMainLayout");
+      Row("CO2002");
+      Until("BUndeliverable \"Undeliverable\"");
+      Assert.Contains("-- dialog: Confirm --", Run("tap BUndeliverable"));
+      Run("button Yes");
+      Assert.Contains("Undeliverable: 2", OnServer("CO2002", T => T.BillingNote != "").BillingNote);
+
+      Row("CO2001");
+      Until("TvDpId \"CO2001\"");
+      Run("type TvDpReference NEWREF", "type TvDpPieces 3", "tap BupDatePickup");
+      Server.Trip Trip = OnServer("CO2001", T => T.Status == Service.Interfaces.STATUS.PICKED_UP);
+      Assert.Equal("NEWREF", Trip.Reference);
+      Assert.Equal(3m, Trip.Pieces);
+    }
+
+    [Fact]
+    public void A6_TripsAtAScannedLocationAreScannedOrMarkedUndeliverableWithAReasonThenCombined()
+    {
+      Open("appdemo", "AD1011");
+      Assert.Contains("Unknown location", Run("scan C999"));
+      Run("button Cancel", "scan C600");
+      string Screen = Until("(2 rows)");
+      Assert.Contains("AD1012", Screen);
+      Assert.DoesNotContain("AD1002", Screen);
+
+      Row("AD1012");
+      Run("tap undeliverable", "button Yes");
+      Until("== UndeliverableReasonActivity ==");
+      Run("type reason Closed", "tap okButton");
+      Screen = Until("(1 row)");
+      Assert.DoesNotContain("AD1012", Screen);
+
+      Run("scan AD1011");
+      Until("BAccept \"Next\"\n");
+      Run("tap BAccept");
+      Screen = Until("TvDpReference \"PO-7811, PO-7812\"");
+      Assert.Contains("TvDpPieces \"2\"", Screen);
+      Assert.Contains("TvDpPod \"POD Name:\"", Screen);
+    }
+
+    [Fact]
+    public void A6_A11_PiecesCountedAtALocationArePickedUpWithTheMissingOnesNoted()
+    {
+      Open("intexp", "IM5001");
+      Run("scan IM20");
+      Until("scanned \"0\"");
+      Run("scan IM5001", "scan IM5001");
+      Until("scanned \"2\"");
+      Assert.Contains("Missing Pieces: 1", Run("tap BAccept"));
+      Run("button Yes");
+      Until("BAccept \"Accept Pickup\"");
+      Run("tap BAccept");
+      Until("TvDpPieces \"2\"");
+      PodAndSign("Ann", "Pick up");
+
+      Server.Trip Trip = OnServer("IM5001", T => T.Status == Service.Interfaces.STATUS.PICKED_UP);
+      Assert.Equal(2m, Trip.Pieces);
+      Assert.Contains("Pieces not picked up: 1", Trip.BillingNote);
+      Assert.Equal("Ann", Trip.PodName);
+    }
+
+    [Fact]
+    public void A11_ThePiecesNumberPreferenceChoosesIntermountainsScreen()
+    {
+      var Prefs = App.Server.Store.Data.Accounts.First(A => A.AccountId == "intexp").Preferences;
+      try
+      {
+        Prefs[PIECE_NUMBER] = "true";
+        Assert.Contains("Pickups / Deliveries (By Piece Number)", Open("intexp", "IM5002"));
+      }
+      finally
+      {
+        Prefs.Remove(PIECE_NUMBER);
+      }
+      Assert.Contains("TvDpTitle \"Pickups / Deliveries\"", Open("intexp", "IM5002"));
+    }
+
+    [Fact]
+    public void A7_EachPieceNumberCountsOnceAndTheMissingOnesGoToTheBillingNote()
+    {
+      Open("dravodor", "DR4002");
+      Row("DR4002");
+      Until("BupDatePickup \"Pick up\"");
+      Run("tap BupDatePickup");
+      Until("(By Piece Number)");
+      Until("hint \"Scan Item Barcode\"");
+      Assert.DoesNotContain("BarcodeBad", Run("scan DR4002-1"));
+      Assert.Contains("BarcodeBad", Run("scan DR4002-1"));
+      Assert.Contains("scanned \"1\"", Until("balance \"1\""));
+      Assert.Contains("Missing Pieces: 1", Run("tap BAccept"));
+      Run("button Yes");
+      Until("BAccept \"Accept Pickup\"");
+      Run("tap BAccept");
+      Until("TvDpReference \"WB-9002\"");
+      Run("tap BupDatePickup");
+
+      Server.Trip Trip = OnServer("DR4002", T => T.Status == Service.Interfaces.STATUS.PICKED_UP);
+      Assert.Equal(1m, Trip.Pieces);
+      Assert.Contains("1 Piece(s) not picked-up\r\n-2", Trip.BillingNote);
+    }
+  }
+}
