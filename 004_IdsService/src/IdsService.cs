@@ -27,12 +27,12 @@ namespace IdsService {
         public static readonly Dictionary<string, double> AveragePings = new Dictionary<string, double>();
 
         /// <summary>
-        /// GetTrips asks for the driver's trips from new up to delivery notification, and keeps
+        /// GetTrips asks for the driver's trips from delivery notification up to delivering, and keeps
         /// those still on the driver's round: not verified, posted, deleted or scheduled. Delivered
         /// trips stay for the screens that work on them after delivery (the Metro tote stages);
         /// the database's status filter keeps them out of the others.
         /// </summary>
-        private const STATUS LOW_TRIP_STATUS = STATUS.NEW, UPPER_TRIP_STATUS = STATUS.DELIVERY_NOTIFICATION;
+        private const STATUS LOW_TRIP_STATUS = STATUS.DELIVERY_NOTIFICATION, UPPER_TRIP_STATUS = STATUS.DELIVERING;
 
         private static bool IsOpen(remoteTrip t) => t.status < (int)STATUS.VERIFIED || t.status > (int)STATUS.SCHEDULED;
 

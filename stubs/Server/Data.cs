@@ -68,6 +68,8 @@ namespace Server
         public string BillingNote = "";
         public string CurrentZone = "";
         public decimal ChargeAmount;
+        /// <summary>Charges that make up ChargeAmount, sent in the remote trip's fields of the same names.</summary>
+        public decimal DeliveryAmount, WaitTimeAmount;
         /// <summary>In the seed: the keys of the places the trip goes from and to (their location barcodes).</summary>
         public string From;
         public string To;

@@ -215,6 +215,8 @@ namespace Server
             POD = !string.IsNullOrEmpty(t.PodName),
             signature = t.Signature,
             totalAmount = (float)t.ChargeAmount,
+            deliveryAmount = (float)t.DeliveryAmount,
+            waitTimeAmount = (float)t.WaitTimeAmount,
             readyTime = Utc(t.ReadyTime), readyTimeSpecified = t.ReadyTime != default,
             deadlineTime = Utc(t.DueTime), deadlineTimeSpecified = t.DueTime != default,
             pickupTime = Utc(t.PickupTime), pickupTimeSpecified = t.PickupTime != default,

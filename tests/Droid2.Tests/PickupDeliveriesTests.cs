@@ -7,10 +7,11 @@ using Xunit;
 namespace Droid2Tests
 {
   /// <summary>
-  /// A5, A6, A7 and A11: the Pickups / Deliveries screen in its plain, location-barcode, by-pieces
+  /// A5, A6, A7, A10 and A11: the Pickups / Deliveries screen in its plain, location-barcode, by-pieces
   /// and by-piece-number modes, chosen by each account's server preferences, and what reaches the
   /// server. AppDemo scans locations and needs a POD name and signature; Coral has neither;
-  /// IntExp counts pieces at a location; Dravodor counts pieces by number.
+  /// IntExp counts pieces at a location; Dravodor counts pieces by number; DaldeVia picks up its delivery
+  /// notifications at one address together.
   /// </summary>
   [Collection("App")]
   public class PickupDeliveriesTests : IDisposable
@@ -103,6 +104,7 @@ namespace Droid2Tests
       Row("AD1003");
       string Screen = Until("TvDpId \"AD1003\"");
 
+      Assert.Matches("TvChargeAmount \"Delivery: \\D*25\\.00\r?\nWait Time: \\D*6\\.75", Screen);
       Assert.Contains("TvDpPod \"POD Name:\"", Screen);
       Assert.Contains("BUndeliverable \"Undeliverable\"", Screen);
       Assert.Contains("BupDatePickup \"Deliver\" (disabled)", Screen);
@@ -221,6 +223,29 @@ namespace Droid2Tests
       Server.Trip Trip = OnServer("DR4002", T => T.Status == Service.Interfaces.STATUS.PICKED_UP);
       Assert.Equal(1m, Trip.Pieces);
       Assert.Contains("1 Piece(s) not picked-up\r\n-2", Trip.BillingNote);
+    }
+
+    [Fact]
+    public void A10_ALongPressGroupsTheDeliveryNotificationsAtOneAddressAndPicksThemAllUp()
+    {
+      Open("daldevia", "DV3004");
+      Run("longrow LvDriverPickup " + Regex.Match(App.Host.Screen(), "\\[(\\d+)\\] TripId \"DV3002\"").Groups[1].Value);
+      Assert.DoesNotContain("DV3004", Until("Update these 3 trips?"));
+      Run("tap okButton");
+      Until("hint \"Scan Item Barcode\"");
+      Run("scan DV3001", "scan DV3002", "scan DV3002", "scan DV3003", "scan DV3003", "scan DV3003");
+      Until("BAccept \"Next\"");
+      Run("tap BAccept");
+      Until("BAccept \"Accept Pickup\"");
+      Run("tap BAccept");
+      Until("TvDpPieces \"6\"");
+      Run("type EtDpPod Ann");
+      Until("BupDatePickup \"Pick up\"");
+      Run("tap BupDatePickup");
+
+      foreach (var Id in new[] { "DV3001", "DV3002", "DV3003" })
+        OnServer(Id, T => T.Status == Service.Interfaces.STATUS.PICKED_UP && T.PodName == "Ann");
+      Assert.Equal(Service.Interfaces.STATUS.PICKED_UP, App.Server.Store.Data.Trips.First(T => T.TripId == "DV3004").Status);
     }
   }
 }

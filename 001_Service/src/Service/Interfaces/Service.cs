@@ -74,11 +74,12 @@ namespace Service.Interfaces
 		AWAITING_DELIVERY = 12,
 		ARRIVED_AT_DELIVERY = 13,
 		DELIVERING = 14,
-		DELIVERY_NOTIFICATION = 15,
 		FINALISED = 16,
 		CLAIMED = 17,
 		SATCHEL = 32,
 		PENDING = 64,
+		// Picked up at its delivery address like a new trip, so it orders below PICKED_UP.
+		DELIVERY_NOTIFICATION = -1,
 		UNDELIVERED = -3,
 		CREATE_NEW_TRIP = -4,
 		CREATE_NEW_TRIP_AS_PICKED_UP = -5,
