@@ -1,10 +1,12 @@
+using System.Linq;
+using System.Threading;
 using Xunit;
 
 namespace Droid2Tests
 {
   /// <summary>
   /// A1 and A2: the main screen at start, logging in and out against the server's seeded drivers,
-  /// a refused password, and the login filter that picks the program buttons.
+  /// a refused password, the login filter that picks the program buttons, and the GPS fixes sent while logged in.
   /// </summary>
   [Collection("App")]
   public class LoginTests
@@ -91,6 +93,22 @@ namespace Droid2Tests
 
       Assert.DoesNotContain("LanvariaStartTrack", Screen);
       SignOut();
+    }
+
+    [Fact]
+    public void GpsFixesFiftyMetresApartReachTheServerAndOneThatHasNotMovedIsDropped()
+    {
+      LogIn("appdemo", "driver1", "pass1");
+      App.Until("TvDpTitle");
+      Server.GpsFix[] Fixes() => App.Server.Store.Data.Gps.ToArray().Where(G => G.AccountId == "appdemo" && G.Driver == "driver1").ToArray();
+      int Before = Fixes().Length;
+
+      App.Run("gps 41.5 -88.5", "gps 41.508 -88.5", "gps 41.50801 -88.5");
+      for (int I = 0; I < 100 && Fixes().Length < Before + 2; I++)
+        Thread.Sleep(1000);
+      Thread.Sleep(2000);
+
+      Assert.Equal(new[] { 41.5, 41.508 }, Fixes().Skip(Before).Select(G => G.Latitude));
     }
   }
 }
