@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -41,6 +42,49 @@ namespace Droid2Tests
         Screen = Host.Run(Command);
       }
       return Screen;
+    }
+
+    private const string UPDATE = "Installing a software update.";
+
+    /// <summary>
+    /// Runs the commands as Run does; the software update offered after a login is accepted wherever
+    /// it comes up, and a command it stopped runs again.
+    /// </summary>
+    public string RunPastUpdate(params string[] commands)
+    {
+      foreach (var Command in commands)
+      {
+        if (Command == "back" && Host.Screen().Contains(UPDATE))
+        {
+          Run("button OK");
+        }
+        Run(Command);
+        if (Screen.Contains(UPDATE))
+        {
+          bool Stopped = Screen.StartsWith("!");
+          Run("button OK");
+          if (Stopped)
+          {
+            Run(Command);
+          }
+        }
+      }
+      return Screen;
+    }
+
+    /// <summary>The server's trip (by id or reference) once it passes the test, read until it does.</summary>
+    public Server.Trip OnServer(string id, Func<Server.Trip, bool> test)
+    {
+      for (int I = 0; I < 100; I++)
+      {
+        Server.Trip Trip = Server.Store.Data.Trips.ToList().LastOrDefault(T => T.TripId == id || T.Reference == id);
+        if (Trip != null && test(Trip))
+          return Trip;
+        Thread.Sleep(200);
+      }
+      Assert.Fail(id + " on the server: " + string.Join(", ", Server.Store.Data.Trips.ToList().Where(T => T.TripId == id || T.Reference == id)
+        .Select(T => T.AccountId + " " + T.Status + " " + T.Pieces + " " + T.Reference + " " + T.Pallets + " " + T.PodName + " " + T.BillingNote)) + "\n" + Host.Screen());
+      return null;
     }
 
     /// <summary>Shows the screen until it holds the text, for work the app does on its workers.</summary>

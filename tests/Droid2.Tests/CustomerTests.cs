@@ -13,7 +13,6 @@ namespace Droid2Tests
   [Collection("App")]
   public class CustomerTests
   {
-    private const string UPDATE = "Installing a software update.";
     private readonly App App;
 
     public CustomerTests(App app)
@@ -21,23 +20,7 @@ namespace Droid2Tests
       App = app;
     }
 
-    /// <summary>Runs the commands; a software update offered meanwhile is accepted, and a command it stopped runs again.</summary>
-    private string Run(params string[] commands)
-    {
-      string Screen = App.Screen;
-      foreach (var Command in commands)
-      {
-        Screen = App.Run(Command);
-        if (Screen.Contains(UPDATE))
-        {
-          bool Stopped = Screen.StartsWith("!");
-          Screen = App.Run("button OK");
-          if (Stopped)
-            Screen = App.Run(Command);
-        }
-      }
-      return Screen;
-    }
+    private string Run(params string[] commands) => App.RunPastUpdate(commands);
 
     /// <summary>Logs in and starts the program by its radio button; the screen once it shows the text.</summary>
     private string Open(string account, string program, string text, string user = "driver1")
@@ -46,22 +29,6 @@ namespace Droid2Tests
       App.Until("RadioButton " + program);
       Run("tap " + program);
       return App.Until(text);
-    }
-
-    /// <summary>The server's trip (by id or reference) once it passes the test, read until it does.</summary>
-    private Server.Trip OnServer(string id, Func<Server.Trip, bool> test)
-    {
-      Server.Trip Trip;
-      for (int I = 0; I < 100; I++)
-      {
-        Trip = App.Server.Store.Data.Trips.ToList().LastOrDefault(T => T.TripId == id || T.Reference == id);
-        if (Trip != null && test(Trip))
-          return Trip;
-        Thread.Sleep(200);
-      }
-      Assert.Fail(id + " on the server: " + string.Join(", ", App.Server.Store.Data.Trips.ToList().Where(T => T.TripId == id || T.Reference == id)
-        .Select(T => T.AccountId + " " + T.Status + " " + T.ServiceLevel + " " + T.PackageType + " " + T.PodName)) + "\n" + App.Host.Screen());
-      return null;
     }
 
     private void Claim(string tripId, string claimNow)
@@ -78,7 +45,7 @@ namespace Droid2Tests
     {
       Open("appdemo", "claimsStandard", "claimsListView");
       Claim("CL1101", "Claim Now");
-      OnServer("CL1101", T => T.Status == STATUS.PICKED_UP && T.Driver == "driver1" && T.PodName == "Pat" && T.Signature != "");
+      App.OnServer("CL1101", T => T.Status == STATUS.PICKED_UP && T.Driver == "driver1" && T.PodName == "Pat" && T.Signature != "");
     }
 
     [Fact]
@@ -86,7 +53,7 @@ namespace Droid2Tests
     {
       Open("rbandh_metro", "metroRcClaim", "claimsTitle \"Rc Claims\"", "driver2");
       Claim("CL8201", "Claim Now");
-      OnServer("CL8201", T => T.Status == STATUS.CLAIMED && T.PodName == "Pat");
+      App.OnServer("CL8201", T => T.Status == STATUS.CLAIMED && T.PodName == "Pat");
     }
 
     [Fact]
@@ -97,7 +64,7 @@ namespace Droid2Tests
       App.Until("Landscape [x]");
       Assert.True(Droid2.Globals.Settings.ClaimsLandscape);
       Claim("CL6301", "Claim Now");
-      OnServer("CL6301", T => T.Status == STATUS.PICKED_UP);
+      App.OnServer("CL6301", T => T.Status == STATUS.PICKED_UP);
       Run("check Landscape");
       Assert.False(Droid2.Globals.Settings.ClaimsLandscape);
     }
@@ -116,7 +83,7 @@ namespace Droid2Tests
       Run("button Cancel", "scan LV6002", "tap finaliseButton");
       App.Until("== CrossDockFinalise");
       Run("type zone WEST", "tap finaliseButton");
-      OnServer("LV6002", T => T.CurrentZone == "WEST");
+      App.OnServer("LV6002", T => T.CurrentZone == "WEST");
     }
 
     [Fact]
@@ -138,10 +105,10 @@ namespace Droid2Tests
       App.Until("EtDpPod");
       Run("type EtDpPod Jane Store", "tap BSign", "sign SignaturePad", "tap SignatureAccept", "tap BupDatePickup");
 
-      OnServer("LV6101", T => T.Status == STATUS.PICKED_UP && T.Pieces == 3 && T.PodName == "Jane Store");
-      OnServer("LV6103", T => T.Status == STATUS.COMPLETED);
-      Server.Trip Satchel = OnServer("AUDR5020", T => T.PackageType == "Satchel");
-      Assert.Equal(OnServer("LV6101", T => true).Pallets, Satchel.Pallets);
+      App.OnServer("LV6101", T => T.Status == STATUS.PICKED_UP && T.Pieces == 3 && T.PodName == "Jane Store");
+      App.OnServer("LV6103", T => T.Status == STATUS.COMPLETED);
+      Server.Trip Satchel = App.OnServer("AUDR5020", T => T.PackageType == "Satchel");
+      Assert.Equal(App.OnServer("LV6101", T => true).Pallets, Satchel.Pallets);
     }
 
     [Fact]
@@ -151,7 +118,7 @@ namespace Droid2Tests
       Run("scan ST503");
       App.Until("tripId \"LV6111\"");
       Run("tap BFutile", "check radioButton3", "tap OkButton");
-      OnServer("LV6111", T => T.Status == STATUS.COMPLETED);
+      App.OnServer("LV6111", T => T.Status == STATUS.COMPLETED);
     }
 
     [Fact]
@@ -167,7 +134,7 @@ namespace Droid2Tests
       Run("tap acceptButton");
 
       foreach (var Id in new[] { "LV6004", "LV6005", "LV6006" })
-        OnServer(Id, T => T.Status == STATUS.ARRIVED_AT_DELIVERY && T.PodName == "Sam Dock");
+        App.OnServer(Id, T => T.Status == STATUS.ARRIVED_AT_DELIVERY && T.PodName == "Sam Dock");
     }
 
     [Fact]
@@ -181,7 +148,7 @@ namespace Droid2Tests
       Run("tap cancelButton", "tap cyrovelUnderscanButton");
 
       foreach (var Id in new[] { "LT6004", "LT6005", "LT6006" })
-        OnServer(Id, T => T.Status == STATUS.DELIVERING);
+        App.OnServer(Id, T => T.Status == STATUS.DELIVERING);
     }
 
     [Fact]
@@ -203,9 +170,9 @@ namespace Droid2Tests
       Run("button OK", "tap ExitButton");
       App.Until("scan2Button");
 
-      OnServer("LZ7101", T => T.Status == STATUS.DELETED);
-      OnServer("LZ7102", T => T.Status == STATUS.PICKED_UP && T.Pieces == 3);
-      OnServer("SATCH-77", T => T.Status == (STATUS.SATCHEL | STATUS.PENDING));
+      App.OnServer("LZ7101", T => T.Status == STATUS.DELETED);
+      App.OnServer("LZ7102", T => T.Status == STATUS.PICKED_UP && T.Pieces == 3);
+      App.OnServer("SATCH-77", T => T.Status == (STATUS.SATCHEL | STATUS.PENDING));
 
       Run("tap scan2Button");
       App.Until("satchelText \"Satchel\"");
@@ -214,7 +181,7 @@ namespace Droid2Tests
       Run("scan BD-3");
       App.Until("nextButton \"Next\"\n");
       Run("tap nextButton", "tap nextButton", "type podName Bo", "tap signaturePad", "sign SignaturePad", "tap SignatureAccept", "tap acceptButton");
-      OnServer("LZ7003", T => T.Status == STATUS.FINALISED && T.Driver == "Belladorpu");
+      App.OnServer("LZ7003", T => T.Status == STATUS.FINALISED && T.Driver == "Belladorpu");
       Run("tap exitButton");
       App.Until("scan1Button");
     }
@@ -234,7 +201,7 @@ namespace Droid2Tests
       Run("tap BReason", "type reason Left at desk", "tap okButton");
       App.Until("BupDatePickup \"Finished\"\n");
       Run("tap BupDatePickup");
-      OnServer("PR+D12-1+9101", T => T.Status == STATUS.DELIVERED && T.PodName == "Nurse Kay");
+      App.OnServer("PR+D12-1+9101", T => T.Status == STATUS.DELIVERED && T.PodName == "Nurse Kay");
     }
 
     [Fact]
@@ -252,7 +219,7 @@ namespace Droid2Tests
       Run("tap claimButton");
 
       foreach (var Id in new[] { "CX+7001", "CX+7002" })
-        OnServer(Id, T => T.Status == STATUS.PICKED_UP && T.ServiceLevel == "Route" && T.PackageType == "Route: ROUTE A");
+        App.OnServer(Id, T => T.Status == STATUS.PICKED_UP && T.ServiceLevel == "Route" && T.PackageType == "Route: ROUTE A");
     }
   }
 }

@@ -18,31 +18,10 @@ namespace Droid2Tests
       App = app;
     }
 
-    private void SignOut()
-    {
-      string Screen = App.Host.Screen();
-
-      if (Screen.Contains("-- dialog: Error --"))
-      {
-        App.Run("button Cancel");
-      }
-      if (!Screen.Contains("signInButton"))
-      {
-        App.Run("tap optionsImage", "tap signOutButton");
-      }
-      App.Until("signInButton");
-    }
-
-    private string LogIn(string account, string user, string password)
-    {
-      SignOut();
-      return App.Run("type accountId " + account, "type userName " + user, "type password " + password, "tap signInButton");
-    }
-
     [Fact]
     public void StartShowsTheVersionThePingAndTheLoginScreen()
     {
-      SignOut();
+      App.SignOut();
       string Screen = App.Until("pingIcon (online32x32)");
 
       Assert.Contains("currentVersion \"506\"", Screen);
@@ -53,7 +32,7 @@ namespace Droid2Tests
     [Fact]
     public void ADriverLogsInToTheResellersPanelAndProgramThenLogsOut()
     {
-      LogIn("appdemo", "driver1", "pass1");
+      App.LogIn("appdemo", "driver1", "pass1");
       string Screen = App.Until("TvDpTitle \"Pickups / Deliveries\"");
 
       Assert.Contains("appTitle \"Driver1\"", Screen);
@@ -71,7 +50,7 @@ namespace Droid2Tests
     [Fact]
     public void AWrongPasswordIsRefused()
     {
-      LogIn("appdemo", "driver1", "wrong");
+      App.LogIn("appdemo", "driver1", "wrong");
       string Screen = App.Until("Invalid account, user or password");
 
       Assert.DoesNotContain("RadioGroup", Screen);
@@ -82,23 +61,23 @@ namespace Droid2Tests
     [Fact]
     public void TheLoginFilterShowsOnlyTheButtonsItNames()
     {
-      LogIn("lanvaria", "driver2", "pass2");
+      App.LogIn("lanvaria", "driver2", "pass2");
       string Screen = App.Until("RadioGroup Lanvaria");
 
       Assert.Contains("LanvariaStartTrack", Screen);
       Assert.DoesNotContain("LanvariaAudit", Screen);
 
-      LogIn("lanvaria", "driver1", "pass1");
+      App.LogIn("lanvaria", "driver1", "pass1");
       Screen = App.Until("RadioButton LanvariaAudit");
 
       Assert.DoesNotContain("LanvariaStartTrack", Screen);
-      SignOut();
+      App.SignOut();
     }
 
     [Fact]
     public void GpsFixesFiftyMetresApartReachTheServerAndOneThatHasNotMovedIsDropped()
     {
-      LogIn("appdemo", "driver1", "pass1");
+      App.LogIn("appdemo", "driver1", "pass1");
       App.Until("TvDpTitle");
       Server.GpsFix[] Fixes() => App.Server.Store.Data.Gps.ToArray().Where(G => G.AccountId == "appdemo" && G.Driver == "driver1").ToArray();
       int Before = Fixes().Length;

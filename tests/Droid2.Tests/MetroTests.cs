@@ -14,7 +14,6 @@ namespace Droid2Tests
   [Collection("App")]
   public class MetroTests
   {
-    private const string UPDATE = "Installing a software update.";
     private readonly App App;
 
     public MetroTests(App app)
@@ -22,23 +21,7 @@ namespace Droid2Tests
       App = app;
     }
 
-    /// <summary>Runs the commands; the software update offered after a login is accepted, and a command it stopped runs again.</summary>
-    private string Run(params string[] commands)
-    {
-      string Screen = App.Screen;
-      foreach (var Command in commands)
-      {
-        Screen = App.Run(Command);
-        if (Screen.Contains(UPDATE))
-        {
-          bool Stopped = Screen.StartsWith("!");
-          Screen = App.Run("button OK");
-          if (Stopped)
-            Screen = App.Run(Command);
-        }
-      }
-      return Screen;
-    }
+    private string Run(params string[] commands) => App.RunPastUpdate(commands);
 
     /// <summary>Logs in as the Metro driver and starts the program by its radio button; the screen once it shows the text.</summary>
     private string Open(string user, string program, string text)
@@ -63,21 +46,6 @@ namespace Droid2Tests
 
     private int RowOf(string id) => int.Parse(Regex.Match(App.Host.Screen(), "\\[(\\d+)\\] [Tt]ripId \"" + id + "\"").Groups[1].Value);
 
-    /// <summary>The server's trip (by id or reference) once it passes the test, read until it does.</summary>
-    private Server.Trip OnServer(string id, Func<Server.Trip, bool> test)
-    {
-      Server.Trip Trip = null;
-      for (int I = 0; I < 100; I++)
-      {
-        Trip = App.Server.Store.Data.Trips.ToList().LastOrDefault(T => T.TripId == id || T.Reference == id);
-        if (Trip != null && test(Trip))
-          return Trip;
-        Thread.Sleep(200);
-      }
-      Assert.Fail(id + " on the server: " + (Trip == null ? "none" : Trip.Status + " " + Trip.Pallets + " " + Trip.PodName) + "\n" + App.Host.Screen());
-      return null;
-    }
-
     [Fact]
     public void DriverVerificationClaimsTheRouteOnceEveryToteIsScanned()
     {
@@ -91,8 +59,8 @@ namespace Droid2Tests
       Run("tap ClaimButton2", "button Yes");
 
       App.Until("\"DSD Deliveries\"");
-      OnServer("MV8101", T => T.Status == STATUS.CLAIMED);
-      OnServer("MV8102", T => T.Status == STATUS.CLAIMED);
+      App.OnServer("MV8101", T => T.Status == STATUS.CLAIMED);
+      App.OnServer("MV8102", T => T.Status == STATUS.CLAIMED);
     }
 
     [Fact]
@@ -134,10 +102,10 @@ namespace Droid2Tests
       App.Until("BupDatePickup \"Deliver\"\n");
       Run("tap BupDatePickup");
 
-      Server.Trip Return = OnServer("MT8009", T => T.Status == STATUS.DELIVERED);
+      Server.Trip Return = App.OnServer("MT8009", T => T.Status == STATUS.DELIVERED);
       Assert.Equal("Eve", Return.PodName);
       Assert.StartsWith("Broken Seal", Return.BillingNote);
-      OnServer("CTT8006", T => T.Status == STATUS.DELIVERED);
+      App.OnServer("CTT8006", T => T.Status == STATUS.DELIVERED);
     }
 
     [Fact]
@@ -150,7 +118,7 @@ namespace Droid2Tests
       App.Until("text \"R2000115\"");
       Run("tap finaliseButton");
 
-      OnServer("MR8115", T => T.Pallets == "PIMP0115" && T.Status == STATUS.RETURN);
+      App.OnServer("MR8115", T => T.Pallets == "PIMP0115" && T.Status == STATUS.RETURN);
     }
 
     [Fact]
@@ -161,8 +129,8 @@ namespace Droid2Tests
       App.Until("text \"R2000116\"");
       Run("tap finaliseButton");
 
-      OnServer("MR8116", T => T.Pallets == "PDOM0116");
-      Assert.Equal("Bin", OnServer("PDOM0116", T => true).PackageType);
+      App.OnServer("MR8116", T => T.Pallets == "PDOM0116");
+      Assert.Equal("Bin", App.OnServer("PDOM0116", T => true).PackageType);
     }
 
     [Fact]
@@ -176,7 +144,7 @@ namespace Droid2Tests
       App.Until("finaliseButton \"Finalise\"\n");
       Run("tap finaliseButton");
 
-      Server.Trip Bin = OnServer("MB8121", T => T.Pallets == "PRO7121");
+      Server.Trip Bin = App.OnServer("MB8121", T => T.Pallets == "PRO7121");
       Assert.Equal("Carl", Bin.PodName);
       Assert.Equal("driver1", Bin.Driver);
       Assert.NotEmpty(Bin.Signature);
@@ -192,7 +160,7 @@ namespace Droid2Tests
       App.Until("finaliseButton \"Finalise\"\n");
       Run("tap finaliseButton");
 
-      Assert.Equal("Dee", OnServer("MB8122", T => T.Pallets == "TRL9").PodName);
+      Assert.Equal("Dee", App.OnServer("MB8122", T => T.Pallets == "TRL9").PodName);
     }
 
     [Fact]
@@ -209,8 +177,8 @@ namespace Droid2Tests
       App.Until("FinaliseButton \"Finalise\"\n");
       Run("tap FragmentNorletoUnloadTrailerFinaliseButton");
 
-      OnServer("MB8011", T => T.Status == STATUS.DELIVERED);
-      OnServer("MB8012", T => T.Status == STATUS.DELIVERED);
+      App.OnServer("MB8011", T => T.Status == STATUS.DELIVERED);
+      App.OnServer("MB8012", T => T.Status == STATUS.DELIVERED);
     }
 
     [Fact]
@@ -223,8 +191,8 @@ namespace Droid2Tests
       App.Until("text \"CAGE7\"");
       Run("tap finaliseButton");
 
-      OnServer("FW100", T => T.Pallets == "CAGE7" && T.Status == STATUS.RETURN);
-      OnServer("FW101", T => T.Pallets == "CAGE7");
+      App.OnServer("FW100", T => T.Pallets == "CAGE7" && T.Status == STATUS.RETURN);
+      App.OnServer("FW101", T => T.Pallets == "CAGE7");
     }
 
     [Fact]
@@ -241,7 +209,7 @@ namespace Droid2Tests
 
       foreach (var Tote in new[] { "T9100001", "L9100002" })
       {
-        Server.Trip Trip = OnServer(Tote, T => T.Status == STATUS.PICKED_UP);
+        Server.Trip Trip = App.OnServer(Tote, T => T.Status == STATUS.PICKED_UP);
         Assert.Equal("ST200", Trip.Reference);
         Assert.Equal("Ann", Trip.PodName);
         Assert.Equal("(HubCA44) Northwind Supplies Ltd", Trip.Pickup.Company);

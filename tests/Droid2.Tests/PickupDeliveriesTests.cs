@@ -25,23 +25,7 @@ namespace Droid2Tests
       App = app;
     }
 
-    /// <summary>Runs the commands; the software update offered after a login is accepted, and a command it stopped runs again.</summary>
-    private string Run(params string[] commands)
-    {
-      string Screen = App.Screen;
-      foreach (var Command in commands)
-      {
-        Screen = App.Run(Command);
-        if (Screen.Contains(UPDATE))
-        {
-          bool Stopped = Screen.StartsWith("!");
-          Screen = App.Run("button OK");
-          if (Stopped)
-            Screen = App.Run(Command);
-        }
-      }
-      return Screen;
-    }
+    private string Run(params string[] commands) => App.RunPastUpdate(commands);
 
     private string Until(string text)
     {
@@ -68,21 +52,6 @@ namespace Droid2Tests
       Run("type EtDpPod " + pod, "tap BSign", "sign SignaturePad", "tap SignatureAccept");
       Until("BupDatePickup \"" + button + "\"\n");
       Run("tap BupDatePickup");
-    }
-
-    /// <summary>The server's trip once it passes the test, read until it does.</summary>
-    private Server.Trip OnServer(string tripId, Func<Server.Trip, bool> test)
-    {
-      for (int I = 0; I < 200; I++)
-      {
-        Server.Trip Trip = App.Server.Store.Data.Trips.First(T => T.TripId == tripId);
-        if (test(Trip))
-          return Trip;
-        Thread.Sleep(200);
-      }
-      Server.Trip Last = App.Server.Store.Data.Trips.First(T => T.TripId == tripId);
-      Assert.Fail($"{tripId} on the server: {Last.Status} {Last.Pieces} {Last.Reference} {Last.PodName} {Last.BillingNote}");
-      return null;
     }
 
     /// <summary>Closes what a failed test left open (a dialog, a pop-up screen) for the next test's login.</summary>
@@ -112,7 +81,7 @@ namespace Droid2Tests
       Assert.Contains("BupDatePickup \"Deliver\" (disabled)", Run("back", "type EtDpPod Mary"));
 
       PodAndSign("Mary", "Deliver");
-      Server.Trip Trip = OnServer("AD1003", T => T.Status == Service.Interfaces.STATUS.DELIVERED);
+      Server.Trip Trip = App.OnServer("AD1003", T => T.Status == Service.Interfaces.STATUS.DELIVERED);
       Assert.Equal("Mary", Trip.PodName);
       Assert.NotEmpty(Trip.Signature);
     }
@@ -129,12 +98,12 @@ namespace Droid2Tests
       Until("BUndeliverable \"Undeliverable\"");
       Assert.Contains("-- dialog: Confirm --", Run("tap BUndeliverable"));
       Run("button Yes");
-      Assert.Contains("Undeliverable: 2", OnServer("CO2002", T => T.BillingNote != "").BillingNote);
+      Assert.Contains("Undeliverable: 2", App.OnServer("CO2002", T => T.BillingNote != "").BillingNote);
 
       Row("CO2001");
       Until("TvDpId \"CO2001\"");
       Run("type TvDpReference NEWREF", "type TvDpPieces 3", "tap BupDatePickup");
-      Server.Trip Trip = OnServer("CO2001", T => T.Status == Service.Interfaces.STATUS.PICKED_UP);
+      Server.Trip Trip = App.OnServer("CO2001", T => T.Status == Service.Interfaces.STATUS.PICKED_UP);
       Assert.Equal("NEWREF", Trip.Reference);
       Assert.Equal(3m, Trip.Pieces);
     }
@@ -179,7 +148,7 @@ namespace Droid2Tests
       Until("TvDpPieces \"2\"");
       PodAndSign("Ann", "Pick up");
 
-      Server.Trip Trip = OnServer("IM5001", T => T.Status == Service.Interfaces.STATUS.PICKED_UP);
+      Server.Trip Trip = App.OnServer("IM5001", T => T.Status == Service.Interfaces.STATUS.PICKED_UP);
       Assert.Equal(2m, Trip.Pieces);
       Assert.Contains("Pieces not picked up: 1", Trip.BillingNote);
       Assert.Equal("Ann", Trip.PodName);
@@ -220,7 +189,7 @@ namespace Droid2Tests
       Until("TvDpReference \"WB-9002\"");
       Run("tap BupDatePickup");
 
-      Server.Trip Trip = OnServer("DR4002", T => T.Status == Service.Interfaces.STATUS.PICKED_UP);
+      Server.Trip Trip = App.OnServer("DR4002", T => T.Status == Service.Interfaces.STATUS.PICKED_UP);
       Assert.Equal(1m, Trip.Pieces);
       Assert.Contains("1 Piece(s) not picked-up\r\n-2", Trip.BillingNote);
     }
@@ -244,7 +213,7 @@ namespace Droid2Tests
       Run("tap BupDatePickup");
 
       foreach (var Id in new[] { "DV3001", "DV3002", "DV3003" })
-        OnServer(Id, T => T.Status == Service.Interfaces.STATUS.PICKED_UP && T.PodName == "Ann");
+        App.OnServer(Id, T => T.Status == Service.Interfaces.STATUS.PICKED_UP && T.PodName == "Ann");
       Assert.Equal(Service.Interfaces.STATUS.PICKED_UP, App.Server.Store.Data.Trips.First(T => T.TripId == "DV3004").Status);
     }
   }

@@ -33,33 +33,7 @@ namespace Droid2Tests
     private static string ApkFile =>
       Path.Combine(Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryDownloads).AbsolutePath, "Ids.Droid2-Signed.apk");
 
-    /// <summary>
-    /// Runs the commands; the update Coral offers 10 s after a login is accepted wherever it comes
-    /// up, and a command it stopped runs again.
-    /// </summary>
-    private string Run(params string[] commands)
-    {
-      string Screen = App.Screen;
-
-      foreach (var Command in commands)
-      {
-        if (Command == "back" && App.Host.Screen().Contains(UPDATE))
-        {
-          App.Run("button OK");
-        }
-        Screen = App.Run(Command);
-        if (Screen.Contains(UPDATE))
-        {
-          bool Stopped = Screen.StartsWith("!");
-          Screen = App.Run("button OK");
-          if (Stopped)
-          {
-            Screen = App.Run(Command);
-          }
-        }
-      }
-      return Screen;
-    }
+    private string Run(params string[] commands) => App.RunPastUpdate(commands);
 
     /// <summary>The trip ids of the list rows, top first.</summary>
     private static string Rows(string screen) =>
