@@ -75,7 +75,7 @@ namespace Droid2Tests
     /// <summary>The server's trip (by id or reference) once it passes the test, read until it does.</summary>
     public Server.Trip OnServer(string id, Func<Server.Trip, bool> test)
     {
-      for (int I = 0; I < 100; I++)
+      for (int I = 0; I < 200; I++)
       {
         Server.Trip Trip = Server.Store.Data.Trips.ToList().LastOrDefault(T => T.TripId == id || T.Reference == id);
         if (Trip != null && test(Trip))

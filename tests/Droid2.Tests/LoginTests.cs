@@ -78,7 +78,7 @@ namespace Droid2Tests
     public void GpsFixesFiftyMetresApartReachTheServerAndOneThatHasNotMovedIsDropped()
     {
       App.LogIn("appdemo", "driver1", "pass1");
-      App.Until("TvDpTitle");
+      App.Until("RadioGroup pickupDeliveries");
       Server.GpsFix[] Fixes() => App.Server.Store.Data.Gps.ToArray().Where(G => G.AccountId == "appdemo" && G.Driver == "driver1").ToArray();
       int Before = Fixes().Length;
 
