@@ -29,12 +29,12 @@ namespace Droid2
           }
 
           // On logout the cached server preferences are dropped, so the next login reads them
-          // again, and GPS is turned off.
+          // again. GPS runs only while logged in.
+          GpsEnabled = value;
           if (!value)
           {
             RemoteService.ClearPreferences();
             Preferences.ClearPreferences();
-            GpsEnabled = false;
           }
         }
       }

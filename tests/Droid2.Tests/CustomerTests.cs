@@ -159,6 +159,7 @@ namespace Droid2Tests
       App.Until("hint \"Location Barcode\"");
       Run("scan LZ31");
       App.Until("tripId \"LZ7102\"");
+      App.Until("BarcodeInput \"\" (focus)");
       Run("scan 9310704909471", "scan 9310704909471", "scan 0000093450423");
       App.Until("TvDpTotalScanned \"3\"");
       Run("tap BAccept");

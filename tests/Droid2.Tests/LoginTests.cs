@@ -77,8 +77,12 @@ namespace Droid2Tests
     [Fact]
     public void GpsFixesFiftyMetresApartReachTheServerAndOneThatHasNotMovedIsDropped()
     {
-      App.LogIn("appdemo", "driver1", "pass1");
-      App.Until("RadioGroup pickupDeliveries");
+      // Signed in twice: the sign-out between turns GPS off, and the sign-in after it on again.
+      for (int I = 0; I < 2; I++)
+      {
+        App.LogIn("appdemo");
+        App.Until("RadioGroup pickupDeliveries");
+      }
       Server.GpsFix[] Fixes() => App.Server.Store.Data.Gps.ToArray().Where(G => G.AccountId == "appdemo" && G.Driver == "driver1").ToArray();
       int Before = Fixes().Length;
 
