@@ -109,6 +109,34 @@ namespace Droid2Tests
     }
 
     [Fact]
+    public void DsdDeliveryOfACttToteTakesTheAssetDropOffAndSendsItsTotes()
+    {
+      Open("driver1", "metroDsdDeliveries", "TripId \"MT8010\"");
+      // The delivered totes come with the first poll after the screen asked for them.
+      Thread.Sleep((Droid2.Globals.Settings.PollingInterval + 3) * 1000);
+      Run("scan ST200");
+      App.Until("tripId \"MT8010\" | pieces \"1\" | scanned \"0\"");
+      Run("scan R2000010");
+      App.Until("tripId \"CTT8013\" | pieces \"1\" | scanned \"0\"");
+      Run("scan T1000013");
+      App.Until("LvDriverPickup (0 rows)");
+      Run("tap BAccept");
+      App.Until("TvDpTitle \"Asset Drop-off\"");
+      Run("scan L7000001", "scan T7000002");
+      App.Until("[1] text \"T7000002\"");
+      Run("tap toteOkButton");
+      App.Until("BAccept \"Accept Pickup\"");
+      Run("tap BAccept");
+      App.Until("EtDpPod");
+      PopAndSign("EtDpPod", "Eve", "BSign");
+      App.Until("BupDatePickup \"Deliver\"\n");
+      Run("tap BupDatePickup");
+
+      Assert.Equal(new[] { "L7000001", "T7000002" }, App.OnServer("CTT8013", T => T.Assets.Count == 2).Assets);
+      App.OnServer("MT8010", T => T.Status == STATUS.DELIVERED && T.PodName == "Eve");
+    }
+
+    [Fact]
     public void BuildTakesOnlyPimpOrPdomBinsAndSendsTheReferences()
     {
       Open("driver1", "metroBuild", "hint \"Bin Number\"");

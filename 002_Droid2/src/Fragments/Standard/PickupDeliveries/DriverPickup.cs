@@ -1642,7 +1642,8 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 					{
 						// Only open trips are shown and indexed by location barcode: the closed states run
 						// from DELIVERED to SCHEDULED, and those after them (returns, notifications) are open.
-						trips = trips.Where(T => T.Status < STATUS.DELIVERED || T.Status > STATUS.SCHEDULED).ToList();
+						// A screen whose filter set asks for a closed state (Metro DSD's delivered totes) keeps it.
+						trips = trips.Where(T => T.Status < STATUS.DELIVERED || T.Status > STATUS.SCHEDULED || GetTripFilterSet().Contains(T.Status)).ToList();
 						RunOnUiThread(Replac);
 						if (UseLocationBarcodes)
 						{
