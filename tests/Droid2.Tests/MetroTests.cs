@@ -44,6 +44,17 @@ namespace Droid2Tests
       Run("type " + podId + " " + pod, "tap " + signButton, "sign SignaturePad", "tap SignatureAccept");
     }
 
+    /// <summary>The DSD screen's last steps: accept, POD Eve with a signature, deliver.</summary>
+    private void AcceptAndDeliverToEve()
+    {
+      App.Until("BAccept \"Accept Pickup\"");
+      Run("tap BAccept");
+      App.Until("EtDpPod");
+      PopAndSign("EtDpPod", "Eve", "BSign");
+      App.Until("BupDatePickup \"Deliver\"\n");
+      Run("tap BupDatePickup");
+    }
+
     private int RowOf(string id) => int.Parse(Regex.Match(App.Host.Screen(), "\\[(\\d+)\\] [Tt]ripId \"" + id + "\"").Groups[1].Value);
 
     [Fact]
@@ -95,12 +106,7 @@ namespace Droid2Tests
       Run("row LvDriverPickup 0", "tap brokenseal", "scan R2000009");
       App.Until("BAccept \"Next\"\n");
       Run("tap BAccept");
-      App.Until("BAccept \"Accept Pickup\"");
-      Run("tap BAccept");
-      App.Until("EtDpPod");
-      PopAndSign("EtDpPod", "Eve", "BSign");
-      App.Until("BupDatePickup \"Deliver\"\n");
-      Run("tap BupDatePickup");
+      AcceptAndDeliverToEve();
 
       Server.Trip Return = App.OnServer("MT8009", T => T.Status == STATUS.DELIVERED);
       Assert.Equal("Eve", Return.PodName);
@@ -125,12 +131,7 @@ namespace Droid2Tests
       Run("scan L7000001", "scan T7000002");
       App.Until("[1] text \"T7000002\"");
       Run("tap toteOkButton");
-      App.Until("BAccept \"Accept Pickup\"");
-      Run("tap BAccept");
-      App.Until("EtDpPod");
-      PopAndSign("EtDpPod", "Eve", "BSign");
-      App.Until("BupDatePickup \"Deliver\"\n");
-      Run("tap BupDatePickup");
+      AcceptAndDeliverToEve();
 
       Assert.Equal(new[] { "L7000001", "T7000002" }, App.OnServer("CTT8013", T => T.Assets.Count == 2).Assets);
       App.OnServer("MT8010", T => T.Status == STATUS.DELIVERED && T.PodName == "Eve");
