@@ -1640,10 +1640,10 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 					InUpdate = true;
 					try
 					{
-						// Only open trips are shown and indexed by location barcode: the closed states run
-						// from DELIVERED to SCHEDULED, and those after them (returns, notifications) are open.
-						// A screen whose filter set asks for a closed state (Metro DSD's delivered totes) keeps it.
-						trips = trips.Where(T => T.Status < STATUS.DELIVERED || T.Status > STATUS.SCHEDULED || GetTripFilterSet().Contains(T.Status)).ToList();
+						// Only trips not yet delivered are shown and indexed by location barcode, with the
+						// later states the screen's filter set asks for (returns, Metro DSD's delivered totes).
+						STATUS[] Asked = GetTripFilterSet();
+						trips = trips.Where(T => T.Status < STATUS.DELIVERED || Asked.Contains(T.Status)).ToList();
 						RunOnUiThread(Replac);
 						if (UseLocationBarcodes)
 						{
