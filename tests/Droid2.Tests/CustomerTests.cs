@@ -31,6 +31,16 @@ namespace Droid2Tests
       return App.Until(text);
     }
 
+    /// <summary>
+    /// Opens Uplifts / Returns once the first poll has brought the account's trips: the store
+    /// trips come with LV6001, the one the list shows.
+    /// </summary>
+    private void OpenUpliftsReturns()
+    {
+      Open("lanvaria", "LanvariaDsdDeliveries", "hint \"Location Barcode\"");
+      App.Until("TripId \"LV6001\"");
+    }
+
     private void Claim(string tripId, string claimNow)
     {
       Run("scan " + tripId);
@@ -89,7 +99,7 @@ namespace Droid2Tests
     [Fact]
     public void LanvariaUpliftCountsProductsToTheLimitAndSavesWithASatchel()
     {
-      Open("lanvaria", "LanvariaDsdDeliveries", "hint \"Location Barcode\"");
+      OpenUpliftsReturns();
       Run("scan ST502");
       App.Until("tripId \"LV6103\"");
       // The store's UPTOTAL trip allows 3 products: the fourth is refused.
@@ -114,7 +124,7 @@ namespace Droid2Tests
     [Fact]
     public void LanvariaFutilePickupCompletesTheStoresTripsWithTheReason()
     {
-      Open("lanvaria", "LanvariaDsdDeliveries", "hint \"Location Barcode\"");
+      OpenUpliftsReturns();
       Run("scan ST503");
       App.Until("tripId \"LV6111\"");
       Run("tap BFutile", "check radioButton3", "tap OkButton");
