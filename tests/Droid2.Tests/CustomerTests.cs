@@ -212,6 +212,7 @@ namespace Droid2Tests
       Run("tap BReason", "type reason Left at desk", "tap okButton");
       App.Until("BupDatePickup \"Finished\"\n");
       Run("tap BupDatePickup");
+      App.Until("TvDpTitle \"Trip List\"");
       App.OnServer("PR+D12-1+9101", T => T.Status == STATUS.DELIVERED && T.PodName == "Nurse Kay");
     }
 

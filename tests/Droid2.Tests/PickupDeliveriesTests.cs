@@ -131,6 +131,23 @@ namespace Droid2Tests
       Screen = Until("TvDpReference \"PO-7811, PO-7812\"");
       Assert.Contains("TvDpPieces \"2\"", Screen);
       Assert.Contains("TvDpPod \"POD Name:\"", Screen);
+
+      PodAndSign("Mary", "Deliver");
+      Until("hint \"Location Barcode\"");
+      Assert.Equal("Mary", App.OnServer("AD1011", T => T.Status == Service.Interfaces.STATUS.DELIVERED).PodName);
+      Assert.Contains("Undeliverable: 1 Closed", App.OnServer("AD1012", T => T.BillingNote != "").BillingNote);
+
+      // At a pickup location the scanned trips are picked up together.
+      Run("scan C200");
+      Until("(2 rows)");
+      Run("scan AD1001", "scan AD1002");
+      Until("BAccept \"Next\"\n");
+      Run("tap BAccept");
+      Until("BupDatePickup \"Pick up\"\n");
+      Run("tap BupDatePickup");
+      Until("hint \"Location Barcode\"");
+      foreach (var Id in new[] { "AD1001", "AD1002" })
+        App.OnServer(Id, T => T.Status == Service.Interfaces.STATUS.PICKED_UP);
     }
 
     [Fact]

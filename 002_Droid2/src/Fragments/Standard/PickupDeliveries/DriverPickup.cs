@@ -225,7 +225,12 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 			Globals.Keyboard.Hide = true;
 		}
 
-		protected void CloseDetails() => CloseDetails(CurrentTrip);
+		protected void CloseDetails() => CloseDetails(CurrentTrip ?? LocationDetails);
+
+		/// <summary>
+		/// Closes the combined details of a location's trips, which have no trip of their own.
+		/// </summary>
+		private readonly Trip LocationDetails = new Trip { ReadByDriver = true };
 
 		protected void CloseDetails(Trip trip)
 		{
@@ -256,8 +261,9 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 
 		protected virtual void SetUpdateTripButtonText()
 		{
-			// Statuses below IN_ROUTE_TO_DELIVERY are pickups; any other status shows Deliver.
-			UpdateTripButton.Text = CurrentTrip is null ? "" : CurrentTrip.Status < STATUS.IN_ROUTE_TO_DELIVERY ? "Pick up" : "Deliver";
+			// Statuses below IN_ROUTE_TO_DELIVERY are pickups; any other status shows Deliver. The
+			// combined details of a location's trips have no current trip and follow IsDelivery.
+			UpdateTripButton.Text = CurrentTrip is null ? IsDelivery ? "Deliver" : "Pick up" : CurrentTrip.Status < STATUS.IN_ROUTE_TO_DELIVERY ? "Pick up" : "Deliver";
 		}
 
 		protected virtual void ShowDetails(bool hideUndeliverable = false)
@@ -451,7 +457,8 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 
 		protected virtual bool IsTripPickup(ScannedTrip t)
 		{
-			return PickupDeliveryByPieces && IsPickup;
+			// Without pieces, a trip scanned whole at a location is a pickup until it is in route.
+			return PickupDeliveryByPieces ? IsPickup : t.Scanned > 0 && t.Status < STATUS.IN_ROUTE_TO_DELIVERY;
 		}
 
 		protected virtual void AfterUpdateTrips()
@@ -478,14 +485,18 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 		{
 		}
 
-		protected virtual bool IgnoreTrip(ScannedTrip trip) => trip.Scanned <= 0;
+		// A row hidden at a location was scanned or marked undeliverable there.
+		protected virtual bool IgnoreTrip(ScannedTrip trip) => trip.Scanned <= 0 && !trip.Hidden;
 
 		protected virtual Task OnUpdateTrip()
 		{
 			BeforeUpdateTrips();
 			ProcessingDeliveries = true;
 			bool Batch = Globals.Preferences.BatchMode;
-			bool AllowEdit = Globals.Preferences.EditPiecesWeightReference && !Batch && UpdatePiecesToScanned;
+			// The combined details of the trips scanned at a location have no current trip; their
+			// fields are the joined totals, not one trip's.
+			bool Combined = CurrentTrip is null;
+			bool AllowEdit = Globals.Preferences.EditPiecesWeightReference && !Batch && UpdatePiecesToScanned && !Combined;
 			DateTimeOffset Time = DateTimeExtensions.NowKindUnspecified;
 
 			void UpdateTripItem(ITrip t)
@@ -497,13 +508,13 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 			}
 
 			Task RetVal = null;
-			// Batch mode, or a by-pieces location scan, takes the many-trips path by default;
-			// subclasses may override ProcessSingleTrip.
-			if (!ProcessSingleTrip(PickupDeliveryByPieces && InLocationScan || Batch))
+			// Batch mode, a by-pieces location scan or the combined details take the many-trips
+			// path by default; subclasses may override ProcessSingleTrip.
+			if (!ProcessSingleTrip(PickupDeliveryByPieces && InLocationScan || Batch || Combined))
 			{
 				// Copies the list so later adapter changes cannot alter the enumeration running on
 				// the background task.
-				List<Trip> Trps = new List<Trip>(Batch ? TripListAdapter.Trips : ClaimsPiecesAdapter.Trips);
+				List<Trip> Trps = new List<Trip>(Batch || Combined ? TripListAdapter.Trips : ClaimsPiecesAdapter.Trips);
 				string Pod = PodName.Text;
 				string SigX = CustomerSignature;
 				// The signature is captured once and cleared immediately, so each trip in the
@@ -554,8 +565,9 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 							}
 							else
 							{
-								// By default, trips with no scanned pieces are skipped entirely.
-								// They get no notes and no database write.
+								// By default, trips with no scanned pieces and not marked at a
+								// location are skipped entirely. They get no notes and no database
+								// write.
 								if (IgnoreTrip(S))
 									continue;
 								Undeliverable = S.Undeliverable;
@@ -646,7 +658,7 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 		{
 			// The update starts before the details close, for the trip shown before the update
 			// cleared it; CancelDelivery then ends the scan loop for this location.
-			Trip Shown = CurrentTrip;
+			Trip Shown = CurrentTrip ?? LocationDetails;
 			Task T = OnUpdateTrip();
 			CloseDetails(Shown);
 			CancelDelivery = true;
@@ -1408,7 +1420,9 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 							PodName.Text = "";
 							HideDeliveryButtons = false;
 							MainActivity.OnBackKey = new Action(CloseDetails);
-							IsDelivery = true;
+							// Trips in route make it a delivery; otherwise the location's trips
+							// are picked up.
+							IsDelivery = TripListAdapter.Trips.Any(T => T.Status == STATUS.IN_ROUTE_TO_DELIVERY);
 							ShowDetails();
 						});
 			while (Executing)
@@ -1475,7 +1489,7 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 											}
 											break;
 										case PickupDeliveriesOptionsActivity.SCAN_STATUS.SINGLE_ITEM:
-											IsDelivery = true;
+											IsDelivery = STrip.Status == STATUS.IN_ROUTE_TO_DELIVERY;
 											CurrentTrip = STrip;
 											if (await OnShowDetail(STrip, false, false, true))
 											{
@@ -1550,12 +1564,18 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 								TripId = XlateTripId(TripId);
 								// Scanned ids are translated first; ids not at this location are
 								// reported and leave the list unchanged.
-								if (TripListAdapter.HasTrip(TripId))
+								// A scanned trip counts whole.
+								if (TripListAdapter.HasTrip(TripId, out Trip Found))
+								{
+									if (Found is ScannedTrip S)
+										S.Scanned = S.Pieces;
 									TripListAdapter.HideTrip(TripId);
+								}
 								else
 									Globals.Dialogues.NotForThisLocation();
-								LocationWithoutPiecesEnableNext();
 							}
+							// Also after the combined details close, which disables Next.
+							LocationWithoutPiecesEnableNext();
 						}
 					}
 					finally
