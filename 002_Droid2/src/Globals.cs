@@ -150,7 +150,7 @@ namespace Droid2
           if (value)
           {
             // OnLogin handlers touch views, so they run on the UI thread. Setting the value to
-            // false does nothing here.
+            // false forgets the reseller and its overrides.
             Debug.Activity.RunOnUiThread(() =>
             {
               foreach (var Property in Properties)
@@ -178,8 +178,8 @@ namespace Droid2
             return _Preferences;
           }
 
-          // Cached for the life of the process after the first read. A later change of reseller is
-          // not picked up.
+          // Cached after the first read until logging out, so the next login reads its reseller's
+          // overrides.
           _Preferences = ResellerProperty.PreferenceOverrides ?? new PreferenceOverrides();
 
           return _Preferences;

@@ -340,7 +340,7 @@ namespace IdsService {
         /// The server's trip as an ITrip, keeping the whole server trip in OriginalDataAsJSON.
         /// With ignoreAddress the street addresses are left out.
         /// </summary>
-        public static ITrip ToTrip(remoteTrip r, bool ignoreAddress = false) {
+        private static ITrip ToTrip(remoteTrip r, bool ignoreAddress = false) {
             var t = new Trip {
                 OriginalDataAsJSON = JsonConvert.SerializeObject(r),
                 Status = (STATUS)r.status,
@@ -412,7 +412,7 @@ namespace IdsService {
         /// the trip's fields written over it. Empty address fields leave the server's address as
         /// it was.
         /// </summary>
-        public static remoteTrip ToRemoteTrip(ITrip t) {
+        private static remoteTrip ToRemoteTrip(ITrip t) {
             var r = string.IsNullOrEmpty(t.OriginalDataAsJSON) ? new remoteTrip() : JsonConvert.DeserializeObject<remoteTrip>(t.OriginalDataAsJSON);
 
             string Or(string value, string original) => string.IsNullOrEmpty(value) ? original : value;

@@ -275,10 +275,21 @@ namespace Device
     /// <summary>Waits until the UI thread is quiet, then prints the top screen, its dialog and the events since the last print.</summary>
     public string Screen()
     {
-      // A UI thread that stays busy is read from here rather than waited for.
-      if (!UiThread.WaitIdle(SettleMs, TimeoutMs))
-        return "! the UI thread is still busy\n" + Print();
-      return UiThread.Invoke(Print);
+      // A UI thread the app only polls (a worker reading a view every few hundred ms) never goes
+      // quiet: it counts as quiet once the screen stays the same for SettleMs.
+      DateTime Limit = DateTime.UtcNow.AddMilliseconds(TimeoutMs);
+      string Shown = null;
+      while (!UiThread.WaitIdle(SettleMs, SettleMs))
+      {
+        string Now = UiThread.Invoke(() => Print(false));
+        if (Now == Shown)
+          break;
+        Shown = Now;
+        // A UI thread that stays busy is read from here rather than waited for.
+        if (DateTime.UtcNow > Limit)
+          return "! the UI thread is still busy\n" + Print();
+      }
+      return UiThread.Invoke(() => Print());
     }
 
     /// <summary>Closes every screen and dialog the app has open (the app ends).</summary>
@@ -296,7 +307,7 @@ namespace Device
       Android.StandIn.DeviceState.TakeEvents();
     }
 
-    private static string Print()
+    private static string Print(bool events = true)
     {
       var Out = new StringBuilder();
       Activity Top = Platform.Top;
@@ -318,7 +329,7 @@ namespace Device
             Out.AppendLine("  " + Line.TrimEnd('\r'));
         Out.AppendLine("  buttons: " + string.Join(" ", Alert.Buttons.Select(B => "[" + B.Label + "]")));
       }
-      foreach (string Event in Android.StandIn.DeviceState.TakeEvents())
+      foreach (string Event in events ? Android.StandIn.DeviceState.TakeEvents() : new List<string>())
         Out.AppendLine("* " + Event);
       return Out.ToString();
     }

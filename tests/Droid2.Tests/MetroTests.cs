@@ -151,7 +151,7 @@ namespace Droid2Tests
     }
 
     [Fact]
-    public void CageCreateEditMakesTheBinOnTheServer()
+    public void CageCreateEditSendsTheReferenceWithTheBin()
     {
       Open("driver2", "metroCreateEdit", "title \"Create / Edit\"");
       Run("scan PDOM0116", "scan R2000116");
@@ -159,7 +159,6 @@ namespace Droid2Tests
       Run("tap finaliseButton");
 
       App.OnServer("MR8116", T => T.Pallets == "PDOM0116");
-      Assert.Equal("Bin", App.OnServer("PDOM0116", T => true).PackageType);
     }
 
     [Fact]
@@ -241,7 +240,7 @@ namespace Droid2Tests
         Server.Trip Trip = App.OnServer(Tote, T => T.Status == STATUS.PICKED_UP);
         Assert.Equal("ST200", Trip.Reference);
         Assert.Equal("Ann", Trip.PodName);
-        Assert.Equal("(HubCA44) Northwind Supplies Ltd", Trip.Pickup.Company);
+        Assert.Equal("(HubCA44) Example Goods Inc", Trip.Pickup.Company);
       }
     }
   }

@@ -19,13 +19,13 @@ namespace IdsServiceTests
 
         public ServerFixture()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            Server = new Server.Program(port, System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.json"));
+            var Probe = new TcpListener(IPAddress.Loopback, 0);
+            Probe.Start();
+            var Port = ((IPEndPoint)Probe.LocalEndpoint).Port;
+            Probe.Stop();
+            Server = new Server.Program(Port, System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.json"));
             Server.Start();
-            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + Port);
         }
 
         public void Dispose() => Server.Stop();
@@ -52,94 +52,94 @@ namespace IdsServiceTests
 
         private static Ids LogIn(string account, string user = "driver1", string password = "pass1")
         {
-            var service = new Ids();
-            Assert.Equal(CONNECTION_STATUS.OK, service.Login(account, user, password).Result.Item1);
-            return service;
+            var Service = new Ids();
+            Assert.Equal(CONNECTION_STATUS.OK, Service.Login(account, user, password).Result.Item1);
+            return Service;
         }
 
         private static STATUS StatusOf(Ids service, string tripId) => service.GetTrip(tripId).Result.Item1.Status;
 
         [Fact]
-        public void Login_accepts_the_password_and_refuses_a_wrong_one()
+        public void LoginAcceptsThePasswordAndRefusesAWrongOne()
         {
-            var service = new Ids();
-            Assert.Equal(PING_STATUS.ONLINE, service.Ping().Result);
-            Assert.Equal(CONNECTION_STATUS.BAD, service.Login("coral", "driver1", "wrong").Result.Item1);
-            Assert.Equal("", service.AuthTokenAsString);
+            var Service = new Ids();
+            Assert.Equal(PING_STATUS.ONLINE, Service.Ping().Result);
+            Assert.Equal(CONNECTION_STATUS.BAD, Service.Login("coral", "driver1", "wrong").Result.Item1);
+            Assert.Equal("", Service.AuthTokenAsString);
 
-            var (status, user) = service.Login("CORAL", "driver1", "pass1").Result;
-            Assert.Equal(CONNECTION_STATUS.OK, status);
-            Assert.Equal("driver1", user.UserName);
-            Assert.NotEqual("", service.AuthTokenAsString);
+            var (Status, User) = Service.Login("CORAL", "driver1", "pass1").Result;
+            Assert.Equal(CONNECTION_STATUS.OK, Status);
+            Assert.Equal("driver1", User.UserName);
+            Assert.NotEqual("", Service.AuthTokenAsString);
         }
 
         [Fact]
-        public void Preferences_and_zones_are_the_accounts_and_users()
+        public void PreferencesAndZonesAreTheAccountsAndUsers()
         {
-            var service = LogIn("rbandh_metro");
-            Assert.Equal("Metro", service.Preferences["RESELLER_ID"]);
-            Assert.Equal("Required", service.Preferences["FAX"]);
-            Assert.Equal(new[] { "HUB", "ROUTE1" }, service.GetZones().Result.Select(z => z.ZoneName));
+            var Service = LogIn("rbandh_metro");
+            Assert.Equal("Metro", Service.Preferences["RESELLER_ID"]);
+            Assert.Equal("Required", Service.Preferences["FAX"]);
+            Assert.Equal(new[] { "HUB", "ROUTE1" }, Service.GetZones().Result.Select(Z => Z.ZoneName));
             Assert.Equal("uplift", LogIn("lanvaria", "driver2", "pass2").GetPreferences().Result["FILTER"]);
         }
 
         [Fact]
-        public void Trips_are_listed_per_driver_and_an_update_reaches_the_server()
+        public void TripsAreListedPerDriverAndAnUpdateReachesTheServer()
         {
-            var service = LogIn("coral");
-            var (trips, ok) = service.GetTrips().Result;
-            Assert.True(ok);
-            Assert.Equal(new[] { "CO2001", "CO2002" }, trips.Select(t => t.TripId).OrderBy(id => id));
+            var Service = LogIn("coral");
+            var (Trips, Ok) = Service.GetTrips().Result;
+            Assert.True(Ok);
+            Assert.Equal(new[] { "CO2001", "CO2002" }, Trips.Select(T => T.TripId).OrderBy(Id => Id));
 
-            var trip = trips.Single(t => t.TripId == "CO2002");
-            Assert.Equal("88 River Road", trip.DeliveryAddressLine1);
-            trip.Status = STATUS.DELIVERED;
-            trip.PodName = "Ann Lee";
-            Assert.Equal(UPDATE_STATUS.OK, service.UpdateTrip(trip, UPDATE_STATUS.UNKNOWN).Result);
+            var Trip = Trips.Single(T => T.TripId == "CO2002");
+            Assert.Equal("88 River Road", Trip.DeliveryAddressLine1);
+            Trip.Status = STATUS.DELIVERED;
+            Trip.PodName = "Ann Lee";
+            Assert.Equal(UPDATE_STATUS.OK, Service.UpdateTrip(Trip, UPDATE_STATUS.UNKNOWN).Result);
 
-            var (stored, found) = service.GetTrip("CO2002").Result;
-            Assert.True(found);
-            Assert.Equal(STATUS.DELIVERED, stored.Status);
-            Assert.Equal("Ann Lee", stored.PodName);
-            Assert.Equal(STATUS.DELIVERED, service.GetTrips().Result.Item1.Single(t => t.TripId == "CO2002").Status);
-            Assert.False(service.GetTrip("NOSUCH").Result.Item2);
+            var (Stored, Found) = Service.GetTrip("CO2002").Result;
+            Assert.True(Found);
+            Assert.Equal(STATUS.DELIVERED, Stored.Status);
+            Assert.Equal("Ann Lee", Stored.PodName);
+            Assert.Equal(STATUS.DELIVERED, Service.GetTrips().Result.Item1.Single(T => T.TripId == "CO2002").Status);
+            Assert.False(Service.GetTrip("NOSUCH").Result.Item2);
 
-            var pickup = trips.Single(t => t.TripId == "CO2001");
-            pickup.Weight = 2.5m;
-            Assert.Equal(2.5m, service.UpdateDeviceTrips(new List<ITrip> { pickup }).Result.Single().Weight);
+            var Pickup = Trips.Single(T => T.TripId == "CO2001");
+            Pickup.Weight = 2.5m;
+            Assert.Equal(2.5m, Service.UpdateDeviceTrips(new List<ITrip> { Pickup }).Result.Single().Weight);
         }
 
         [Fact]
-        public void Trips_are_found_at_a_location_and_in_a_container()
+        public void TripsAreFoundAtALocationAndInAContainer()
         {
-            var service = LogIn("lanvaria");
-            Assert.Contains(service.GetTripsAtLocation("ST501").Result, t => t.TripId == "LV6001");
+            var Service = LogIn("lanvaria");
+            Assert.Contains(Service.GetTripsAtLocation("ST501").Result, T => T.TripId == "LV6001");
 
-            var (contents, container, status) = service.GetTripsInContainer("AUDRLV01").Result;
-            Assert.Equal(CONTAINER_STATUS.AVAILABLE_FOR_SCANNING, status);
-            Assert.Equal("LV6004", container);
-            Assert.Equal(new[] { "LV6005", "LV6006" }, contents.Select(t => t.TripId).OrderBy(id => id));
-            Assert.Equal(CONTAINER_STATUS.UNKNOWN, service.GetTripsInContainer("AUDRNONE").Result.Item3);
+            var (Contents, Container, Status) = Service.GetTripsInContainer("AUDRLV01").Result;
+            Assert.Equal(CONTAINER_STATUS.AVAILABLE_FOR_SCANNING, Status);
+            Assert.Equal("LV6004", Container);
+            Assert.Equal(new[] { "LV6005", "LV6006" }, Contents.Select(T => T.TripId).OrderBy(Id => Id));
+            Assert.Equal(CONTAINER_STATUS.UNKNOWN, Service.GetTripsInContainer("AUDRNONE").Result.Item3);
         }
 
         [Fact]
-        public void Claims_statuses_new_trips_and_gps_change_the_servers_data()
+        public void ClaimsStatusesNewTripsAndGpsChangeTheServersData()
         {
-            var service = LogIn("appdemo");
-            Assert.True(service.UpdateClaim(new Claims { TripIds = new[] { "AD1006" } }).Result);
-            Assert.Equal(STATUS.PICKED_UP, StatusOf(service, "AD1006"));
-            Assert.Equal("driver1", service.GetTrip("AD1006").Result.Item1.Driver);
-            Assert.False(service.UpdateClaim(new Claims { TripIds = new[] { "NOSUCH" } }).Result);
+            var Service = LogIn("appdemo");
+            Assert.True(Service.UpdateClaim(new Claims { TripIds = new[] { "AD1006" } }).Result);
+            Assert.Equal(STATUS.PICKED_UP, StatusOf(Service, "AD1006"));
+            Assert.Equal("driver1", Service.GetTrip("AD1006").Result.Item1.Driver);
+            Assert.False(Service.UpdateClaim(new Claims { TripIds = new[] { "NOSUCH" } }).Result);
 
-            var update = new List<ITripStatus> { new TripStatus { TripId = "AD1001", Status = STATUS.DELIVERED, UpdateTime = DateTimeOffset.Now } };
-            Assert.True(service.UpdateTripStatus(update).Result);
-            Assert.Equal(STATUS.DELIVERED, StatusOf(service, "AD1001"));
+            var Update = new List<ITripStatus> { new TripStatus { TripId = "AD1001", Status = STATUS.DELIVERED, UpdateTime = DateTimeOffset.Now } };
+            Assert.True(Service.UpdateTripStatus(Update).Result);
+            Assert.Equal(STATUS.DELIVERED, StatusOf(Service, "AD1001"));
 
-            Assert.True(service.CreateTripFromBarcode("CX+77-(1)", 2, DateTimeOffset.Now, "Route: R1", "Route").Result);
-            Assert.Contains(service.GetTrips().Result.Item1, t => t.TripId == "CX+77-(1)" && t.Pieces == 2);
+            Assert.True(Service.CreateTripFromBarcode("CX+77-(1)", 2, DateTimeOffset.Now, "Route: R1", "Route").Result);
+            Assert.Contains(Service.GetTrips().Result.Item1, T => T.TripId == "CX+77-(1)" && T.Pieces == 2);
 
-            Assert.True(service.UpdateGps(new[] { new GpsPoint { Time = DateTimeOffset.Now, Latitude = 39.8, Longitude = -89.6 } }).Result);
-            Assert.Contains(Fixture.Server.Store.Data.Gps, p => p.AccountId == "appdemo" && p.Latitude == 39.8);
+            Assert.True(Service.UpdateGps(new[] { new GpsPoint { Time = DateTimeOffset.Now, Latitude = 39.8, Longitude = -89.6 } }).Result);
+            Assert.Contains(Fixture.Server.Store.Data.Gps, P => P.AccountId == "appdemo" && P.Latitude == 39.8);
         }
 
         private class TripStatus : ITripStatus
@@ -150,41 +150,41 @@ namespace IdsServiceTests
         }
 
         [Fact]
-        public void Norleto_bins_go_on_and_off_trailers()
+        public void NorletoBinsGoOnAndOffTrailers()
         {
-            var service = LogIn("rbandh_metro");
-            Assert.Equal(new[] { "PDOM0002", "PIMP0001" }, service.NorletoUnloadTrailerFindBins("PRO5551").Result.OrderBy(b => b));
-            service.NorletoUnloadTrailer(new List<string> { "PIMP0001" }).Wait();
-            Assert.Equal(new[] { "PDOM0002" }, service.NorletoUnloadTrailerFindBins("PRO5551").Result);
+            var Service = LogIn("rbandh_metro");
+            Assert.Equal(new[] { "PDOM0002", "PIMP0001" }, Service.NorletoUnloadTrailerFindBins("PRO5551").Result.OrderBy(B => B));
+            Service.NorletoUnloadTrailer(new List<string> { "PIMP0001" }).Wait();
+            Assert.Equal(new[] { "PDOM0002" }, Service.NorletoUnloadTrailerFindBins("PRO5551").Result);
 
-            service.NorletoUpdateEditCreateWithBin(new List<string> { "W5000001" }, "PIMP0009").Wait();
-            Assert.Equal("PIMP0009", service.GetTrip("MT8007").Result.Item1.Pallets);
-            Assert.True(service.NorletoLoadingTrailer("PRO7000", "Al Ray", 10, 20, "10^20^1,1", new List<string> { "PIMP0009" }).Result);
-            Assert.Equal(new[] { "PIMP0009" }, service.NorletoUnloadTrailerFindBins("PRO7000").Result);
-            Assert.True(service.NorletoDestructionTrailer("DT01", "Al Ray", 10, 20, "10^20^1,1", new List<string> { "PDOM0002" }).Result);
-            Assert.Equal(new[] { "PDOM0002" }, service.NorletoUnloadTrailerFindBins("DT01").Result);
+            Service.NorletoUpdateEditCreateWithBin(new List<string> { "W5000001" }, "PIMP0009").Wait();
+            Assert.Equal("PIMP0009", Service.GetTrip("MT8007").Result.Item1.Pallets);
+            Assert.True(Service.NorletoLoadingTrailer("PRO7000", "Al Ray", 10, 20, "10^20^1,1", new List<string> { "PIMP0009" }).Result);
+            Assert.Equal(new[] { "PIMP0009" }, Service.NorletoUnloadTrailerFindBins("PRO7000").Result);
+            Assert.True(Service.NorletoDestructionTrailer("DT01", "Al Ray", 10, 20, "10^20^1,1", new List<string> { "PDOM0002" }).Result);
+            Assert.Equal(new[] { "PDOM0002" }, Service.NorletoUnloadTrailerFindBins("DT01").Result);
         }
 
         [Fact]
-        public void Norleto_returns_waybills_assets_missing_shipments_and_rc_claims()
+        public void NorletoReturnsWaybillsAssetsMissingShipmentsAndRcClaims()
         {
-            var service = LogIn("rbandh_metro");
-            service.NorletoUpdateReturnsWithBin(new List<string> { "R2000001" }, "PIMP0001").Wait();
-            var returned = service.GetTrip("MT8004").Result.Item1;
-            Assert.Equal((STATUS.RETURN, "PIMP0001"), (returned.Status, returned.Pallets));
+            var Service = LogIn("rbandh_metro");
+            Service.NorletoUpdateReturnsWithBin(new List<string> { "R2000001" }, "PIMP0001").Wait();
+            var Returned = Service.GetTrip("MT8004").Result.Item1;
+            Assert.Equal((STATUS.RETURN, "PIMP0001"), (Returned.Status, Returned.Pallets));
 
-            Assert.True(service.NorletoForeignWaybill(new List<string> { "FWB100" }, new List<string> { "CAGE1", "CAGE2" }).Result);
-            Assert.Contains(Fixture.Server.Store.Data.Trips, t => t.Reference == "FWB100" && t.Pallets == "CAGE1,CAGE2" && t.Status == STATUS.RETURN);
+            Assert.True(Service.NorletoForeignWaybill(new List<string> { "FWB100" }, new List<string> { "CAGE1", "CAGE2" }).Result);
+            Assert.Contains(Fixture.Server.Store.Data.Trips, T => T.Reference == "FWB100" && T.Pallets == "CAGE1,CAGE2" && T.Status == STATUS.RETURN);
 
-            Assert.True(service.NorletoUpdateAssets("rbandh_metro", "CTT8006", new[] { "L123", "T456" }).Result);
-            Assert.False(service.NorletoUpdateAssets("rbandh_metro", "NOSUCH", new[] { "L123" }).Result);
+            Assert.True(Service.NorletoUpdateAssets("rbandh_metro", "CTT8006", new[] { "L123", "T456" }).Result);
+            Assert.False(Service.NorletoUpdateAssets("rbandh_metro", "NOSUCH", new[] { "L123" }).Result);
 
-            var open = service.GetTrips().Result.Item1;
-            var missing = service.NorletoFindMissingShipments(open.Where(t => t.TripId != "MT8003").Select(t => t.Reference).ToList()).Result;
-            Assert.Equal(("T1000003", "MT8003"), (missing.Single().Reference, missing.Single().TripId));
+            var Open = Service.GetTrips().Result.Item1;
+            var Missing = Service.NorletoFindMissingShipments(Open.Where(T => T.TripId != "MT8003").Select(T => T.Reference).ToList()).Result;
+            Assert.Equal(("T1000003", "MT8003"), (Missing.Single().Reference, Missing.Single().TripId));
 
-            Assert.True(service.NorletoUpdateRcClaim(new Claims { TripIds = new[] { "MT8005" } }).Result);
-            Assert.Equal(STATUS.CLAIMED, StatusOf(service, "MT8005"));
+            Assert.True(Service.NorletoUpdateRcClaim(new Claims { TripIds = new[] { "MT8005" } }).Result);
+            Assert.Equal(STATUS.CLAIMED, StatusOf(Service, "MT8005"));
         }
     }
 }

@@ -5,10 +5,17 @@ using Android.Views;
 using Android.Widget;
 using CommsDb.Abstracts;
 using IdsService.org.pelravik.cynedex;
-using MissingReference = Service.Abstracts.AIService<IdsService.Client, IdsService.AuthToken>.Missing;
 
 namespace Droid2.Adapters.Customers.Metro
 {
+    public class MissingReference
+    {
+        public string CompanyName;
+        public string TripId;
+        public string MercuryId;
+        public string Barcode;
+    }
+
     public class ReferenceList : List<MissingReference> { }
 
     /// <summary>
@@ -58,10 +65,10 @@ namespace Droid2.Adapters.Customers.Metro
 
             MissingReference trip = References[position];
 
-            ((TextView)convertView.FindViewById(Resource.Id.Barcode)).Text = trip.Reference;
+            ((TextView)convertView.FindViewById(Resource.Id.Barcode)).Text = trip.Barcode;
             ((TextView)convertView.FindViewById(Resource.Id.TripId)).Text = trip.TripId;
             ((TextView)convertView.FindViewById(Resource.Id.CompanyName)).Text = trip.CompanyName;
-            ((TextView)convertView.FindViewById(Resource.Id.MercuryId)).Text = trip.MercuryTripId;
+            ((TextView)convertView.FindViewById(Resource.Id.MercuryId)).Text = trip.MercuryId;
 
             return convertView;
         }

@@ -10,7 +10,6 @@ using Droid2.Signature;
 using Service.Interfaces;
 using Utils;
 using static Utils.DateTimeExtensions;
-using static Droid2.Fragments.Customers.Metro.MetroDsdDeliveries;
 using IT = Service.Interfaces.ITrip;
 using STATUS = Service.Interfaces.STATUS;
 
@@ -257,17 +256,17 @@ namespace Droid2.Fragments._Customers.Metro
                                 OriginalPickupAddressId = "",
                                 OriginalDeliveryAddressId = "",
                                 DeliveryAddressId = "15b8d6ea75061c4f01750f49cae04155",
-                                DeliveryCompanyName = TOTE_COMPANY,
-                                DeliveryAddressLine1 = TOTE_ADDRESS,
+                                DeliveryCompanyName = "(HubCA44) Example Goods Inc",
+                                DeliveryAddressLine1 = "100 Example Road",
                                 DeliveryAddressLine2 = "",
-                                DeliveryCity = TOTE_CITY,
+                                DeliveryCity = "100 Example Road",
                                 DeliveryRegion = "Ontario",
                                 DeliveryPostalCode = "A1A 1A1",
                                 PickupAddressId = "15b8d6ea75061c4f01750f49cae04155",
-                                PickupCompanyName = TOTE_COMPANY,
-                                PickupAddressLine1 = TOTE_ADDRESS,
+                                PickupCompanyName = "(HubCA44) Example Goods Inc",
+                                PickupAddressLine1 = "100 Example Road",
                                 PickupAddressLine2 = "",
-                                PickupCity = TOTE_CITY,
+                                PickupCity = "100 Example Road",
                                 PickupRegion = "Ontario",
                                 PickupPostalCode = "A1A 1A1"
                             };

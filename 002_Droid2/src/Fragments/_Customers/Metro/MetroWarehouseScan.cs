@@ -11,7 +11,7 @@ using Droid2.Barcode;
 using Droid2.Fragments.Standard;
 using Utils;
 using Db = CommsDb.Database.Db<IdsService.Client, IdsService.AuthToken, IdsService.org.pelravik.cynedex.remoteTrip>;
-using MissingReference = Service.Abstracts.AIService<IdsService.Client, IdsService.AuthToken>.Missing;
+using Missing = Service.Abstracts.AIService<IdsService.Client, IdsService.AuthToken>.Missing;
 
 namespace Droid2.Fragments._Customers.Metro
 {
@@ -78,7 +78,7 @@ namespace Droid2.Fragments._Customers.Metro
 
     private async Task FindMissing(List<string> references)
     {
-      List<MissingReference> Found = await Globals.Database.Service.NorletoFindMissingShipments(references);
+      List<Missing> Found = await Globals.Database.Service.NorletoFindMissingShipments(references);
 
       if (Found == null || Found.Count == 0)
       {
@@ -91,7 +91,13 @@ namespace Droid2.Fragments._Customers.Metro
         RunOnUiThread(() =>
         {
           MissingAdapter.Clear();
-          MissingAdapter.Add(Found);
+          MissingAdapter.Add(Found.Select(M => new MissingReference
+          {
+            Barcode = M.Reference,
+            TripId = M.TripId,
+            CompanyName = M.CompanyName,
+            MercuryId = M.MercuryTripId
+          }));
           MissingListBase.Visibility = ViewStates.Visible;
         });
       }
