@@ -124,13 +124,16 @@ namespace Droid2Tests
       App.Until("tripId \"MT8010\" | pieces \"1\" | scanned \"0\"");
       Run("scan R2000010");
       App.Until("tripId \"CTT8013\" | pieces \"1\" | scanned \"0\"");
-      Run("scan T1000013");
-      App.Until("LvDriverPickup (0 rows)");
       Run("tap BAccept");
       App.Until("TvDpTitle \"Asset Drop-off\"");
       Run("scan L7000001", "scan T7000002");
       App.Until("[1] text \"T7000002\"");
       Run("tap toteOkButton");
+      // CTT8013's tote, left unscanned, is not confirmed missing: once it is scanned, Next finalises.
+      App.Until("Missing Pieces: 1");
+      Run("button No", "scan T1000013");
+      App.Until("LvDriverPickup (0 rows)");
+      Run("tap BAccept");
       AcceptAndDeliverToEve();
 
       Assert.Equal(new[] { "L7000001", "T7000002" }, App.OnServer("CTT8013", T => T.Assets.Count == 2).Assets);

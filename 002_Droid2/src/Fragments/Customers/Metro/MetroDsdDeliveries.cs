@@ -373,8 +373,9 @@ namespace Droid2.Fragments.Customers.Metro
 			{
 				// Each accept press moves one step: ASSET swaps the list to the non-asset trips
 				// and stays on screen; NORMAL either finalises or opens tote scanning when a
-				// delivered CTT trip exists; BARCODES closes tote scanning and finalises. Only a
-				// true return lets the base class go on accepting.
+				// delivered CTT trip exists; BARCODES closes tote scanning and finalises; FINALISE,
+				// kept when missing pieces were not confirmed, finalises again. Only a true return
+				// lets the base class go on accepting.
 				MetroDsdDeliveries.END_OF_PRECESSING_STATE state = State;
 				switch (state)
 				{
@@ -413,6 +414,8 @@ namespace Droid2.Fragments.Customers.Metro
 				case MetroDsdDeliveries.END_OF_PRECESSING_STATE.BARCODES:
 					State = MetroDsdDeliveries.END_OF_PRECESSING_STATE.FINALISE;
 					EndScanTotes();
+					return true;
+				case MetroDsdDeliveries.END_OF_PRECESSING_STATE.FINALISE:
 					return true;
 				}
 			}
