@@ -98,6 +98,7 @@ namespace Droid2Tests
       Open("driver1", "metroDsdDeliveries", "TripId \"CTT8006\"");
       Run("scan ST100");
       App.Until("TvDpTitle \"Pick-up Tote (Asset)\"");
+      Assert.Contains("BAccept \"Next\" (disabled)", Run("scan A9999999"));
       Run("scan A4000001");
       App.Until("BAccept \"Next\"\n");
       Run("tap BAccept");

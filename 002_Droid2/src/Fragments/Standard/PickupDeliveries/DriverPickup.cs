@@ -1051,7 +1051,7 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 										ClaimsPiecesAdapter Adp = ClaimsPiecesAdapter as ClaimsPiecesAdapter;
 										// A negative result means the scan was rejected, for
 										// example an overscan. Accept stays disabled while any
-										// overscan remains.
+										// overscan remains; other adapters leave it as it was.
 										if (ClaimsPiecesAdapter.UpdateCount(ScannedId, Match, 1) < 0)
 										{
 											PlayBadScanSound();
@@ -1063,6 +1063,8 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 												};
 												Enable = !Adp.HasOverscan;
 											}
+											else
+												return;
 										}
 										else
 										{
