@@ -230,7 +230,7 @@ namespace Droid2Tests
       App.Until("text \"CX+7002\"");
       Run("tap claimButton");
 
-      foreach (var Id in new[] { "CX+7001", "CX+7002" })
+      foreach (var Id in new[] { "(PH01)CX+7001", "(PH01)CX+7002" })
         App.OnServer(Id, T => T.Status == STATUS.PICKED_UP && T.ServiceLevel == "Route" && T.PackageType == "Route: ROUTE A");
     }
   }

@@ -9,6 +9,7 @@ using Newtonsoft.Json.Linq;
 using Service.Abstracts;
 using Service.Interfaces;
 using SQLite;
+using Utils;
 
 namespace CommsDb.Database
 {
@@ -524,10 +525,10 @@ namespace CommsDb.Database
             Pharmacies().ToDictionary(g => g.Key, g => (IEnumerable<string>)g.Select(t => t.DeliveryZone).Where(z => z != "").Distinct().ToList());
 
         /// <summary>
-        /// Each pharmacy's location barcode, from the pickup barcode of its trips.
+        /// Each pharmacy's location barcode, the "(code)" in its company name.
         /// </summary>
         public IDictionary<string, string> GetPharmacyLocations() =>
-            Pharmacies().ToDictionary(g => g.Key, g => g.Select(t => t.PickupBarcode).FirstOrDefault(b => b != "") ?? "");
+            Pharmacies().ToDictionary(g => g.Key, g => g.Key.Between("(", ")", StringComparison.OrdinalIgnoreCase));
 
         private IEnumerable<IGrouping<string, Trip>> Pharmacies()
         {
