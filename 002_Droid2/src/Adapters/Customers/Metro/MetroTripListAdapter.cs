@@ -6,13 +6,13 @@ using Db = CommsDb.Database.Db<IdsService.Client, IdsService.AuthToken, IdsServi
 
 namespace Droid2.Adapters.Customers.Metro
 {
-  /// <summary>
-  /// The trip list of the Metro DSD screen: the standard pickup and delivery list.
-  /// </summary>
-  public class MetroTripListAdapter : PickupDeliveriesAdapter
-  {
-    public MetroTripListAdapter(Activity context, ListView owner, List<Db.Trip> trips, Action<Db.Trip, bool> onTripClick) : base(context, owner, trips, onTripClick)
+    /// <summary>
+    /// The trip list of the Metro DSD screen: the standard pickup and delivery list.
+    /// </summary>
+    public class MetroTripListAdapter : PickupDeliveriesAdapter
     {
+        public MetroTripListAdapter(Activity context, ListView owner, List<Db.Trip> trips, Action<Db.Trip, bool> onTripClick) : base(context, owner, trips, onTripClick)
+        {
+        }
     }
-  }
 }

@@ -2,24 +2,24 @@ using Db = CommsDb.Database.Db<IdsService.Client, IdsService.AuthToken, IdsServi
 
 namespace Droid2.Adapters._Customers.Lanvaria
 {
-  /// <summary>
-  /// An item of an audited satchel. Items are scanned by their reference, so the row shows it.
-  /// </summary>
-  public class LanvariaAuditScannedTrip : ScannedTrip
-  {
-    public override string TripIdAsText => Reference;
-
-    public LanvariaAuditScannedTrip() : base()
+    /// <summary>
+    /// An item of an audited satchel. Items are scanned by their reference, so the row shows it.
+    /// </summary>
+    public class LanvariaAuditScannedTrip : ScannedTrip
     {
-    }
+        public override string TripIdAsText => Reference;
 
-    public LanvariaAuditScannedTrip(Db.Trip trip) : base(trip)
-    {
-    }
+        public LanvariaAuditScannedTrip() : base()
+        {
+        }
 
-    internal override ScannedTrip Clone(Db.Trip trip)
-    {
-      return new LanvariaAuditScannedTrip(trip);
+        public LanvariaAuditScannedTrip(Db.Trip trip) : base(trip)
+        {
+        }
+
+        internal override ScannedTrip Clone(Db.Trip trip)
+        {
+            return new LanvariaAuditScannedTrip(trip);
+        }
     }
-  }
 }

@@ -12,107 +12,107 @@ using Db = CommsDb.Database.Db<IdsService.Client, IdsService.AuthToken, IdsServi
 
 namespace Droid2.Fragments.Standard.Claims.CrossDockFragment
 {
-  /// <summary>
-  /// Dock transfer: the driver scans the trips being left at the cross dock, then Finalise asks
-  /// for the zone they go to, and each trip is saved in that zone.
-  /// </summary>
-  public class CrossDock : AFragment
-  {
-    private StringAdapter Adapter;
-    private BarcodeInputFragment Scanner;
-    private Button FinaliseButton;
-
-    public CrossDock() : base(Resource.Layout.Fragment_CrossDock) { }
-
-    protected override async void OnExecute(object arg = null)
+    /// <summary>
+    /// Dock transfer: the driver scans the trips being left at the cross dock, then Finalise asks
+    /// for the zone they go to, and each trip is saved in that zone.
+    /// </summary>
+    public class CrossDock : AFragment
     {
-      LookForTrips = true;
+        private StringAdapter Adapter;
+        private BarcodeInputFragment Scanner;
+        private Button FinaliseButton;
 
-      try
-      {
-        while (Executing)
+        public CrossDock() : base(Resource.Layout.Fragment_CrossDock) { }
+
+        protected override async void OnExecute(object arg = null)
         {
-          string TripId = (await Scanner.Scan()).Trim();
+            LookForTrips = true;
 
-          if (TripId.IsNotNullOrWhiteSpace() && Executing)
-          {
-            // Only the driver's own trips can be transferred, each once.
-            if (Adapter.StringList.Contains(TripId))
-              Err("Already scanned.");
-            else if (Globals.Database.Trips.All(T => T.TripId != TripId))
-              Err("Trip not found.");
-            else
+            try
             {
-              Adapter.Add(TripId);
-              RunOnUiThread(() => { FinaliseButton.Enabled = true; });
+                while (Executing)
+                {
+                    string TripId = (await Scanner.Scan()).Trim();
+
+                    if (TripId.IsNotNullOrWhiteSpace() && Executing)
+                    {
+                        // Only the driver's own trips can be transferred, each once.
+                        if (Adapter.StringList.Contains(TripId))
+                            Err("Already scanned.");
+                        else if (Globals.Database.Trips.All(T => T.TripId != TripId))
+                            Err("Trip not found.");
+                        else
+                        {
+                            Adapter.Add(TripId);
+                            RunOnUiThread(() => { FinaliseButton.Enabled = true; });
+                        }
+                    }
+                }
             }
-          }
+            finally
+            {
+                Scanner.Abort();
+            }
         }
-      }
-      finally
-      {
-        Scanner.Abort();
-      }
+
+        private async void Finalise()
+        {
+            CrossDockFinalise.Status = CrossDockFinalise.STATUS.BUSY;
+            CrossDockFinalise.TripCount = Adapter.Count;
+            Activity.StartActivity(new Intent(Activity, typeof(CrossDockFinalise)));
+
+            await Task.Run(() =>
+            {
+                while (CrossDockFinalise.Status == CrossDockFinalise.STATUS.BUSY)
+                    Thread.Sleep(100);
+            });
+
+            if (CrossDockFinalise.Status != CrossDockFinalise.STATUS.OK)
+                return;
+
+            string Zone = CrossDockFinalise.Zone;
+            List<string> TripIds = new List<string>(Adapter.StringList);
+            Adapter.Clear();
+            RunOnUiThread(() => { FinaliseButton.Enabled = false; });
+
+            foreach (Db.Trip Trip in Globals.Database.Trips.Where(T => TripIds.Contains(T.TripId)).ToList())
+            {
+                Trip.CurrentZone = Zone;
+                Globals.Database.UpdateTrip(Trip);
+            }
+        }
+
+        protected override void OnCreateFragment()
+        {
+            Adapter = new StringAdapter(Activity);
+            FindViewById<ListView>(Resource.Id.itemListView).Adapter = Adapter;
+
+            FinaliseButton = FindViewById<Button>(Resource.Id.finaliseButton);
+            FinaliseButton.Enabled = false;
+            FinaliseButton.Click += (_, _) => Finalise();
+
+            FindViewById<Button>(Resource.Id.cancelButton).Click += (_, _) =>
+            {
+                Adapter.Clear();
+                FinaliseButton.Enabled = false;
+            };
+        }
+
+        protected override void OnDestroyFragment()
+        {
+        }
+
+        [Obsolete]
+        protected override void OnCreateDynamicFragments()
+        {
+            Scanner = new BarcodeInputFragment();
+            AddDynamicFragment(Resource.Id.scannerLayout, Scanner);
+        }
+
+        private void Err(string text)
+        {
+            if (Executing)
+                Task.Run(() => { Globals.Dialogues.Error(text); });
+        }
     }
-
-    private async void Finalise()
-    {
-      CrossDockFinalise.Status = CrossDockFinalise.STATUS.BUSY;
-      CrossDockFinalise.TripCount = Adapter.Count;
-      Activity.StartActivity(new Intent(Activity, typeof(CrossDockFinalise)));
-
-      await Task.Run(() =>
-      {
-        while (CrossDockFinalise.Status == CrossDockFinalise.STATUS.BUSY)
-          Thread.Sleep(100);
-      });
-
-      if (CrossDockFinalise.Status != CrossDockFinalise.STATUS.OK)
-        return;
-
-      string Zone = CrossDockFinalise.Zone;
-      List<string> TripIds = new List<string>(Adapter.StringList);
-      Adapter.Clear();
-      RunOnUiThread(() => { FinaliseButton.Enabled = false; });
-
-      foreach (Db.Trip Trip in Globals.Database.Trips.Where(T => TripIds.Contains(T.TripId)).ToList())
-      {
-        Trip.CurrentZone = Zone;
-        Globals.Database.UpdateTrip(Trip);
-      }
-    }
-
-    protected override void OnCreateFragment()
-    {
-      Adapter = new StringAdapter(Activity);
-      FindViewById<ListView>(Resource.Id.itemListView).Adapter = Adapter;
-
-      FinaliseButton = FindViewById<Button>(Resource.Id.finaliseButton);
-      FinaliseButton.Enabled = false;
-      FinaliseButton.Click += (_, _) => Finalise();
-
-      FindViewById<Button>(Resource.Id.cancelButton).Click += (_, _) =>
-      {
-        Adapter.Clear();
-        FinaliseButton.Enabled = false;
-      };
-    }
-
-    protected override void OnDestroyFragment()
-    {
-    }
-
-    [Obsolete]
-    protected override void OnCreateDynamicFragments()
-    {
-      Scanner = new BarcodeInputFragment();
-      AddDynamicFragment(Resource.Id.scannerLayout, Scanner);
-    }
-
-    private void Err(string text)
-    {
-      if (Executing)
-        Task.Run(() => { Globals.Dialogues.Error(text); });
-    }
-  }
 }
