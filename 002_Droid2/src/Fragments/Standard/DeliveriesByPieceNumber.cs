@@ -178,7 +178,7 @@ namespace Droid2.Fragments.Standard
                 if (sTrip.Balance > 0)
                 {
                     // When no piece was picked up, the zone is overwritten with a marker.
-                    if (sTrip.Balance == sTrip.Pieces)
+                    if (sTrip.Scanned == 0)
                         sTrip.CurrentZone = "NOTHING TO PICK-UP";
 
                     MakeMissingPiecesArray(sTrip.TripId).CopyTo(trip.MissingPieces, 0);

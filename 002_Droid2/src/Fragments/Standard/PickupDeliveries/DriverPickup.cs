@@ -439,10 +439,10 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 				decimal Balance = S.Balance;
 				if (Balance > 0)
 				{
-					// The whole consignment was missed when the unpicked balance equals the full
-					// piece count. For example, with Pieces 5 and Balance 5 the zone is marked as
-					// nothing to pick up. The note is prepended, so the newest entry comes first.
-					if (Balance == S.Pieces)
+					// The whole consignment was missed when no piece was scanned, and the zone is
+					// then marked as nothing to pick up. The note is prepended, so the newest entry
+					// comes first.
+					if (S.Scanned == 0)
 						S.CurrentZone = "NOTHING TO PICK-UP";
 					S.BillingNote = $"{DateTime.Now:g}\r\nPieces not picked up: {Balance}\r\n\r\n{S.BillingNote}";
 				}
