@@ -29,7 +29,7 @@ namespace Droid2.Fragments.Standard
     {
         protected override bool UpdatePiecesToScanned => IsDelivery;
 
-        protected override BaseTripAdapter GetClaimsPiecesAdapter => Adapter = new ClaimsByPieceNumberAdapter(Activity, ListView, !IsDelivery);
+        protected override BaseTripAdapter GetClaimsPiecesAdapter => Adapter = new ClaimsByPieceNumberAdapter(Activity, ListView, IsPickup);
 
         protected override string Title => base.Title + " (By Piece Number)";
 

@@ -1643,7 +1643,7 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 		private bool HavePiecesLocation;
 		private LocationCompany PiecesLocation;
 		private string ScannerText;
-		private bool IsPickup;
+		protected bool IsPickup;
 		private bool ProcessPiecesPickup;
 
 		protected void UpdateDisplayFromDatabase(List<Trip> trips)
