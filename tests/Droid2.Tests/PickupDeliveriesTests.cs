@@ -209,6 +209,24 @@ namespace Droid2Tests
       Server.Trip Trip = App.OnServer("DR4002", T => T.Status == Service.Interfaces.STATUS.PICKED_UP);
       Assert.Equal(1m, Trip.Pieces);
       Assert.Contains("1 Piece(s) not picked-up\r\n-2", Trip.BillingNote);
+      Assert.NotEqual("NOTHING TO PICK-UP", Trip.CurrentZone);
+
+      // DR4001 was picked up before this login without its piece 2: its pieces 1 and 3 deliver it.
+      Until("TripId \"DR4001\"");
+      Row("DR4001");
+      Until("BupDatePickup \"Deliver\"");
+      Run("tap BupDatePickup");
+      Until("hint \"Scan Item Barcode\"");
+      Run("scan DR4001-1", "scan DR4001-3");
+      Until("(0 rows)");
+      Run("tap BAccept");
+      Until("BAccept \"Accept Delivery\"");
+      Run("tap BAccept");
+      Until("TvDpReference \"WB-9001\"");
+      Run("tap BupDatePickup");
+
+      Trip = App.OnServer("DR4001", T => T.Status == Service.Interfaces.STATUS.DELIVERED);
+      Assert.Matches("^[^\r\n]+\r\n\r\n\r\n1 Piece\\(s\\) not picked-up\r?\n-2$", Trip.BillingNote);
     }
 
     [Fact]

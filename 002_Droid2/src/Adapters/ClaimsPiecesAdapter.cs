@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using Android.App;
@@ -165,6 +167,19 @@ namespace Droid2.Adapters
                     trip.MissingPieces = new byte[255];
                 }
             }
+            else
+            {
+                // A delivery keeps the pieces noted missing at its pickup. A trip picked up before
+                // this login has them only in the pickup's billing note entry: "1 Piece(s) not
+                // picked-up\r\n-2, -5" gives bits 2 and 5.
+                foreach (var trip in trips.Where(t => t.MissingPieces == null))
+                {
+                    var missing = new BitArray(trip.MissingPieces = new byte[255]);
+                    foreach (Match piece in Regex.Matches(Regex.Match(trip.BillingNote, @"not picked-up\r?\n(.*)").Groups[1].Value, @"-(\d+)"))
+                        missing[int.Parse(piece.Groups[1].Value)] = true;
+                    missing.CopyTo(trip.MissingPieces, 0);
+                }
+            }
 
             base.Add(trips);
             // The lookup is rebuilt from only the trips passed to this call. Dictionary.Add throws
@@ -173,9 +188,10 @@ namespace Droid2.Adapters
             foreach (var trip in trips)
             {
                 var id = trip.TripId;
-                var count = trip.OriginalPieceCount;
-                // Piece numbers start at 1. A trip "A" with 3 pieces gives the keys "A-1", "A-2"
-                // and "A-3", all starting as unscanned. A count of 0 or less adds no keys.
+                var count = trip.Pieces + new BitArray(trip.MissingPieces).Cast<bool>().Count(b => b);
+                // Piece numbers start at 1 and run over the trip's pieces and those missing at its
+                // pickup. A trip "A" with 3 pieces gives the keys "A-1", "A-2" and "A-3", all
+                // starting as unscanned. A count of 0 or less adds no keys.
                 int i = 0;
                 while (i++ < count) PiecesLookup.Add($"{id}-{i}", false);
             }
