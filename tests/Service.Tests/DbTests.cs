@@ -88,6 +88,28 @@ namespace ServiceTesting
         }
 
         [Fact]
+        public void APollAfterTheDriverOpensATripKeepsItOutOfNewOnly()
+        {
+            var Service = new FakeService();
+            var Db = Open(Service);
+            Db.LoggedIn = true;
+            Service.RemoteTrips["A"] = NewTrip("A", STATUS.DISPATCHED);
+            Poll(Db);
+
+            // Read and marked undeliverable on the device; the server keeps neither mark.
+            var Trip = Db.Trips.Single();
+            Trip.ReadByDriver = true;
+            Trip.UndeliverableMode = UNDELIVERABLE_MODE.KEEP_TRIP;
+            Db.UpdateTrip(Trip);
+            Cycle(Service);
+            Assert.Single(Service.Updates);
+
+            Assert.Equal((1, false, false, false), Poll(Db));
+            Trip = Db.Trips.Single();
+            Assert.Equal((true, UNDELIVERABLE_MODE.KEEP_TRIP), (Trip.ReadByDriver, Trip.UndeliverableMode));
+        }
+
+        [Fact]
         public void StatusFilterDecidesWhatTripsHolds()
         {
             var Service = new FakeService();

@@ -183,8 +183,10 @@ namespace CommsDb.Database
 
         /// <summary>
         /// Takes the server's trips into the local ones: new, changed and gone trips are added,
-        /// replaced and deleted. A trip with an update still waiting keeps its local state until
-        /// the server has it. A failed call leaves the local trips as they are.
+        /// replaced and deleted. A replaced trip keeps what only the device holds: the received,
+        /// read and undeliverable marks and the missing pieces. A trip with an update still
+        /// waiting keeps its local state until the server has it. A failed call leaves the local
+        /// trips as they are.
         /// </summary>
         private async Task MergeTrips()
         {
@@ -210,6 +212,14 @@ namespace CommsDb.Database
                         local.TryGetValue(trip.TripId, out Trip localTrip);
                         local.Remove(trip.TripId);
 
+                        if (localTrip != null)
+                        {
+                            trip.ReceivedByDevice = localTrip.ReceivedByDevice;
+                            trip.ReadByDriver = localTrip.ReadByDriver;
+                            trip.UndeliverableMode = localTrip.UndeliverableMode;
+                            trip.MissingPieces = localTrip.MissingPieces;
+                        }
+
                         if (waiting.Contains(trip.TripId) || trip.EqualTo(localTrip))
                         {
                             continue;
@@ -221,7 +231,6 @@ namespace CommsDb.Database
                         }
                         else
                         {
-                            trip.MissingPieces = localTrip.MissingPieces;
                             hasModify |= filter.Contains(trip.Status) || filter.Contains(localTrip.Status);
                         }
                         Connection.InsertOrReplace(trip);
