@@ -26,6 +26,7 @@ namespace Droid2
             Point P = LastPoints.From;
             P.Latitude = latitude;
             P.Longitude = longitude;
+            LastTime = DateTime.Now;
 
             return true;
           }

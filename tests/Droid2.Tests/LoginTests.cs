@@ -86,7 +86,8 @@ namespace Droid2Tests
       Server.GpsFix[] Fixes() => App.Server.Store.Data.Gps.ToArray().Where(G => G.AccountId == "appdemo" && G.Driver == "driver1").ToArray();
       int Before = Fixes().Length;
 
-      App.Run("gps 41.5 -88.5", "gps 41.508 -88.5", "gps 41.50801 -88.5");
+      // The run's first fix, one at the same spot, then one 900 m on.
+      App.Run("gps 41.5 -88.5", "gps 41.5 -88.5", "gps 41.508 -88.5");
       for (int I = 0; I < 100 && Fixes().Length < Before + 2; I++)
         Thread.Sleep(1000);
       Thread.Sleep(2000);
