@@ -16,8 +16,8 @@ namespace IdsService {
     /// <summary>
     /// The back office reached through the IDS web service. Every member makes one SOAP call on a
     /// fresh Client. A member whose answer can tell of a failure (a flag, a status, a found flag)
-    /// does so when the server cannot be reached or refuses the call; the others let the failure
-    /// through in the task.
+    /// does so when the server cannot be reached or refuses the call, but Connect tells only of a
+    /// refusal; the others let the failure through in the task.
     /// </summary>
     public class IdsService : AIService<Client, AuthToken> {
         /// <summary>
@@ -83,8 +83,8 @@ namespace IdsService {
         });
 
         /// <summary>
-        /// OK with the token and the user when the server signs the user in; BAD when it refuses,
-        /// or cannot be reached.
+        /// OK with the token and the user when the server signs the user in; BAD when it refuses.
+        /// A server that cannot be reached fails the task.
         /// </summary>
         public override Task<(CONNECTION_STATUS, AuthToken, IUser)> Connect(string carrierId, string userName, string password) => Task.Run(() => {
             try {
@@ -94,7 +94,7 @@ namespace IdsService {
                             new AuthToken { Token = Token, DriverId = userName, DriverName = userName, CarrierId = carrierId, AccountId = carrierId },
                             (IUser)new User(userName, carrierId));
                 }
-            } catch (Exception e) when (CallFailed(e)) {
+            } catch (SoapException) {
             }
             return (CONNECTION_STATUS.BAD, (AuthToken)null, (IUser)null);
         });

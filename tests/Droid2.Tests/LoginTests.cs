@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Net;
 using System.Threading;
 using Xunit;
 
@@ -6,7 +7,8 @@ namespace Droid2Tests
 {
   /// <summary>
   /// A1 and A2: the main screen at start, logging in and out against the server's seeded drivers,
-  /// a refused password, the login filter that picks the program buttons, and the GPS fixes sent while logged in.
+  /// a refused password, a server out of reach, the login filter that picks the program buttons,
+  /// and the GPS fixes sent while logged in.
   /// </summary>
   [Collection("App")]
   public class LoginTests
@@ -48,7 +50,7 @@ namespace Droid2Tests
     }
 
     [Fact]
-    public void AWrongPasswordIsRefused()
+    public void AWrongPasswordIsRefusedAndAServerOutOfReachSaysSo()
     {
       App.LogIn("appdemo", "driver1", "wrong");
       string Screen = App.Until("Invalid account, user or password");
@@ -56,6 +58,20 @@ namespace Droid2Tests
       Assert.DoesNotContain("RadioGroup", Screen);
       Screen = App.Run("button Cancel");
       Assert.Contains("signInButton", Screen);
+
+      // Nothing listens at the proxy's port.
+      IWebProxy Proxy = WebRequest.DefaultWebProxy;
+      WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:1");
+      try
+      {
+        App.Run("type password pass1", "tap signInButton");
+        App.Until("Cannot reach the server");
+      }
+      finally
+      {
+        WebRequest.DefaultWebProxy = Proxy;
+      }
+      App.Run("button Cancel");
     }
 
     [Fact]
