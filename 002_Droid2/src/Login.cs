@@ -28,6 +28,9 @@ namespace Droid2
             Database.LoggedIn = value;
           }
 
+          // While logged in, a token the server refuses is renewed by signing in again.
+          RemoteService.OnAuthTokenRefused = value ? ReLogin : null;
+
           // On logout the cached server preferences are dropped, so the next login reads them
           // again. GPS runs only while logged in.
           GpsEnabled = value;
@@ -60,7 +63,7 @@ namespace Droid2
 
         Settings.GetLoginDefaults(out string AccountId, out string User, out string Password);
 
-        await RemoteService.Connect(AccountId, User, Password);
+        await RemoteService.Login(AccountId, User, Password);
       }
     }
   }

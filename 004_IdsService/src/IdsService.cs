@@ -36,7 +36,18 @@ namespace IdsService {
 
         private static bool IsOpen(remoteTrip t) => t.status < (int)STATUS.VERIFIED || t.status > (int)STATUS.SCHEDULED;
 
-        private static bool CallFailed(Exception e) => e is WebException || e is SoapException;
+        /// <summary>
+        /// Called when the server refuses a call's token (a client fault), so that the app can
+        /// sign in again.
+        /// </summary>
+        public Action OnAuthTokenRefused;
+
+        private bool CallFailed(Exception e) {
+            if (e is SoapException Fault && Fault.Code == SoapException.ClientFaultCode) {
+                OnAuthTokenRefused?.Invoke();
+            }
+            return e is WebException || e is SoapException;
+        }
 
         /// <summary>
         /// Pings every server of the current list. The one with the lowest average that answered
@@ -157,7 +168,7 @@ namespace IdsService {
                 return UPDATE_STATUS.OK;
             } catch (WebException) {
                 return UPDATE_STATUS.FAIL1;
-            } catch (SoapException) {
+            } catch (SoapException e) when (CallFailed(e)) {
                 return UPDATE_STATUS.FAIL2;
             }
         });
@@ -301,7 +312,7 @@ namespace IdsService {
         /// <summary>
         /// True when the call was answered, false when the server could not be reached or refused it.
         /// </summary>
-        private static Task<bool> Succeeds(Action call) => Task.Run(() => {
+        private Task<bool> Succeeds(Action call) => Task.Run(() => {
             try {
                 call();
                 return true;

@@ -7,8 +7,8 @@ namespace Droid2Tests
 {
   /// <summary>
   /// A1 and A2: the main screen at start, logging in and out against the server's seeded drivers,
-  /// a refused password, a server out of reach, the login filter that picks the program buttons,
-  /// and the GPS fixes sent while logged in.
+  /// a refused password, a server out of reach, a refused token renewed, the login filter that
+  /// picks the program buttons, and the GPS fixes sent while logged in.
   /// </summary>
   [Collection("App")]
   public class LoginTests
@@ -72,6 +72,23 @@ namespace Droid2Tests
         WebRequest.DefaultWebProxy = Proxy;
       }
       App.Run("button Cancel");
+    }
+
+    [Fact]
+    public void ATokenTheServerRefusesIsRenewedBySigningInAgain()
+    {
+      App.LogIn("appdemo");
+      App.Until("RadioButton driverPickup");
+      App.Run("tap driverPickup");
+      App.Until("TvDpTitle \"Pickups / Deliveries\"");
+
+      // As after a restart of the server, which then knows the token no more.
+      var Service = Droid2.Globals.RemoteService;
+      Service.AuthToken.Token = "expired";
+      for (int I = 0; I < 150 && Service.AuthTokenAsString == "expired"; I++)
+        Thread.Sleep(200);
+
+      Assert.Equal("driver1", App.Server.Store.Session(Service.AuthTokenAsString).User.UserId);
     }
 
     [Fact]
