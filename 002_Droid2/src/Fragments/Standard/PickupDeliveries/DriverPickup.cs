@@ -493,9 +493,9 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 			BeforeUpdateTrips();
 			ProcessingDeliveries = true;
 			bool Batch = Globals.Preferences.BatchMode;
-			// The combined details of the trips scanned at a location have no current trip; their
-			// fields are the joined totals, not one trip's.
-			bool Combined = CurrentTrip is null;
+			// The combined details of the trips scanned at a location without pieces have no
+			// current trip; their fields are the joined totals, not one trip's.
+			bool Combined = UseLocationBarcodes && !PickupDeliveryByPieces && CurrentTrip is null;
 			bool AllowEdit = Globals.Preferences.EditPiecesWeightReference && !Batch && UpdatePiecesToScanned && !Combined;
 			DateTimeOffset Time = DateTimeExtensions.NowKindUnspecified;
 
