@@ -137,6 +137,16 @@ namespace Droid2Tests
       Assert.Equal("Mary", App.OnServer("AD1011", T => T.Status == Service.Interfaces.STATUS.DELIVERED).PodName);
       Assert.Contains("Undeliverable: 1 Closed", App.OnServer("AD1012", T => T.BillingNote != "").BillingNote);
 
+      // A location lists only what can be done there: AD1001 is not picked up yet, so C400 leaves it out.
+      Run("scan C400");
+      Assert.DoesNotContain("AD1001", Until("(1 row)"));
+      Run("scan AD1004");
+      Until("BAccept \"Next\"\n");
+      Run("tap BAccept");
+      PodAndSign("Pat Lee", "Deliver");
+      Until("hint \"Location Barcode\"");
+      App.OnServer("AD1004", T => T.Status == Service.Interfaces.STATUS.DELIVERED);
+
       // At a pickup location the scanned trips are picked up together.
       Run("scan C200");
       Until("(2 rows)");

@@ -463,6 +463,13 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 
 		protected virtual void AfterUpdateTrips()
 		{
+			// Without pieces, the locations are filed again from the updated trips, so a rescan
+			// offers only what is left to do there.
+			if (UseLocationBarcodes && !PickupDeliveryByPieces)
+			{
+				DisableUpdateDisplayFromDatabase = false;
+				UpdateDisplayFromDatabase();
+			}
 		}
 
 		private void UpdateTrip(ITrip trip, bool delete = false)
@@ -1319,6 +1326,10 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 		/// </summary>
 		protected virtual void AddCompanyBarcode(string companyName, Trip trip, bool isDelivery)
 		{
+			// Without pieces, a location lists what can be done there: a trip is filed at its pickup
+			// until it is picked up, and at its delivery while it is in route.
+			if (!PickupDeliveryByPieces && (isDelivery ? trip.Status != STATUS.IN_ROUTE_TO_DELIVERY : trip.Status >= STATUS.PICKED_UP))
+				return;
 			if (GetBarcodeFromCompanyName(companyName, trip) is LocationCompany Loc)
 			{
 				string LocationBarcode = Loc.LocationBarcode;
