@@ -300,6 +300,10 @@ namespace Droid2.Fragments.Customers.Metro
 				}
 			};
 			base.OnExecute(arg);
+			// The base returns only when the screen has ended if trips were already there; the
+			// trips and the trip callback then belong to the next screen.
+			if (!Executing)
+				return;
 			AFragment.TripStatusFilterSet = GetTripFilterSet();
 			// The call is not awaited, so it may still be running when the base class looks for
 			// trips.
