@@ -31,6 +31,12 @@ namespace Utils.Csv
                 sb.Append(this[Index].AsFileString);
             }
 
+            // An empty row's first padding cell has no comma before it.
+            if (first)
+            {
+                Index++;
+            }
+
             while (Index++ < totalColumns)
             {
                 sb.Append(',');

@@ -46,12 +46,11 @@ namespace Protocol.Data
     }
 
     /// <summary>
-    /// The hash comes from object identity, so equal items can hash differently; hash-based sets
-    /// and dictionary keys will not match them by value.
+    /// The hash comes from the same fields as Equals, so equal items hash alike.
     /// </summary>
     public override int GetHashCode()
     {
-      return base.GetHashCode();
+      return (InventoryCode, Barcode, Description, PackageQuantity).GetHashCode();
     }
   }
   public class InventoryList : List<Inventory>

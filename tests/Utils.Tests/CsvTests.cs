@@ -26,6 +26,10 @@ namespace CsvTesting
         {
             var Table = Csv.Read("a,b,c\nd\n");
             Assert.Equal("a,b,c\r\nd,,\r\n", Table.ToString());
+
+            // A row with no cells has as many fields as the others.
+            Table.AppendRow();
+            Assert.Equal("a,b,c\r\nd,,\r\n,,\r\n", Table.ToString());
         }
 
         [Fact]
