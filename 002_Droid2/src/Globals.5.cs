@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using Android.Content;
@@ -28,12 +29,13 @@ namespace Droid2
           {
             address = WebUtility.UrlEncode(address);
 
-            HttpURLConnection httpConnection = (HttpURLConnection)new URL("http://maps.google.com/maps/api/geocode/json?address=" + address + "&ka&sensor=false").OpenConnection();
+            HttpURLConnection httpConnection = (HttpURLConnection)new URL("https://maps.google.com/maps/api/geocode/json?address=" + address + "&ka&sensor=false").OpenConnection();
 
             httpConnection.RequestMethod = "GET";
             httpConnection.DoInput = true;
             httpConnection.Connect();
-            Stream Response = httpConnection.InputStream;
+            // Closed when the request ends, whether it succeeds or fails.
+            using Stream Response = httpConnection.InputStream;
 
             if (Response != null)
             {
@@ -72,8 +74,9 @@ namespace Droid2
       {
         Point Pos = GetLatLocationFromAddress(address);
         // The geo URI puts the coordinates in the query, with the company name and address as the
-        // label.
-        global::Android.Net.Uri Uri = global::Android.Net.Uri.Parse(string.Format("geo:0,0,?q={0},{1}({2}\r\n{3})", Pos.Latitude, Pos.Longitude, companyName, address));
+        // label. The coordinates use a dot for decimals whatever the device's language, and the
+        // label is escaped.
+        global::Android.Net.Uri Uri = global::Android.Net.Uri.Parse(string.Format(CultureInfo.InvariantCulture, "geo:0,0,?q={0},{1}({2})", Pos.Latitude, Pos.Longitude, global::System.Uri.EscapeDataString(companyName + "\r\n" + address)));
 
         Intent IntUri = new Intent(Intent.ActionView, Uri);
 

@@ -3,6 +3,8 @@
 using System;
 using System.IO;
 using System.Net;
+using System.Net.Security;
+using System.Security.Cryptography.X509Certificates;
 
 namespace Java.Lang
 {
@@ -110,9 +112,16 @@ namespace Java.Net
     public abstract Stream InputStream { get; }
   }
 
-  /// <summary>An HTTP request made with System.Net (which honours the http_proxy setting).</summary>
+  /// <summary>
+  /// An HTTP request made with System.Net (which honours the http_proxy setting). Over https the
+  /// device trusts, besides the usual authorities, the back-office replacement's certificate
+  /// (geocoder.cer beside this library), as if it were installed on it.
+  /// </summary>
   public class HttpURLConnection : URLConnection
   {
+    private static readonly string Trusted =
+      new X509Certificate2(Path.Combine(Path.GetDirectoryName(typeof(URL).Assembly.Location), "geocoder.cer")).GetCertHashString();
+
     private HttpWebResponse Response;
 
     public HttpURLConnection(URL url) : base(url) { }
@@ -125,6 +134,8 @@ namespace Java.Net
         return;
       var Request = (HttpWebRequest)WebRequest.Create(Url.Uri);
       Request.Method = RequestMethod;
+      Request.ServerCertificateValidationCallback = (sender, certificate, chain, errors) =>
+        errors == SslPolicyErrors.None || certificate?.GetCertHashString() == Trusted;
       try
       {
         Response = (HttpWebResponse)Request.GetResponse();

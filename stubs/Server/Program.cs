@@ -1,13 +1,18 @@
 // Back-office replacement server: stands in for the IDS SOAP web service (*.fleet-host.example, path
 // /ids-beans/IDSWS), the update download site (downloads.example) and the geocoder (maps.google.com,
 // /maps/api/geocode/json) that the app calls. Clients reach it through http_proxy=http://127.0.0.1:<port>,
-// so each request arrives with its original host and path, and the host decides who answers.
+// so each request arrives with its original host and path, and the host decides who answers. An https
+// request comes as a CONNECT through the proxy: the tunnel is answered with TLS under geocoder.pfx (a
+// certificate made for this stand-in, which the stand-in device trusts) and its requests are served alike.
 //   mono Server.exe <port> <seed file> [downloads folder]
 // The downloads folder defaults to "downloads" beside the seed file.
 using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Security;
+using System.Net.Sockets;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
@@ -20,13 +25,23 @@ namespace Server
         public readonly string Downloads;
         private readonly HttpListener Listener = new HttpListener();
         private readonly Soap Soap;
+        /// <summary>Takes the clients' connections on the port given and hands them on to the listener.</summary>
+        private readonly TcpListener Front;
+        private readonly int ListenerPort;
+        private readonly X509Certificate2 Certificate =
+            new X509Certificate2(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "geocoder.pfx"), "");
 
         public Program(int port, string seedFile, string downloads = null)
         {
             Store = new Store(Data.Load(seedFile));
             Soap = new Soap(Store);
             Downloads = downloads ?? Path.Combine(Path.GetDirectoryName(Path.GetFullPath(seedFile)), "downloads");
-            Listener.Prefixes.Add("http://*:" + port + "/");
+            Front = new TcpListener(IPAddress.Any, port);
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            ListenerPort = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            Listener.Prefixes.Add("http://*:" + ListenerPort + "/");
         }
 
         public static void Main(string[] args)
@@ -46,6 +61,24 @@ namespace Server
         public void Start()
         {
             Listener.Start();
+            Front.Start();
+            Task.Run(async () =>
+            {
+                while (true)
+                {
+                    TcpClient client;
+                    try
+                    {
+                        client = await Front.AcceptTcpClientAsync();
+                    }
+                    catch (Exception)
+                    {
+                        // Stopped.
+                        return;
+                    }
+                    _ = Task.Run(() => Relay(client));
+                }
+            });
             Task.Run(async () =>
             {
                 while (Listener.IsListening)
@@ -64,7 +97,57 @@ namespace Server
             });
         }
 
-        public void Stop() => Listener.Close();
+        public void Stop()
+        {
+            Front.Stop();
+            Listener.Close();
+        }
+
+        /// <summary>
+        /// Passes one client connection to the listener. A CONNECT opens a tunnel whose TLS ends here, and the
+        /// requests inside it go on as plain ones; any other request goes on as it came.
+        /// </summary>
+        private async Task Relay(TcpClient client)
+        {
+            try
+            {
+                using (client)
+                using (var inner = new TcpClient())
+                {
+                    Stream outer = client.GetStream();
+                    var head = new MemoryStream();
+                    while (!EndsWith(head, "\r\n\r\n"))
+                    {
+                        int b = outer.ReadByte();
+                        if (b < 0) return;
+                        head.WriteByte((byte)b);
+                    }
+                    if (Encoding.ASCII.GetString(head.ToArray()).StartsWith("CONNECT ", StringComparison.OrdinalIgnoreCase))
+                    {
+                        var established = Encoding.ASCII.GetBytes("HTTP/1.1 200 Connection established\r\n\r\n");
+                        await outer.WriteAsync(established, 0, established.Length);
+                        var tls = new SslStream(outer);
+                        await tls.AuthenticateAsServerAsync(Certificate);
+                        outer = tls;
+                        head.SetLength(0);
+                    }
+                    await inner.ConnectAsync(IPAddress.Loopback, ListenerPort);
+                    Stream listener = inner.GetStream();
+                    await listener.WriteAsync(head.ToArray(), 0, (int)head.Length);
+                    await Task.WhenAny(outer.CopyToAsync(listener), listener.CopyToAsync(outer));
+                }
+            }
+            catch (Exception ex) when (ex is IOException || ex is SocketException || ex is ObjectDisposedException)
+            {
+            }
+        }
+
+        private static bool EndsWith(MemoryStream head, string end)
+        {
+            if (head.Length < end.Length) return false;
+            var tail = Encoding.ASCII.GetString(head.GetBuffer(), (int)head.Length - end.Length, end.Length);
+            return tail == end;
+        }
 
         private void Handle(HttpListenerContext context)
         {
