@@ -27,8 +27,8 @@ namespace Droid2
 
           _MajorVersion = int.Parse(Vstrs[0]);
           _MinorVersion = Vstrs.Length > 1 ? int.Parse(Vstrs[1]) : 0;
-          // Build mirrors the minor version, which is never -1 after a parse.
-          _Build = _MinorVersion;
+          // The build is the third part, or 0 when there is none.
+          _Build = Vstrs.Length > 2 ? int.Parse(Vstrs[2]) : 0;
 
           return Ver;
         }
@@ -79,9 +79,9 @@ namespace Droid2
         {
           if (AsInt == -1)
           {
-            // Example: "8.1.0" gives 810 and "9" gives 9, so the values do not compare as
-            // versions.
-            AsInt = int.Parse(Version.Replace(".", "").Trim());
+            // Major, minor and build as digits, so the values compare as versions. Example:
+            // "8.1.0" gives 810 and "9" gives 900.
+            AsInt = MajorVersion * 100 + MinorVersion * 10 + Build;
           }
           return AsInt;
         }

@@ -249,6 +249,14 @@ namespace Droid2
         {
           var Dialog = Builder.Show();
 
+          // Back or a touch outside answers as the negative button does, where there is one, and
+          // ends the wait below either way.
+          Dialog.CancelEvent += delegate
+          {
+            Closed = true;
+            Dialog.GetButton((int)DialogButtonType.Negative)?.PerformClick();
+          };
+
           // The title view is looked up by the platform's "alertTitle" id. It can be missing on
           // some themes, so the code checks for null.
           if (Dialog != null && Act.Resources !=null)

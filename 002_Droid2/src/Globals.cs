@@ -64,7 +64,7 @@ namespace Droid2
       }
     }
 
-    public static async void Wait(int delayMilliseconds)
+    public static async Task Wait(int delayMilliseconds)
     {
       await Task.Run(() =>
       {
@@ -393,9 +393,10 @@ namespace Droid2
 
       /// <summary>
       /// OnLoggedIn and DefaultPrograms are declared further down. Static field initialisers run in
-      /// textual order, so both are still null when this line runs.
+      /// textual order, so both are still null when this line runs: OnLoggedIn is read when a login
+      /// calls it.
       /// </summary>
-      public static Property IsDaldeVia = new Property("DaldeVia", DEFAULT_LAYOUT, "DaldeVia", new PreferenceOverrides{}, DaldeViaPrograms, OnLoggedIn);
+      public static Property IsDaldeVia = new Property("DaldeVia", DEFAULT_LAYOUT, "DaldeVia", new PreferenceOverrides{}, DaldeViaPrograms, () => OnLoggedIn());
 
       private static readonly ProgramEntry[] DamDravodorPrograms =
       {
@@ -417,7 +418,7 @@ namespace Droid2
           RadioButton = Resource.Id.DockTransfer
         }
       };
-      public static Property IsDanDravodor = new Property("Dravodor", DEFAULT_LAYOUT, "DanDravodor", new PreferenceOverrides{ }, DamDravodorPrograms, OnLoggedIn);
+      public static Property IsDanDravodor = new Property("Dravodor", DEFAULT_LAYOUT, "DanDravodor", new PreferenceOverrides{ }, DamDravodorPrograms, () => OnLoggedIn());
 
       private static readonly ProgramEntry[] IntermountainPrograms =
       {
@@ -439,7 +440,7 @@ namespace Droid2
           RadioButton = Resource.Id.DockTransfer
         }
       };
-      public static Property IsIntermountain = new Property("IntExp", DEFAULT_LAYOUT, "InterMountain", new PreferenceOverrides{}, IntermountainPrograms, OnLoggedIn);
+      public static Property IsIntermountain = new Property("IntExp", DEFAULT_LAYOUT, "InterMountain", new PreferenceOverrides{}, IntermountainPrograms, () => OnLoggedIn());
 
       public static Property IsLanreZo = new Property(LANREZO, Resource.Id.LanreZo, "LanreZo", 
           new PreferenceOverrides

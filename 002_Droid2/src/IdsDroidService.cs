@@ -53,12 +53,14 @@ namespace Droid2
 
         /// <summary>
         /// Each start command builds a new LocationProvider, whose constructor may open the
-        /// location settings screen and begins waiting for a provider.
+        /// location settings screen and begins waiting for a provider; the one before it is
+        /// released.
         /// </summary>
         public override StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId)
         {
             Intent = intent;
 
+            this.Locations?.Dispose();
             this.Locations = new LocationProvider(this)
             {
                 OnPositionChanged = delegate(DateTimeOffset time, double latitude, double longitude)
@@ -74,18 +76,22 @@ namespace Droid2
 
         public void StopService()
         {
-            this.StopService(this.Intent);
+            // A sticky restart gives a null intent; the service is then stopped by the one that
+            // starts it.
+            this.StopService(this.Intent ?? Globals.Background.ServiceIntent);
             this.ServiceStarted = false;
         }
 
         /// <summary>
-        /// Removing location updates before the base teardown keeps fixes from reaching a destroyed
-        /// service.
+        /// Removing location updates and the event queue timer before the base teardown keeps fixes
+        /// and queue cycles from reaching a destroyed service.
         /// </summary>
         public override void OnDestroy()
         {
             this.Locations?.Dispose();
             this.Locations = null;
+            this.EventRunTimer?.Dispose();
+            this.EventRunTimer = null;
 
             base.OnDestroy();
         }
@@ -140,19 +146,17 @@ namespace Droid2
 
                     // This flag skips a tick while the previous queue cycle is still running,
                     // since the timer fires every 10 ms whether or not the last call has finished.
-                    bool inCyle = false;
+                    int inCyle = 0;
                     boundService.EventRunTimer = new Timer(delegate (object state) {
-                        if (!inCyle)
+                        if (Interlocked.Exchange(ref inCyle, 1) == 0)
                         {
-                            inCyle = true;
-
                             try
                             {
                                 Globals.RemoteService.CycleEventQueue();
                             }
                             finally
                             {
-                                inCyle = false;
+                                Interlocked.Exchange(ref inCyle, 0);
                             }
                         }
                     }, null, 0, 10);

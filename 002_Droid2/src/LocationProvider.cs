@@ -32,10 +32,10 @@ namespace Droid2
             GetProvider();
 
             // With no usable provider the location settings screen is opened as a new task, run on
-            // the UI thread of the current activity.
+            // the UI thread of the current activity, when there is one.
             if (string.IsNullOrEmpty(this.Provider) || !this.Manager.IsProviderEnabled(this.Provider))
             {
-                Droid2.Globals.Debug.Activity.RunOnUiThread(() =>
+                Droid2.Globals.Debug.Activity?.RunOnUiThread(() =>
                 {
                     Intent intent = new Intent(Android.Provider.Settings.ActionLocationSourceSettings);
                     intent.SetFlags(ActivityFlags.NewTask);
@@ -90,10 +90,10 @@ namespace Droid2
         private void WaitProvider()
         {
             // Polls every 100 ms in the background until a provider is found and enabled, then
-            // waits until an activity exists.
+            // waits until an activity exists. Disposing the provider ends the wait.
             Task.Run(() =>
             {
-                while (true)
+                while (this.Manager != null)
                 {
                     GetProvider();
 
@@ -115,7 +115,7 @@ namespace Droid2
 
                 // Updates are registered on the UI thread, which has a looper, asking for at least
                 // 1500 ms and 1 metre between fixes.
-                activity.RunOnUiThread(() => Manager.RequestLocationUpdates(this.Provider, 1500, 1, this));
+                activity.RunOnUiThread(() => Manager?.RequestLocationUpdates(this.Provider, 1500, 1, this));
             });
         }
 

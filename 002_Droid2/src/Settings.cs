@@ -141,7 +141,8 @@ namespace Droid2
           }
         }
 
-        int NextDay = FirstDayIndex + 1;
+        // Today still counts when its start hour is yet to come.
+        int NextDay = Hour < config.StartHour ? FirstDayIndex : FirstDayIndex + 1;
 
         for (int Index = NextDay; Index < TwoWeeks.Length; Index++)
         {

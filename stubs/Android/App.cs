@@ -364,7 +364,14 @@ namespace Android.App
       Platform.DismissDialog(this);
     }
 
-    public void Cancel() => Dismiss();
+    /// <summary>Raised when back or a touch outside closes the dialog.</summary>
+    public event EventHandler CancelEvent;
+
+    public void Cancel()
+    {
+      CancelEvent?.Invoke(this, EventArgs.Empty);
+      Dismiss();
+    }
 
     public T FindViewById<T>(int id) where T : View => (T)Content.FindViewById(id);
   }
@@ -379,6 +386,18 @@ namespace Android.App
     /// <summary>The buttons shown: positive, negative and neutral, each with its label.</summary>
     public List<(string Label, int Which, EventHandler<DialogClickEventArgs> Handler)> Buttons { get; } =
       new List<(string, int, EventHandler<DialogClickEventArgs>)>();
+
+    /// <summary>The button of that kind: a tap runs its handler, if it has one, then closes the dialog.</summary>
+    public Button GetButton(int whichButton)
+    {
+      var Made = new Button(Owner);
+      Made.Click += (sender, args) =>
+      {
+        Buttons.FirstOrDefault(B => B.Which == whichButton).Handler?.Invoke(this, new DialogClickEventArgs(whichButton));
+        Dismiss();
+      };
+      return Made;
+    }
 
     /// <summary>Presses the button with that label (its handler runs, then the dialog closes).</summary>
     public bool Press(string label)

@@ -166,6 +166,13 @@ namespace Android.Content
 
   public interface IDialogInterface { }
 
+  public enum DialogButtonType
+  {
+    Neutral = -3,
+    Negative = -2,
+    Positive = -1,
+  }
+
   public class DialogClickEventArgs : EventArgs
   {
     public DialogClickEventArgs(int which) { Which = which; }

@@ -79,6 +79,8 @@ namespace Droid2Tests
       Assert.Contains("BupDatePickup \"Deliver\" (disabled)", Screen);
       Assert.Contains("-- dialog: View Pickup --", Run("longtap LlPUPiecesDetail"));
       Assert.Contains("BupDatePickup \"Deliver\" (disabled)", Run("back", "type EtDpPod Mary"));
+      // The map opens at the pickup address, found by the geocoder.
+      Assert.Contains("geo:0,0,?q=39.799,-89.644(", Run("longtap LlPUPiecesDetail", "button Map"));
 
       PodAndSign("Mary", "Deliver");
       Server.Trip Trip = App.OnServer("AD1003", T => T.Status == Service.Interfaces.STATUS.DELIVERED);
@@ -106,6 +108,8 @@ namespace Droid2Tests
       Server.Trip Trip = App.OnServer("CO2001", T => T.Status == Service.Interfaces.STATUS.PICKED_UP);
       Assert.Equal("NEWREF", Trip.Reference);
       Assert.Equal(3m, Trip.Pieces);
+      // Picked up, the trip is in its pickup zone, as a batch pickup leaves it.
+      Assert.Equal("SOUTH", Trip.CurrentZone);
     }
 
     [Fact]
@@ -237,6 +241,25 @@ namespace Droid2Tests
 
       Trip = App.OnServer("DR4001", T => T.Status == Service.Interfaces.STATUS.DELIVERED);
       Assert.Matches("^[^\r\n]+\r\n\r\n\r\n1 Piece\\(s\\) not picked-up\r?\n-2$", Trip.BillingNote);
+
+      // DR4003 was picked up without its piece 2 too: delivering only that piece finds it, and its
+      // pieces 1 and 3 are the ones not delivered.
+      Until("TripId \"DR4003\"");
+      Row("DR4003");
+      Until("BupDatePickup \"Deliver\"");
+      Run("tap BupDatePickup");
+      Until("hint \"Scan Item Barcode\"");
+      Run("scan DR4003-2");
+      Until("balance \"1\"");
+      Assert.Contains("Undeliverable Pieces: 1", Run("tap BAccept"));
+      Run("button Yes");
+      Until("BAccept \"Accept Delivery\"");
+      Run("tap BAccept");
+      Until("TvDpReference \"WB-9003\"");
+      Run("tap BupDatePickup");
+
+      Trip = App.OnServer("DR4003", T => T.BillingNote.StartsWith("Found"));
+      Assert.Matches("^Found piece\\(s\\)\r?\n-2\r?\n\r?\n[^\r\n]+\r?\n1 Piece\\(s\\) not delivered\r?\n-1, -3\r?\n", Trip.BillingNote);
     }
 
     [Fact]

@@ -288,30 +288,35 @@ namespace Droid2.Adapters
 										// dropped, and EndUpdate supplies the final one.
 										if (UpdateDepth == 0)
 										{
-											// HiddenCount stays 0 while ShowHidden is true, so
-											// hidden trips remain in Count.
-											HiddenCount = 0;
-											if (!ShowHidden)
+											// Counted and sorted under the lock that guards every
+											// change to the list.
+											lock (LockObject)
 											{
-												foreach (Db.Trip t in Trips)
+												// HiddenCount stays 0 while ShowHidden is true, so
+												// hidden trips remain in Count.
+												HiddenCount = 0;
+												if (!ShowHidden)
 												{
-													if (t.Hidden)
+													foreach (Db.Trip t in Trips)
 													{
-														HiddenCount++;
+														if (t.Hidden)
+														{
+															HiddenCount++;
+														}
 													}
 												}
-											}
 
-											// The list is sorted in place on every refresh, so
-											// indexes from IndexOf are only valid until the next
-											// change.
-											if (UseExternalTripCompare)
-											{
-												Trips.Sort(TripSortCompare);
-											}
-											else
-											{
-												TripSort.SortTrips(Trips);
+												// The list is sorted in place on every refresh, so
+												// indexes from IndexOf are only valid until the next
+												// change.
+												if (UseExternalTripCompare)
+												{
+													Trips.Sort(TripSortCompare);
+												}
+												else
+												{
+													TripSort.SortTrips(Trips);
+												}
 											}
 
 											base.NotifyDataSetChanged();

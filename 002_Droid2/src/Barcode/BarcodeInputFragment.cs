@@ -113,6 +113,8 @@ namespace Droid2.Barcode
 					// ReSharper disable once EmptyEmbeddedStatement
 					if( SaveOnAccept == null )
 						OnAccept = s => { };
+					else
+						ShowAccept();
 				}
 				else
 				{
@@ -730,11 +732,15 @@ namespace Droid2.Barcode
 							// change starts a new one.
 							AcceptTimer.Elapsed += delegate (object o, ElapsedEventArgs eventArgs)
 							{
-								// Get the timer
-								var Timer = AcceptTimer;
+								Timer Timer;
 
-								// Get rid of it
-								AcceptTimer = null;
+								// Get the timer and get rid of it, under the lock the text handler
+								// restarts it with
+								lock( KbdLockObject )
+								{
+									Timer = AcceptTimer;
+									AcceptTimer = null;
+								}
 
 								if( Timer != null )
 								{
@@ -781,11 +787,11 @@ namespace Droid2.Barcode
 
 									ScanCompleteTimer.Elapsed += delegate ( object o, ElapsedEventArgs eventArgs )
 									{
-										if( ScanCompleteTimer != null )
-										{
-											// Get the timer
-											var Timer = ScanCompleteTimer;
+										// Get the timer
+										var Timer = ScanCompleteTimer;
 
+										if( Timer != null )
+										{
 											// Kill complete timer
 											ScanCompleteTimer = null;
 
@@ -858,8 +864,9 @@ namespace Droid2.Barcode
 				// Use a lock to prevent keypress handler interfering with canceling timers
 				lock( KbdLockObject )
 				{
-					// Set bool if back key pressed - notify invoke to abort
-					if( args.KeyCode == Keycode.Back )
+					// Set bool if back key pressed - notify invoke to abort; the release of the
+					// same press is not handled again
+					if( args.KeyCode == Keycode.Back && args.Event.Action == KeyEventActions.Down )
 					{
 						// Set back key
 						WasBackKey = true;
@@ -875,6 +882,9 @@ namespace Droid2.Barcode
 
 							// Send cancel
 							OnCancel?.Invoke();
+
+							// Nothing was accepted
+							Barcode = "";
 
 							// Stop scanning
 							Scanning = false;
@@ -917,6 +927,9 @@ namespace Droid2.Barcode
 			{
 				// Do callback if assigned
 				_OnCancel?.Invoke();
+
+				// Nothing was accepted
+				Barcode = "";
 
 				// Stop scanning
 				Scanning = false;
@@ -985,6 +998,9 @@ namespace Droid2.Barcode
 							if( !_IsPassword )
 								BarCode = BarCode.Trim();
 
+							// Stored before StopScan can release a waiting Scan
+							Barcode = BarCode;
+
 							// Send to the text box
 							BarcodeText.Text = BarCode;
 
@@ -1000,7 +1016,6 @@ namespace Droid2.Barcode
 							System.Threading.Thread.Sleep( 10 );
 
 						// Pass it back to the event handler (so on cancel scannerabort is not set)
-						Barcode = BarCode;
 						// Invoked after the UI update has finished, so the handler sees the new
 						// text and stopped timers.
 						OnAccept?.Invoke( BarCode );

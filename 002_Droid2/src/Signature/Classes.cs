@@ -181,6 +181,10 @@ namespace Droid2.Signature
 					miny = System.Math.Min( miny, p.Y );
 				}
 
+				// Nothing drawn gives empty bounds
+				if( Points.Length == 0 )
+					maxx = maxy = minx = miny = 0;
+
 				// Re-calculate the width and height
 				Width = ( int )( maxx - minx );
 				// The float difference is truncated, so a 0.9 pixel spread gives a size of 0.

@@ -204,7 +204,8 @@ namespace Droid2.Fragments.Standard
             // button gives it back on exit.
             SaveAllowBackButton = AllowBackButton;
 
-            // Filter changes are routed to the newest screen built. Destroy clears this hook.
+            // Filter changes are routed to the newest screen built. Destroy clears this hook
+            // while it is still this screen's.
             Globals.Filters.OnFilterChange = OnFilterChange;
 
             _OnLine = Globals.RemoteService.OnLine;
@@ -228,7 +229,7 @@ namespace Droid2.Fragments.Standard
             Globals.Database.CheckForTrips();
         }
 
-        protected static void Wait(int delayMilliseconds) =>
+        protected static Task Wait(int delayMilliseconds) =>
             Globals.Wait(delayMilliseconds);
 
         protected T FindViewById<T>(int id) where T : View =>
@@ -391,6 +392,8 @@ namespace Droid2.Fragments.Standard
         [Obsolete("ChildFragmentManager not available in API < 17")]
         public override void OnViewCreated(View view, Bundle savedInstanceState)
         {
+            // Each create pass lists the panels it adds; the ones before it are replaced.
+            ActiveFragments.Clear();
             OnCreateDynamicFragments();
 
             try
@@ -403,6 +406,9 @@ namespace Droid2.Fragments.Standard
             {
                 ;
             }
+
+            // A later create pass starts a transaction of its own.
+            Transaction = null;
         }
 
         [Obsolete("Don't call Destroy() explicitly!")]
@@ -449,7 +455,8 @@ namespace Droid2.Fragments.Standard
                     TripStatusFilterSet = CommsDb.Database.Db<IdsService.Client, IdsService.AuthToken, IdsService.org.pelravik.cynedex.remoteTrip>
                         .DefaultStatusFilter;
 
-                    Globals.Filters.OnFilterChange = null;
+                    if (Globals.Filters.OnFilterChange == OnFilterChange)
+                        Globals.Filters.OnFilterChange = null;
                     Globals.Filters.OnVisibilityChange = null;
 
                     // A count of -1 is dropped, because Executing is already false at this point.
@@ -518,7 +525,7 @@ namespace Droid2.Fragments.Standard
 
         protected static void Log(string text) { }
 
-        protected static void Log(Exception e) { }
+        protected static void Log(Exception e) => Console.WriteLine(e);
 
         private struct FragmentEntry
         {

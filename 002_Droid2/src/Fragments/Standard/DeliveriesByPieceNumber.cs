@@ -135,7 +135,7 @@ namespace Droid2.Fragments.Standard
             foreach (var (id, saved) in Adapter.PiecesLookup)
             {
                 string savedId = id;
-                if (savedId.StartsWith(tripId))
+                if (savedId.StartsWith(tripId + "-"))
                 {
                     // "T1-7" sets bit 7. An id with no dash, or a suffix that is not a number,
                     // counts as piece 1. A bit is set when that piece has not been saved.
@@ -203,10 +203,10 @@ namespace Droid2.Fragments.Standard
 
                 // (database OR old) XOR database keeps the bits that were missing before but are
                 // not missing now. For example, old 0110 and now 0010 give 0100, that is, piece 2
-                // found.
+                // found. The pieces missing now are kept.
                 BitArray changes = (((BitArray)database.Clone()).Or(saveMissingPieces).Clone() as BitArray).Xor(database);
 
-                ((BitArray)database.Clone()).Xor(saveMissingPieces).CopyTo(sTrip.MissingPieces, 0);
+                database.CopyTo(sTrip.MissingPieces, 0);
 
                 if (ConvertScannedTrip(sTrip) is PieceNumberScannedTrip strip)
                 {

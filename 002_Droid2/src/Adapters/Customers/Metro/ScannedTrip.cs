@@ -22,11 +22,11 @@ namespace Droid2.Adapters.Customers.Metro
         {
             get
             {
-                // "Broken Seal" goes first, and a line break is added only when the base text is
-                // not blank.
+                // "Broken Seal" goes first, and a line break is added only between it and a base
+                // text that is not blank.
                 string str = BrokenSeal ? "Broken Seal" : "";
                 string baseStr = base.AsText ?? "";
-                if (!String.IsNullOrWhiteSpace(baseStr))
+                if (BrokenSeal && !String.IsNullOrWhiteSpace(baseStr))
                     str += "\r\n";
                 return str += baseStr;
             }

@@ -85,8 +85,8 @@ namespace Droid2.Fragments.Customers.Lanvaria
             // Local trips are deleted before the background update is queued. This does not wait
             // for the remote updates.
             Globals.Database.DeleteAllLocalTrips();
-            // Fire-and-forget: the caller does not await this, and any failure is only written to
-            // the console.
+            // Fire-and-forget: the caller does not await this, and a failure is written to the
+            // console and shown to the driver.
             Task.Run(async () =>
                      {
                          try
@@ -118,9 +118,10 @@ namespace Droid2.Fragments.Customers.Lanvaria
                                      Globals.Database.UpdateRemoteTrip(scanned);
                                  }
                          }
-                         catch (Java.Lang.Exception ex)
+                         catch (Exception ex)
                          {
                              Console.WriteLine(ex);
+                             Globals.Dialogues.Error(ex.Message);
                          }
                      });
         }

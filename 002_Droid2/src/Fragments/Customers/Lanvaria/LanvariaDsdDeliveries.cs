@@ -534,7 +534,6 @@ namespace Droid2.Fragments.Customers.Lanvaria
             // group number and no satchel row existed.
             if (HadSatchelTrip && !IgnoreSatchel)
             {
-                HadSatchelTrip = false;
                 var Now = DateTimeExtensions.NowKindUnspecified;
                 var Sat = new Db<Client, AuthToken, remoteTrip>.Trip
                 {
@@ -565,6 +564,7 @@ namespace Droid2.Fragments.Customers.Lanvaria
             SaveCallerEmailAddress = SavePickupEmailAddress = SaveDeliveryEmailAddress = "";
             IgnoreAdapterClicks = false;
             IgnoreSatchel = false;
+            HadSatchelTrip = false;
         }
 
         private async void AcceptAdapterOnRowClick(View view, object o, EventArgs e)

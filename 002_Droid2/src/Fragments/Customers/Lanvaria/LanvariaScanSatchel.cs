@@ -92,9 +92,8 @@ namespace Droid2.Fragments.Customers.Lanvaria
                                                  string x = (await SatchelScanner.Scan()).Trim();
                                                  if (Strings.IsNotNullOrEmpty(x))
                                                  {
-                                                     // The BUSY check means a scan that arrives after
-                                                     // cancel is accepted as-is, without validation, and
-                                                     // Status becomes OK.
+                                                     // A scan that arrives after cancel is dropped, and
+                                                     // the loop ends with the cancelled status.
                                                      if (Status == STATUS.BUSY &&
                                                          !IsSatchelIdValid(x))
                                                      {
@@ -106,7 +105,7 @@ namespace Droid2.Fragments.Customers.Lanvaria
                                                                                  this,
                                                                                  () => SatchelScanner.Abort());
                                                      }
-                                                     else
+                                                     else if (Status == STATUS.BUSY)
                                                      {
                                                          Satchel = x;
                                                          Status = STATUS.OK;

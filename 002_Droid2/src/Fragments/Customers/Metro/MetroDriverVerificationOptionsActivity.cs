@@ -27,6 +27,12 @@ namespace Droid2.Fragments.Customers.Metro
         public static Adapters.ScannedTrip SelectedTrip = null;
         public static string ZoneFilter = null;
 
+        public override void OnBackPressed()
+        {
+            ScanAction = SCAN_ACTION.CANCEL;
+            Finish();
+        }
+
         protected override void OnCreate(Bundle savedInstanceState)
         {
             // ScanAction is not reset here, so until a button is pressed it still holds the

@@ -435,6 +435,7 @@ namespace Droid2.Fragments.Customers.Metro
 			this.AbortTotes = true;
 			ScannerLayout.Visibility = ViewStates.Visible;
 			Scanner.Abort();
+			ToteScanner.Abort();
 			PodLayout.Visibility = ViewStates.Visible;
 			DetailsLayout.Visibility = ViewStates.Visible;
 			ToteLayout.Visibility = ViewStates.Gone;

@@ -629,15 +629,15 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 						{
 							CurTrip.Status = STATUS.DELIVERED;
 							// The zone assignments here mirror those in the batch path: delivered
-							// gets the pickup zone and in-route gets the delivery zone.
-							CurTrip.CurrentZone = CurTrip.PickupZone;
+							// gets the delivery zone and in-route gets the pickup zone.
+							CurTrip.CurrentZone = CurTrip.DeliveryZone;
 							CurTrip.DeliveryArrivalTime = Time;
 							CurTrip.DeliveryTime = Time;
 						}
 						else
 						{
 							CurTrip.Status = STATUS.IN_ROUTE_TO_DELIVERY;
-							CurTrip.CurrentZone = CurTrip.DeliveryZone;
+							CurTrip.CurrentZone = CurTrip.PickupZone;
 							CurTrip.PickupArrivalTime = Time;
 							CurTrip.PickupTime = Time;
 						}
@@ -689,11 +689,12 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 		/// </summary>
 		private void DoPocketLockout(View.TouchEventArgs @event)
 		{
-			if (PocketTimer != null)
+			// Taken from the field in one step, as the timer's own thread may clear it meanwhile.
+			Timer Running = Interlocked.Exchange(ref PocketTimer, null);
+			if (Running != null)
 			{
-				PocketTimer.Stop();
-				PocketTimer.Dispose();
-				PocketTimer = null;
+				Running.Stop();
+				Running.Dispose();
 			}
 			if (@event.Event != null)
 			{
@@ -720,8 +721,8 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 				}
 				if (EventAction == MotionEventActions.Down || EventAction == MotionEventActions.Up)
 				{
-					PocketTimer = new Timer(1000.0);
-					PocketTimer.Elapsed += (_, _) =>
+					Timer Lockout = PocketTimer = new Timer(1000.0);
+					Lockout.Elapsed += (_, _) =>
 					{
 						RunOnUiThread(() =>
 						{
@@ -733,10 +734,11 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 							Weight.Enabled = SaveWeightEnable;
 							PodName.Enabled = SavePodEnable;
 						}, false);
-						PocketTimer.Dispose();
-						PocketTimer = null;
+						// Only this timer is released; a newer one started by a later touch stays.
+						Lockout.Dispose();
+						Interlocked.CompareExchange(ref PocketTimer, null, Lockout);
 					};
-					PocketTimer.Start();
+					Lockout.Start();
 				}
 			}
 		}

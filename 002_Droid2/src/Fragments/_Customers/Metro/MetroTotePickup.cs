@@ -215,10 +215,12 @@ namespace Droid2.Fragments._Customers.Metro
                 // With no totes nothing is sent, but the pick-up still ends below.
                 if (ToteAdapter.Count > 0)
                 {
-                    // Every tote in one pick-up is given the same time, driver and location
-                    // reference.
+                    // Every tote in one pick-up is given the same time, driver, location
+                    // reference and POD name, read before the next pick-up clears them.
                     DateTimeOffset Now = NowKindUnspecified;
                     string Driver = Globals.Login.UserName;
+                    string Location = LocationCode;
+                    string Pod = PodText.Text?.Trim() ?? "";
                     // The list is copied so the background upload is not affected when the next
                     // pick-up clears the adapter.
                     List<string> ToteIds = new List<string>(ToteAdapter.StringList);
@@ -243,8 +245,8 @@ namespace Droid2.Fragments._Customers.Metro
                                 PickupAccountId = "rbandh_metro",
                                 AccountId = "Metro SCG",
                                 Driver = Driver,
-                                Reference = LocationCode,
-                                PodName = PodText.Text?.Trim() ?? "",
+                                Reference = Location,
+                                PodName = Pod,
                                 Pallets = "",
                                 PackageType = "asset",
                                 ServiceLevel = "asset",

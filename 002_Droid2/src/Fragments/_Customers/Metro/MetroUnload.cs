@@ -129,6 +129,7 @@ namespace Droid2.Fragments._Customers.Metro
             FinaliseButton = FindViewById<Button>(Resource.Id.FragmentNorletoUnloadTrailerFinaliseButton);
             FinaliseButton.Click += (sender, args) =>
             {
+                FinaliseButton.Enabled = false;
 #pragma warning disable CS0618 // Type or member is obsolete
                 // Sends the full bin list from the lookup, not the remaining list, which is empty
                 // by now.
