@@ -62,23 +62,25 @@ namespace Server
         {
             Listener.Start();
             Front.Start();
-            Task.Run(async () =>
+            // The relay runs on threads of its own, so a client in the same process that keeps the
+            // thread pool busy does not slow it.
+            new System.Threading.Thread(() =>
             {
                 while (true)
                 {
                     TcpClient client;
                     try
                     {
-                        client = await Front.AcceptTcpClientAsync();
+                        client = Front.AcceptTcpClient();
                     }
                     catch (Exception)
                     {
                         // Stopped.
                         return;
                     }
-                    _ = Task.Run(() => Relay(client));
+                    new System.Threading.Thread(() => Relay(client)) { IsBackground = true }.Start();
                 }
-            });
+            }) { IsBackground = true }.Start();
             Task.Run(async () =>
             {
                 while (Listener.IsListening)
@@ -107,38 +109,58 @@ namespace Server
         /// Passes one client connection to the listener. A CONNECT opens a tunnel whose TLS ends here, and the
         /// requests inside it go on as plain ones; any other request goes on as it came.
         /// </summary>
-        private async Task Relay(TcpClient client)
+        private void Relay(TcpClient client)
+        {
+            var inner = new TcpClient();
+            try
+            {
+                Stream outer = client.GetStream();
+                var head = new MemoryStream();
+                while (!EndsWith(head, "\r\n\r\n"))
+                {
+                    int b = outer.ReadByte();
+                    if (b < 0) throw new IOException("closed before a request");
+                    head.WriteByte((byte)b);
+                }
+                if (Encoding.ASCII.GetString(head.ToArray()).StartsWith("CONNECT ", StringComparison.OrdinalIgnoreCase))
+                {
+                    var established = Encoding.ASCII.GetBytes("HTTP/1.1 200 Connection established\r\n\r\n");
+                    outer.Write(established, 0, established.Length);
+                    var tls = new SslStream(outer);
+                    tls.AuthenticateAsServer(Certificate);
+                    outer = tls;
+                    head.SetLength(0);
+                }
+                inner.Connect(IPAddress.Loopback, ListenerPort);
+                Stream listener = inner.GetStream();
+                listener.Write(head.ToArray(), 0, (int)head.Length);
+                // Each way is copied until its side closes; then both connections are closed.
+                var back = new System.Threading.Thread(() => Copy(listener, outer, client, inner)) { IsBackground = true };
+                back.Start();
+                Copy(outer, listener, client, inner);
+            }
+            catch (Exception)
+            {
+                // A connection that closes or fails is dropped; an exception must not end the thread's process.
+                client.Close();
+                inner.Close();
+            }
+        }
+
+        private static void Copy(Stream from, Stream to, TcpClient client, TcpClient inner)
         {
             try
             {
-                using (client)
-                using (var inner = new TcpClient())
-                {
-                    Stream outer = client.GetStream();
-                    var head = new MemoryStream();
-                    while (!EndsWith(head, "\r\n\r\n"))
-                    {
-                        int b = outer.ReadByte();
-                        if (b < 0) return;
-                        head.WriteByte((byte)b);
-                    }
-                    if (Encoding.ASCII.GetString(head.ToArray()).StartsWith("CONNECT ", StringComparison.OrdinalIgnoreCase))
-                    {
-                        var established = Encoding.ASCII.GetBytes("HTTP/1.1 200 Connection established\r\n\r\n");
-                        await outer.WriteAsync(established, 0, established.Length);
-                        var tls = new SslStream(outer);
-                        await tls.AuthenticateAsServerAsync(Certificate);
-                        outer = tls;
-                        head.SetLength(0);
-                    }
-                    await inner.ConnectAsync(IPAddress.Loopback, ListenerPort);
-                    Stream listener = inner.GetStream();
-                    await listener.WriteAsync(head.ToArray(), 0, (int)head.Length);
-                    await Task.WhenAny(outer.CopyToAsync(listener), listener.CopyToAsync(outer));
-                }
+                from.CopyTo(to);
             }
-            catch (Exception ex) when (ex is IOException || ex is SocketException || ex is ObjectDisposedException)
+            catch (Exception)
             {
+                // Closed from either side.
+            }
+            finally
+            {
+                client.Close();
+                inner.Close();
             }
         }
 
