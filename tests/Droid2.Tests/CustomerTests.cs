@@ -170,7 +170,11 @@ namespace Droid2Tests
       Run("scan LZ31");
       App.Until("tripId \"LZ7102\"");
       App.Until("BarcodeInput \"\" (focus)");
-      Run("scan 9310704909471", "scan 9310704909471", "scan 0000093450423");
+      Run("scan 9310704909471");
+      App.Until("BarcodeInput \"\" (focus)");
+      Run("scan 9310704909471");
+      App.Until("BarcodeInput \"\" (focus)");
+      Run("scan 0000093450423");
       App.Until("TvDpTotalScanned \"3\"");
       Run("tap BAccept");
       App.Until("Accept Pickup");
