@@ -84,11 +84,7 @@ namespace Service.Abstracts
 
 
         public abstract Task<bool> NorletoUpdateAssets(TAuthToken authToken, string accountId, string tripId, IEnumerable<string> assetBarcodes );
-        /// <summary>
-        /// The arguments are passed in the order they are given, so the second one here arrives at
-        /// the abstract overload in its tripId slot and the third in its assetBarcodes slot.
-        /// </summary>
-        public Task<bool> NorletoUpdateAssets(string accountId, string assetBarcodes, IEnumerable<string> tripIds ) => NorletoUpdateAssets(AuthToken, accountId, assetBarcodes, tripIds);
+        public Task<bool> NorletoUpdateAssets(string accountId, string tripId, IEnumerable<string> assetBarcodes ) => NorletoUpdateAssets(AuthToken, accountId, tripId, assetBarcodes);
 
         public abstract Task<bool> UpdateClaim ( IClaims claims );
 
@@ -220,10 +216,10 @@ namespace Service.Abstracts
 
                         new System.Threading.Tasks.TaskFactory().StartNew((@event) =>
                         {
-                            var eee = (IEvent)@event;
+                            var queuedEvent = (IEvent)@event;
                             try
                             {
-                                eee.Event();
+                                queuedEvent.Event();
 
                                 if (@event is ITimedEvent
                                     te)
@@ -238,7 +234,7 @@ namespace Service.Abstracts
                             }
                             finally
                             {
-                                eee.Disabled = false;
+                                queuedEvent.Disabled = false;
                             }
                         }, e);
 
