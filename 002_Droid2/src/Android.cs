@@ -95,11 +95,11 @@ namespace Droid2
       /// <summary>
       ///   Function convert dp to pixel.
       /// </summary>
-      /// <param name="pixelValue"></param>
+      /// <param name="dpValue"></param>
       /// <returns></returns>
-      public static int ConvertDpToPixels(float pixelValue)
+      public static int ConvertDpToPixels(float dpValue)
       {
-        return (int)(pixelValue * Debug.Activity.Resources.DisplayMetrics.Density);
+        return (int)(dpValue * Debug.Activity.Resources.DisplayMetrics.Density);
       }
 
       public static void Restart()

@@ -19,7 +19,7 @@ namespace Droid2
         /// Every listed character must occur somewhere in the string, in any order; an empty array
         /// returns true.
         /// </summary>
-        public static bool IndexOfAll(this string str, char[] matchAll)
+        public static bool ContainsAll(this string str, char[] matchAll)
         {
             return matchAll.All(matchChar => str.IndexOf(matchChar) >= 0);
         }

@@ -45,7 +45,7 @@ namespace Droid2
 
       private static VISIBILITY _Visibility = VISIBILITY.UNDEFINED;
       private static SORT _PrimarySort = SORT.UNDEFINED;
-      private static SORT SortSecondarySort = SORT.UNDEFINED;
+      private static SORT _SecondarySort = SORT.UNDEFINED;
 
       public static VISIBILITY Visibility
       {
@@ -99,17 +99,17 @@ namespace Droid2
       {
         get
         {
-          if (SortSecondarySort != SORT.UNDEFINED) return SortSecondarySort;
+          if (_SecondarySort != SORT.UNDEFINED) return _SecondarySort;
 
           byte Secondary = (byte) Database.Config.Sort2Filter;
 
-          SortSecondarySort = (SORT)Secondary;
+          _SecondarySort = (SORT)Secondary;
 
           return (SORT)Secondary;
         }
         set
         {
-          SortSecondarySort = value;
+          _SecondarySort = value;
 
           Configuration Config = Database.Config;
           Config.Sort2Filter = (byte) value;

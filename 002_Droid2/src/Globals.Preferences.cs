@@ -25,7 +25,7 @@ namespace Droid2
       private const string CARRIER_PREF_SHOW_PALLETS = "carrier_pref_show_pallets";
       private const string CARRIER_PREF_TRIPID_PLUS_PIECE_COUNT = "CARRIER_PREF_TRIPID_PLUS_PIECE_COUNT";
 
-      private static Dictionary<string, String> __Preferences;
+      private static Dictionary<string, String> _Preferences;
 
       /// <summary>
       /// Before login the built-in English labels are used, so the reseller overrides cannot load
@@ -41,11 +41,11 @@ namespace Droid2
       /// <summary>
       /// Cached until ClearPreferences runs on logout.
       /// </summary>
-      private static Dictionary<string, String> Prefs => __Preferences ?? (__Preferences = RemoteService.Preferences);
+      private static Dictionary<string, String> Prefs => _Preferences ?? (_Preferences = RemoteService.Preferences);
 
       public static void ClearPreferences()
       {
-        __Preferences = null;
+        _Preferences = null;
       }
 
       private static bool BoolPreference(string preference)

@@ -22,7 +22,7 @@ namespace Droid2
       /// </summary>
       public const uint CURRENT_VERSION = 506;
 
-      private const string PACKAGE_NAME = "Ids.Droid2-Signed.apk";
+      private const string APK_FILE_NAME = "Ids.Droid2-Signed.apk";
 
       private static Timer UpdateTimer;
       private const int POLLING_INTERVAL_IN_MINUTES = 60;
@@ -31,7 +31,7 @@ namespace Droid2
       private const string VERSION_FILE = "CurrentVersion.txt";
 
       private static Java.IO.File FileName =>
-        new Java.IO.File(Path.Combine(Environment.GetExternalStoragePublicDirectory(Environment.DirectoryDownloads).AbsolutePath, PACKAGE_NAME));
+        new Java.IO.File(Path.Combine(Environment.GetExternalStoragePublicDirectory(Environment.DirectoryDownloads).AbsolutePath, APK_FILE_NAME));
 
       public static bool CheckForUpdates
       {
@@ -48,7 +48,7 @@ namespace Droid2
           {
             string Url = "http://" + DOWNLOAD_URL.Replace("~LOCATION~", Modifications.UpdateLocation).Replace("//", "/");
             string VersionFile = Url + VERSION_FILE;
-            string PackageFile = Url + PACKAGE_NAME;
+            string PackageFile = Url + APK_FILE_NAME;
 
             System.Net.Http.HttpClient Client = new System.Net.Http.HttpClient {Timeout = new TimeSpan(0, 0, 15, 0)};
 

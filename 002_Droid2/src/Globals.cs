@@ -199,9 +199,9 @@ namespace Droid2
 
           // Example: for Lanvaria the first entry has IsDefault set, so LANVARIA_RETURNS is
           // returned. With no default flagged, the first entry is used.
-          ProgramEntry FirstProgram = resellerProperty.AllowedPrograms.Where(A => A.IsDefault).FirstOrDefault() ?? resellerProperty.AllowedPrograms[0];
+          ProgramEntry DefaultProgram = resellerProperty.AllowedPrograms.Where(A => A.IsDefault).FirstOrDefault() ?? resellerProperty.AllowedPrograms[0];
 
-          return FirstProgram.Mode;
+          return DefaultProgram.Mode;
         }
       }
 
@@ -273,10 +273,10 @@ namespace Droid2
 
       public class Property
       {
-        private static bool HasNoMods;
-        private static bool HasNoModsValue;
+        private static bool NoModificationsChecked;
+        private static bool _NoModifications;
 
-        private bool HasProperty;
+        private bool HasValue;
         private bool _Value;
         public readonly ProgramEntry[] AllowedPrograms;
         internal readonly int OptionsPanel;
@@ -293,9 +293,9 @@ namespace Droid2
         {
           get
           {
-            if (!HasProperty)
+            if (!HasValue)
             {
-              HasProperty = true;
+              HasValue = true;
               _Value = UpperCaseResellerId == ResellerId;
 
               if (_Value)
@@ -317,15 +317,15 @@ namespace Droid2
         {
           get
           {
-            if (!HasNoMods)
+            if (!NoModificationsChecked)
             {
-              HasNoMods = true;
+              NoModificationsChecked = true;
               // True only when no registered Property matches the current reseller. Because the
               // empty-id fallback is in the list, this calls Value on every Property.
-              HasNoModsValue = !Properties.Any(prop => prop);
+              _NoModifications = !Properties.Any(prop => prop);
             }
 
-            return HasNoModsValue;
+            return _NoModifications;
           }
         }
 
@@ -355,11 +355,11 @@ namespace Droid2
         /// </summary>
         internal static void Reset()
         {
-          HasNoMods = false;
+          NoModificationsChecked = false;
 
           foreach (Property Property in Properties)
           {
-            Property.HasProperty = false;
+            Property.HasValue = false;
           }
         }
       }
@@ -398,7 +398,7 @@ namespace Droid2
       /// </summary>
       public static Property IsDaldeVia = new Property("DaldeVia", DEFAULT_LAYOUT, "DaldeVia", new PreferenceOverrides{}, DaldeViaPrograms, () => OnLoggedIn());
 
-      private static readonly ProgramEntry[] DamDravodorPrograms =
+      private static readonly ProgramEntry[] DanDravodorPrograms =
       {
         new DriverPickupSelector
         {
@@ -418,7 +418,7 @@ namespace Droid2
           RadioButton = Resource.Id.DockTransfer
         }
       };
-      public static Property IsDanDravodor = new Property("Dravodor", DEFAULT_LAYOUT, "DanDravodor", new PreferenceOverrides{ }, DamDravodorPrograms, () => OnLoggedIn());
+      public static Property IsDanDravodor = new Property("Dravodor", DEFAULT_LAYOUT, "DanDravodor", new PreferenceOverrides{ }, DanDravodorPrograms, () => OnLoggedIn());
 
       private static readonly ProgramEntry[] IntermountainPrograms =
       {

@@ -146,9 +146,9 @@ namespace Droid2
 
                     // This flag skips a tick while the previous queue cycle is still running,
                     // since the timer fires every 10 ms whether or not the last call has finished.
-                    int inCyle = 0;
+                    int inCycle = 0;
                     boundService.EventRunTimer = new Timer(delegate (object state) {
-                        if (Interlocked.Exchange(ref inCyle, 1) == 0)
+                        if (Interlocked.Exchange(ref inCycle, 1) == 0)
                         {
                             try
                             {
@@ -156,7 +156,7 @@ namespace Droid2
                             }
                             finally
                             {
-                                Interlocked.Exchange(ref inCyle, 0);
+                                Interlocked.Exchange(ref inCycle, 0);
                             }
                         }
                     }, null, 0, 10);

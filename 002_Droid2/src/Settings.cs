@@ -165,7 +165,7 @@ namespace Droid2
 
       public static bool InActivePeriod(Configuration config)
       {
-        return InActivePeriod(config, out TimeSpan esRemaining);
+        return InActivePeriod(config, out _);
       }
 
       public static bool InActivePeriod()

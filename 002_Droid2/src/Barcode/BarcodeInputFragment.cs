@@ -256,7 +256,7 @@ namespace Droid2.Barcode
 		/// <summary>
 		/// ZXing.net.mobile scanner UI and scanner engine
 		/// </summary>
-		private MobileBarcodeScanner ZingScanner = null;
+		private MobileBarcodeScanner ZXingScanner = null;
 
 		/// <summary>
 		/// ZXing.net.mobile scanner options
@@ -363,7 +363,7 @@ namespace Droid2.Barcode
 		private void AutoFocusScanner()
 		{
 			// Process any pending
-			if( ZingScanner != null )
+			if( ZXingScanner != null )
 			{
 				// Refocuses every 4 seconds until scanning stops, the scan returns or the scanner
 				// is dropped; the flag is cleared to end the loop.
@@ -371,10 +371,10 @@ namespace Droid2.Barcode
 
 				System.Threading.Tasks.Task.Run( () =>
 				{
-					while( Scanning && AutoFocusWaitingBarcode && ZingScanner != null )
+					while( Scanning && AutoFocusWaitingBarcode && ZXingScanner != null )
 					{
 						// Autofocus
-						Debug.Activity.RunOnUiThread( () => ZingScanner?.AutoFocus() );
+						Debug.Activity.RunOnUiThread( () => ZXingScanner?.AutoFocus() );
 
 						// Wait
 						System.Threading.Thread.Sleep( 4000 );
@@ -466,7 +466,7 @@ namespace Droid2.Barcode
 			StopScan();
 
 			// Close the scanner if open
-			ZingScanner?.Cancel();
+			ZXingScanner?.Cancel();
 
 			// Reset back key
 			WasBackKey = false;
@@ -957,7 +957,7 @@ namespace Droid2.Barcode
 					}
 
 					// Setup the barcode reader
-					ZingScanner = new MobileBarcodeScanner();
+					ZXingScanner = new MobileBarcodeScanner();
 					ScannerOptions = new MobileBarcodeScanningOptions();
 
 					// Autofocus the scanner - each 4 seconds forever selected
@@ -969,7 +969,7 @@ namespace Droid2.Barcode
 					{
 						// A null result (cancelled with nothing scanned) leaves BarCode null and
 						// ends scanning below.
-						var Result = await ZingScanner.Scan( ScannerOptions );
+						var Result = await ZXingScanner.Scan( ScannerOptions );
 						BarCode = Result?.Text;
 					}
 					finally
@@ -978,7 +978,7 @@ namespace Droid2.Barcode
 						AutoFocusWaitingBarcode = false;
 
 						// Destroy the reader
-						ZingScanner = null;
+						ZXingScanner = null;
 					}
 
 

@@ -146,7 +146,7 @@ namespace Droid2.Signature
 				StringBuilder SigPoints;
 
 				// Functions to assist in converting signature points to transferable format
-				void PointXML( bool mousedown, PointF point )
+				void AppendPoint( bool mousedown, PointF point )
 				{
 					// A comma goes before every entry except the first, so the string has no
 					// leading or trailing separator.
@@ -238,16 +238,16 @@ namespace Droid2.Signature
 
 							// Move to last point
 							if( !lastpoint.IsEmpty )
-								PointXML( false, lastpoint );
+								AppendPoint( false, lastpoint );
 
 							// Move to this point
-							PointXML( false, _p );
+							AppendPoint( false, _p );
 							// Draw to this point
-							PointXML( true, _p );
+							AppendPoint( true, _p );
 						}
 						// Must not be a duplicate point (such as when this is a dot
 						else if( ( int )lastpoint.X != ( int )_p.X || ( int )lastpoint.Y != ( int )_p.Y )
-							PointXML( true, _p );
+							AppendPoint( true, _p );
 					}
 
 					// Save the last point for the completion of segments
@@ -256,7 +256,7 @@ namespace Droid2.Signature
 
 				// Complete the last point if not handled already
 				if( !lastpoint.IsEmpty )
-					PointXML( false, lastpoint );
+					AppendPoint( false, lastpoint );
 
 
 				// Save the points

@@ -171,7 +171,7 @@ namespace Droid2.Fragments.Customers.Priority
                     // A code with both '+' and '-' is treated as a full trip id. The part between
                     // the first and last '+' is taken, then cut at its first hyphen. For example
                     // "X+D12-3+Y" becomes "D12".
-                    if (Loc.IndexOfAll(new char[] { '+', '-' }))
+                    if (Loc.ContainsAll(new char[] { '+', '-' }))
                     {
                         Loc = GetLocationCode(Loc);
                         if (Loc == null) { return null; }
