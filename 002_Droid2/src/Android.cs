@@ -40,7 +40,7 @@ namespace Droid2
         {
           if (_MajorVersion == -1)
           {
-            string F = Version;
+            _ = Version;
           }
 
           return _MajorVersion;
@@ -53,7 +53,7 @@ namespace Droid2
         {
           if (_MinorVersion == -1)
           {
-            string F = Version;
+            _ = Version;
           }
 
           return _MinorVersion;
@@ -66,7 +66,7 @@ namespace Droid2
         {
           if (_Build == -1)
           {
-            string F = Version;
+            _ = Version;
           }
 
           return _Build;

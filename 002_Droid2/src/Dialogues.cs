@@ -203,7 +203,7 @@ namespace Droid2
       {
         void Callback(AlertDialog.Builder builder, Action action)
         {
-          builder.SetMessage("Action for " + (companyName));
+          builder.SetMessage("Action for " + companyName);
           builder.SetPositiveButton("Map", delegate
           {
             action();

@@ -51,12 +51,11 @@ namespace Droid2
         /// </summary>
         public static string Last(this string str, int len)
         {
-            int 
-                length = str.Length;
+            int length = str.Length;
 
             return length <= len
                 ? str
-                : str.Substring(length - len, str.Length - (length - len));
+                : str.Substring(length - len, len);
         }
     }
 }

@@ -54,7 +54,7 @@ namespace Droid2
           // A stored value of UNDEFINED is read from the database again on every call.
           if (_Visibility != VISIBILITY.UNDEFINED) return _Visibility;
 
-          byte Vis = (byte)Database.Config.VisibilityFilter;
+          byte Vis = Database.Config.VisibilityFilter;
 
           _Visibility = (VISIBILITY)Vis;
 
@@ -77,7 +77,7 @@ namespace Droid2
         {
           if (_PrimarySort != SORT.UNDEFINED) return _PrimarySort;
 
-          byte SortBy = (byte)Database.Config.Sort1Filter;
+          byte SortBy = Database.Config.Sort1Filter;
 
           _PrimarySort = (SORT)SortBy;
 
@@ -90,7 +90,8 @@ namespace Droid2
           Configuration Config = Database.Config;
 
           // The preference is saved first and listeners are notified afterwards.
-          Config.Sort1Filter = (byte) value;        Database.Config = Config;
+          Config.Sort1Filter = (byte) value;
+          Database.Config = Config;
           OnFilterChange?.Invoke(OPTION.PRIMARY_SORT, value);
         }
       }
@@ -101,7 +102,7 @@ namespace Droid2
         {
           if (_SecondarySort != SORT.UNDEFINED) return _SecondarySort;
 
-          byte Secondary = (byte) Database.Config.Sort2Filter;
+          byte Secondary = Database.Config.Sort2Filter;
 
           _SecondarySort = (SORT)Secondary;
 

@@ -53,7 +53,7 @@ namespace Droid2
       return ContextCompat.GetDrawable(Debug.Activity, resourceColour);
     }
 
-    public static IdsDatabase Database => _Database ?? (_Database = new IdsDatabase("IdsDatabase") { Service = RemoteService });
+    public static IdsDatabase Database => _Database ?? (_Database = new IdsDatabase(IdsDatabase.DB_NAME) { Service = RemoteService });
     public static IdsService.IdsService RemoteService => _RemoteService ?? (_RemoteService = new IdsService.IdsService());
 
     public static bool DisableTripSounds
@@ -94,7 +94,7 @@ namespace Droid2
       private const string PRIORITY_TEST = "PriorityTest";
       private const string ALWAYS_HIDDEN = "~Always Hidden~";
 
-      private const int ALWAYS_HIDDEN_BUTTON = 2131165327;
+      private const int ALWAYS_HIDDEN_BUTTON = Resource.Id.hiddenButton;
 
       private static string _ResellerId;
       private static List<Property> _Properties;

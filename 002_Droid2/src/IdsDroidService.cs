@@ -163,7 +163,7 @@ namespace Droid2
 
                     // A failed ping stamps LastOutFifoUpdate with the current UTC time, then the
                     // result is passed to the service's OnPing listener.
-                    Globals.RemoteService.StartPing(15, pingResult =>
+                    Globals.RemoteService.StartPing(IdsService.DEFAULT_PING_INTERVAL_IN_SECONDS, pingResult =>
                     {
                         if (!pingResult)
                         {

@@ -159,11 +159,8 @@ namespace Droid2.Signature
 					var px = ( int )point.X + XAdj;
 					var py = ( int )point.Y + YAdj;
 
-					var xx = px.ToString();
-					var xy = py.ToString();
-
 					// Append to the stringbuilder
-					SigPoints.Append( ( mousedown ) ? "1:" : "0:" ).Append( xx ).Append( ':' ).Append( xy );
+					SigPoints.Append( ( mousedown ) ? "1:" : "0:" ).Append( px.ToString() ).Append( ':' ).Append( py.ToString() );
 				}
 
 				// Get the points
