@@ -56,7 +56,7 @@ namespace Droid2.Fragments.Standard
             internal override string AsText =>
                 Balance > 0
                     ? (Undeliverable || Owner.IsDelivery)
-                        ? DoPieces(string.Format("{0} Piece(s) not {1}", Balance, (Owner.IsDelivery) ? "delivered" : "picked-up"))
+                        ? AppendPieceNumbers(string.Format("{0} Piece(s) not {1}", Balance, (Owner.IsDelivery) ? "delivered" : "picked-up"))
                             .ToString()
                         : base.AsText
                     : base.AsText;
@@ -65,7 +65,7 @@ namespace Droid2.Fragments.Standard
             /// Appends each set bit as "-n" after a line break. For example, bits 2 and 5 give
             /// "...\r\n-2, -5".
             /// </summary>
-            public StringBuilder DoPieces(string txt)
+            public StringBuilder AppendPieceNumbers(string txt)
             {
                 StringBuilder Builder = new StringBuilder(txt);
 
@@ -121,10 +121,10 @@ namespace Droid2.Fragments.Standard
                 if (found.Cast<bool>().Any(b => b))
                 {
                     // Found bits are copied over MissingPieces before the found list is written,
-                    // so DoPieces then lists the found pieces.
+                    // so AppendPieceNumbers then lists the found pieces.
                     found.CopyTo(sTrip.MissingPieces, 0);
 
-                    sTrip.BillingNote = string.Format("{0}\r\n\r\n{1}", sTrip.DoPieces("Found piece(s)"), sTrip.BillingNote);
+                    sTrip.BillingNote = string.Format("{0}\r\n\r\n{1}", sTrip.AppendPieceNumbers("Found piece(s)"), sTrip.BillingNote);
                 }
         }
         private BitArray MakeMissingPiecesArray(string tripId)
@@ -132,25 +132,25 @@ namespace Droid2.Fragments.Standard
             // 255 bytes give 2040 bit slots, so piece numbers run from 0 to 2039.
             var bitValues = new BitArray(new byte[255]);
 
-            foreach (var (id, saved) in Adapter.PiecesLookup)
+            foreach (var (id, scanned) in Adapter.PiecesLookup)
             {
-                string savedId = id;
-                if (savedId.StartsWith(tripId + "-"))
+                string pieceId = id;
+                if (pieceId.StartsWith(tripId + "-"))
                 {
                     // "T1-7" sets bit 7. An id with no dash, or a suffix that is not a number,
-                    // counts as piece 1. A bit is set when that piece has not been saved.
-                    var pos = savedId.LastIndexOf('-');
+                    // counts as piece 1. A bit is set when that piece has not been scanned.
+                    var pos = pieceId.LastIndexOf('-');
 
                     if (pos >= 0)
                     {
-                        savedId = savedId[(pos + 1)..];
-                        if (!int.TryParse(savedId, out pos))
+                        pieceId = pieceId[(pos + 1)..];
+                        if (!int.TryParse(pieceId, out pos))
                             pos = 1;
                     }
                     else
                         pos = 1;
 
-                    bitValues[pos] = !saved;
+                    bitValues[pos] = !scanned;
                 }
             }
 
@@ -199,14 +199,14 @@ namespace Droid2.Fragments.Standard
             {
                 BitArray saveMissingPieces = new BitArray(sTrip.MissingPieces);
 
-                BitArray database = MakeMissingPiecesArray(sTrip.TripId);
+                BitArray missingNow = MakeMissingPiecesArray(sTrip.TripId);
 
-                // (database OR old) XOR database keeps the bits that were missing before but are
+                // (missingNow OR old) XOR missingNow keeps the bits that were missing before but are
                 // not missing now. For example, old 0110 and now 0010 give 0100, that is, piece 2
                 // found. The pieces missing now are kept.
-                BitArray changes = (((BitArray)database.Clone()).Or(saveMissingPieces).Clone() as BitArray).Xor(database);
+                BitArray changes = (((BitArray)missingNow.Clone()).Or(saveMissingPieces).Clone() as BitArray).Xor(missingNow);
 
-                database.CopyTo(sTrip.MissingPieces, 0);
+                missingNow.CopyTo(sTrip.MissingPieces, 0);
 
                 if (ConvertScannedTrip(sTrip) is PieceNumberScannedTrip strip)
                 {

@@ -281,13 +281,13 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 				PodLayout.Visibility = ViewState;
 				PodName.Text = "";
 				SetUpdateTripButtonText();
-				bool PodEnabled  = Globals.Preferences.EditPiecesWeightReference;
-				Reference.Focusable = PodEnabled;
-				Reference.FocusableInTouchMode = PodEnabled;
-				Weight.Focusable = PodEnabled;
-				Weight.FocusableInTouchMode = PodEnabled;
-				Pieces.Focusable = PodEnabled;
-				Pieces.FocusableInTouchMode = PodEnabled;
+				bool EditEnabled  = Globals.Preferences.EditPiecesWeightReference;
+				Reference.Focusable = EditEnabled;
+				Reference.FocusableInTouchMode = EditEnabled;
+				Weight.Focusable = EditEnabled;
+				Weight.FocusableInTouchMode = EditEnabled;
+				Pieces.Focusable = EditEnabled;
+				Pieces.FocusableInTouchMode = EditEnabled;
 				UpdateTripButton.Enabled = EnableUpdateTrip();
 				DetailsLayout.Visibility = ViewStates.Visible;
 				// The slide-in starts half a second later, once the layout is visible; the timer
@@ -510,8 +510,8 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 			{
 				// An empty or unparsable weight or piece field stores 0 rather than keeping the
 				// trip's old value.
-				t.Weight = decimal.TryParse(Weight.Text.Trim(), out decimal Result) ? Result : 0;
-				t.Pieces = decimal.TryParse(Pieces.Text.Trim(), out decimal R2) ? R2 : 0;
+				t.Weight = decimal.TryParse(Weight.Text.Trim(), out decimal NewWeight) ? NewWeight : 0;
+				t.Pieces = decimal.TryParse(Pieces.Text.Trim(), out decimal NewPieces) ? NewPieces : 0;
 			}
 
 			Task RetVal = null;
@@ -523,7 +523,7 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 				// the background task.
 				List<Trip> Trps = new List<Trip>(Batch || Combined ? TripListAdapter.Trips : ClaimsPiecesAdapter.Trips);
 				string Pod = PodName.Text;
-				string SigX = CustomerSignature;
+				string SignatureText = CustomerSignature;
 				// The signature is captured once and cleared immediately, so each trip in the
 				// batch gets the same signature and it is not reused for the next update.
 				CustomerSignature = null;
@@ -531,7 +531,7 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 				void UpdatePodAndSignature(Trip trip, bool undeliverable)
 				{
 					trip.PodName = Pod;
-					trip.Signature = SigX ?? "";
+					trip.Signature = SignatureText ?? "";
 					if (AllowEdit && !undeliverable)
 					{
 						trip.Reference = Reference.Text;
@@ -798,10 +798,10 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 				// Weight and pieces are read-only while counting by pieces. Pieces also stay
 				// read-only unless UpdatePiecesToScanned is set.
 				AllowEdit &= !PickupDeliveryByPieces;
-				decimal Qty = trip.Weight;
+				decimal TripWeight = trip.Weight;
 				// A weight of 100 or more shows no decimals; smaller weights show up to two. A
 				// zero weight formats to an empty string.
-				Weight.Text = Qty.ToString(Qty >= 100 ? "#####" : "##.##");
+				Weight.Text = TripWeight.ToString(TripWeight >= 100 ? "#####" : "##.##");
 				Weight.Focusable = AllowEdit;
 				Weight.FocusableInTouchMode = AllowEdit;
 				Pieces.Text = trip.Pieces.ToString(CultureInfo.InvariantCulture);
@@ -1339,24 +1339,24 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 					Locations.Add(LocationBarcode, Loc);
 				else
 				{
-					List<Trip> Trips0 = Lc.Trips;
+					List<Trip> KnownTrips = Lc.Trips;
 					// ReSharper disable once TooWideLocalVariableScope
 					foreach (Trip Trp in Loc.Trips)
 					{
 						bool Found = false;
 						// ReSharper disable once ForCanBeConvertedToForeach
-						for (int i = 0; i < Trips0.Count; i++)
+						for (int i = 0; i < KnownTrips.Count; i++)
 						{
-							Trip Ctrp = Trips0[i];
+							Trip Ctrp = KnownTrips[i];
 							if (Trp.TripId == Ctrp.TripId)
 							{
-								Trips0[i] = Trp;
+								KnownTrips[i] = Trp;
 								Found = true;
 								break;
 							}
 						}
 						if (!Found)
-							Trips0.Add(Trp);
+							KnownTrips.Add(Trp);
 					}
 				}
 			}
@@ -1408,12 +1408,12 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 							{
 								Pieces += T.Pieces;
 								Weight += T.Weight;
-								string Temp = T.Reference?.Trim() ?? "";
+								string TripRef = T.Reference?.Trim() ?? "";
 								// References are combined into one comma-separated list without
 								// duplicates. For example, "A", "B" and "A" give "A, B". Pieces
 								// and weight are summed over all listed trips.
-								if (Refs.All(Ref => Ref != Temp))
-									Refs.Add(Temp);
+								if (Refs.All(Ref => Ref != TripRef))
+									Refs.Add(TripRef);
 							}
 							string NewRef = null;
 							foreach (string Ref in Refs)
@@ -1661,7 +1661,7 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 
 		protected void UpdateDisplayFromDatabase(List<Trip> trips)
 		{
-			void Replac()
+			void ShowTrips()
 			{
 				TripCount = trips.Count;
 				TripListAdapter.UpdateTrips(trips);
@@ -1679,7 +1679,7 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 						// later states the screen's filter set asks for (returns, Metro DSD's delivered totes).
 						STATUS[] Asked = GetTripFilterSet();
 						trips = trips.Where(T => T.Status < STATUS.DELIVERED || Asked.Contains(T.Status)).ToList();
-						RunOnUiThread(Replac);
+						RunOnUiThread(ShowTrips);
 						if (UseLocationBarcodes)
 						{
 							Locations.Clear();
