@@ -450,8 +450,6 @@ namespace Droid2.Fragments.Standard
 
                     Orientation = ScreenOrientation.Unspecified;
 
-                    IgnoreTripAddress = false;
-
                     TripStatusFilterSet = CommsDb.Database.Db<IdsService.Client, IdsService.AuthToken, IdsService.org.pelravik.cynedex.remoteTrip>
                         .DefaultStatusFilter;
 

@@ -204,7 +204,7 @@ namespace Droid2.Fragments.Standard
                 // (missingNow OR old) XOR missingNow keeps the bits that were missing before but are
                 // not missing now. For example, old 0110 and now 0010 give 0100, that is, piece 2
                 // found. The pieces missing now are kept.
-                BitArray changes = (((BitArray)missingNow.Clone()).Or(saveMissingPieces).Clone() as BitArray).Xor(missingNow);
+                BitArray changes = ((BitArray)missingNow.Clone()).Or(saveMissingPieces).Xor(missingNow);
 
                 missingNow.CopyTo(sTrip.MissingPieces, 0);
 

@@ -199,7 +199,7 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 					!PickupDeliveryByPieces || InAcceptDelivery ?
 						(!RequiresPod || PodName.Text.Length > 0) && (!RequiresSig || !string.IsNullOrWhiteSpace(CustomerSignature)) : true : true);
 			if (RetVal)
-				RetVal = !RequiresRef || (RequiresRef && Reference.Text.Trim().Length > 0);
+				RetVal = !RequiresRef || Reference.Text.Trim().Length > 0;
 			return RetVal;
 		}
 
@@ -213,8 +213,7 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 				DoUpdateTrip();
 				RunOnUiThread(() =>
 				{
-					PickupDeliveriesAdapter LocAdp = GetPickupDeliveriesAdapter;
-					ListView.Adapter = LocAdp;
+					ListView.Adapter = GetPickupDeliveriesAdapter;
 					DetailsLayout.Visibility = ViewStates.Gone;
 					MainLayout.Visibility = ViewStates.Visible;
 					MainLayout.BringToFront();
@@ -234,17 +233,16 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 
 		protected void CloseDetails(Trip trip)
 		{
-			Trip Trp = trip;
-			if (Trp is not null)
+			if (trip is not null)
 				RunOnUiThread(async () =>
 				{
-					if (await OnShowDetail(Trp, false, false, false))
+					if (await OnShowDetail(trip, false, false, false))
 					{
 						MainActivity.OnBackKey = null;
-						if (!ProcessingDeliveries && !Trp.ReadByDriver)
+						if (!ProcessingDeliveries && !trip.ReadByDriver)
 						{
-							Trp.ReadByDriver = true;
-							UpdateTrip(Trp);
+							trip.ReadByDriver = true;
+							UpdateTrip(trip);
 						}
 						RunOnUiThread(() =>
 						{
@@ -299,7 +297,7 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 					RunOnUiThread(() =>
 					{
 						ViewGroup.LayoutParams Params = DetailsLayoutParams;
-						Params.Width = -1;
+						Params.Width = ViewGroup.LayoutParams.MatchParent;
 						LinearLayout dl = DetailsLayout;
 						dl.LayoutParameters = Params;
 						dl.StartAnimation(DetailsLayoutPullInLeft);
@@ -650,7 +648,6 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 							CurTrip.Reference = Reference.Text;
 							UpdateTripItem(CurTrip);
 						}
-						CurTrip.UpdatedTime = Time;
 					}
 					UpdateNotes(CurTrip);
 					UpdateTrip(CurTrip);
@@ -1048,8 +1045,7 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 							break;
 						if (ScannedId != "")
 						{
-							List<Trip> Trips1 = ClaimsPiecesAdapter.Trips;
-							ScannedTrip Match = MatchTrip(Trips1, ScannedId);
+							ScannedTrip Match = MatchTrip(ClaimsPiecesAdapter.Trips, ScannedId);
 							// Counts are updated off the UI thread under UpdateLockObject. This
 							// serialises them with adapter replacement and with each other.
 							_ = Task.Run(() =>
@@ -1473,10 +1469,10 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 								PickupDeliveriesOptionsActivity.Status = PickupDeliveriesOptionsActivity.SCAN_STATUS.BUSY;
 								PickupDeliveriesOptionsActivity.SelectedTrip = STrip;
 								Intent Options = new Intent(Activity, typeof(PickupDeliveriesOptionsActivity));
-								Options.PutExtra("Minimal", true);
-								Options.PutExtra("ShowUndeliverable", true);
-								Options.PutExtra("HideReset", true);
-								Options.PutExtra("ShowSingle", true);
+								Options.PutExtra(PickupDeliveriesOptionsActivity.MINIMAL, true);
+								Options.PutExtra(PickupDeliveriesOptionsActivity.SHOW_UNDELIVERABLE, true);
+								Options.PutExtra(PickupDeliveriesOptionsActivity.HIDE_RESET, true);
+								Options.PutExtra(PickupDeliveriesOptionsActivity.SHOW_SINGLE_ITEM, true);
 								Activity.StartActivity(Options);
 								await Task.Run(async () =>
 								{
@@ -1805,7 +1801,7 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 
 		protected Button CancelDeliveryButton;
 
-		protected virtual PickupDeliveriesAdapter GetPickupDeliveriesAdapter => new PickupDeliveriesAdapter((Android.App.Activity)Activity, ListView, new List<Trip>(),
+		protected virtual PickupDeliveriesAdapter GetPickupDeliveriesAdapter => new PickupDeliveriesAdapter(Activity, ListView, new List<Trip>(),
 			OnTripClick);
 
 		protected virtual bool EnablePickupDeliver => true;
@@ -1915,8 +1911,8 @@ namespace Droid2.Fragments.Standard.PickupDeliveries
 				// Signing forces landscape; the previous orientation is restored after capture.
 				ScreenOrientation Orientation = this.Orientation;
 				this.Orientation = ScreenOrientation.Landscape;
-				SignatureLayoutParams.Width = -1;
-				SignatureLayoutParams.Height = -1;
+				SignatureLayoutParams.Width = ViewGroup.LayoutParams.MatchParent;
+				SignatureLayoutParams.Height = ViewGroup.LayoutParams.MatchParent;
 				SignatureLayout.LayoutParameters = SignatureLayoutParams;
 				SignatureLayout.BringToFront();
 				SignatureLayout.StartAnimation(SignatureLayoutPullInLeft);
