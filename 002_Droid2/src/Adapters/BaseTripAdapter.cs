@@ -353,9 +353,9 @@ namespace Droid2.Adapters
 			return ShowHideTrip(trip, true);
 		}
 		
-		public BaseTripAdapter HideTrip(string trip)
+		public BaseTripAdapter HideTrip(string tripId)
 		{
-			return ShowHideTrip(trip, true);
+			return ShowHideTrip(tripId, true);
 		}
 		
 		public BaseTripAdapter ShowTrip(Db.Trip trip)
@@ -363,9 +363,9 @@ namespace Droid2.Adapters
 			return ShowHideTrip(trip, false);
 		}
 
-		public BaseTripAdapter ShowTrip(string trip)
+		public BaseTripAdapter ShowTrip(string tripId)
 		{
-			return ShowHideTrip(trip, false);
+			return ShowHideTrip(tripId, false);
 		}
 
 		public BaseTripAdapter ShowAllTrips()
@@ -440,10 +440,9 @@ namespace Droid2.Adapters
 		{
 			lock (LockObject)
 			{
-				string TripId = trip.TripId;
 				// Matched by TripId rather than reference, so a different instance with the same
 				// id removes the adapter's copy. Only the first match is removed.
-				Db.Trip adapterTrip = Trips.FirstOrDefault(t => t.TripId == TripId);
+				Db.Trip adapterTrip = Trips.FirstOrDefault(t => t.TripId == trip.TripId);
 
 				if (adapterTrip != null)
 				{

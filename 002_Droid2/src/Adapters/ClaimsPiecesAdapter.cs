@@ -58,9 +58,9 @@ namespace Droid2.Adapters
                             case PickupDeliveriesOptionsActivity.SCAN_STATUS.FILTER:
                                 // A blank filter hides nothing, so every trip is shown.
                                 var nullFilter = string.IsNullOrWhiteSpace(PickupDeliveriesOptionsActivity.ZoneFilter);
-                                foreach (var scannedTrip in Trips)
+                                foreach (var t in Trips)
                                 {
-                                    if (scannedTrip is ScannedTrip tripItem)
+                                    if (t is ScannedTrip tripItem)
                                         tripItem.Hidden = !nullFilter && tripItem.DeliveryZone.Trim().ToUpper() != 
                                                           PickupDeliveriesOptionsActivity.ZoneFilter;
                                 }
@@ -206,7 +206,7 @@ namespace Droid2.Adapters
             // Each piece key counts once. Unknown keys and repeat scans return -1 and leave the
             // counts unchanged.
             if (PiecesLookup.TryGetValue(scannedId, out var value) &&
-                value == false)
+                !value)
             {
                 PiecesLookup[scannedId] = true;
                 // The base count is keyed by TripId, not by the piece key, so every piece of a

@@ -38,7 +38,7 @@ namespace Droid2.Adapters.Customers.Metro
             NonReturnsBackground = ContextCompat.GetDrawable(context, Resource.Color.DimGray);
             DeletedBackground = ContextCompat.GetDrawable(context, Resource.Color.Purple);
 
-            OnRowClick = async (view, o, arg3) =>
+            OnRowClick = async (view, o, args) =>
             {
                 // Taps do nothing while hidden rows are shown.
                 if (ShowHidden) return;

@@ -63,12 +63,12 @@ namespace Droid2.Adapters.Customers.Metro
             }
             convertView.Tag = position;
 
-            MissingReference trip = References[position];
+            MissingReference reference = References[position];
 
-            ((TextView)convertView.FindViewById(Resource.Id.Barcode)).Text = trip.Barcode;
-            ((TextView)convertView.FindViewById(Resource.Id.TripId)).Text = trip.TripId;
-            ((TextView)convertView.FindViewById(Resource.Id.CompanyName)).Text = trip.CompanyName;
-            ((TextView)convertView.FindViewById(Resource.Id.MercuryId)).Text = trip.MercuryId;
+            ((TextView)convertView.FindViewById(Resource.Id.Barcode)).Text = reference.Barcode;
+            ((TextView)convertView.FindViewById(Resource.Id.TripId)).Text = reference.TripId;
+            ((TextView)convertView.FindViewById(Resource.Id.CompanyName)).Text = reference.CompanyName;
+            ((TextView)convertView.FindViewById(Resource.Id.MercuryId)).Text = reference.MercuryId;
 
             return convertView;
         }

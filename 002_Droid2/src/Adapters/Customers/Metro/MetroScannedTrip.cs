@@ -28,7 +28,7 @@ namespace Droid2.Adapters.Customers.Metro
                 string baseStr = base.AsText ?? "";
                 if (BrokenSeal && !String.IsNullOrWhiteSpace(baseStr))
                     str += "\r\n";
-                return str += baseStr;
+                return str + baseStr;
             }
         }
 

@@ -59,8 +59,8 @@ namespace Droid2.Adapters.Customers.Metro
             bool anyDeleted = false;
             for (int i = Count - 1; i >= 0; i--)
             {
-                ResidualTrip ResidualTrip = this[i];
-                if (!trips.Any(trip => trip.TripId == ResidualTrip.Trip.TripId))
+                ResidualTrip residual = this[i];
+                if (!trips.Any(trip => trip.TripId == residual.Trip.TripId))
                 {
                     anyDeleted = true;
                     RemoveAt(i);
