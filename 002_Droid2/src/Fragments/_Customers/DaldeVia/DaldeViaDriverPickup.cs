@@ -7,7 +7,7 @@ using Droid2.Adapters;
 using Droid2.Fragments.Standard.PickupDeliveries;
 using Service.Interfaces;
 using Utils;
-using IT = IdsService.org.pelravik.cynedex.remoteTrip;
+using Db = CommsDb.Database.Db<IdsService.Client, IdsService.AuthToken, IdsService.org.pelravik.cynedex.remoteTrip>;
 using static Utils.DateTimeExtensions;
 
 namespace Droid2.Fragments._Customers.DaldeVia
@@ -18,7 +18,7 @@ namespace Droid2.Fragments._Customers.DaldeVia
         string FilterCity = "";
 
         protected override PickupDeliveriesAdapter GetPickupDeliveriesAdapter =>
-            new PickupDeliveriesAdapter(Activity, ListView, new List<Db<IdsService.Client, IdsService.AuthToken, IT>.Trip>(), OnTripClick, OnTripLongClick);
+            new PickupDeliveriesAdapter(Activity, ListView, new List<Db.Trip>(), OnTripClick, OnTripLongClick);
 
 
 
@@ -28,7 +28,7 @@ namespace Droid2.Fragments._Customers.DaldeVia
         /// For a delivery notification, only the listed trips with the same delivery address and
         /// city are grouped; other statuses use the base behaviour.
         /// </summary>
-        protected override (List<Db<IdsService.Client, IdsService.AuthToken, IT>.Trip>, bool, string, String) FilterLocation(Db<IdsService.Client, IdsService.AuthToken, IT>.Trip currentTrip, List<Db<IdsService.Client, IdsService.AuthToken, IT>.Trip> trips)
+        protected override (List<Db.Trip>, bool, string, String) FilterLocation(Db.Trip currentTrip, List<Db.Trip> trips)
         {
             //Can't call check for multiple trips here because the current trip and the next ones are with pickup pickup.
             //have to go with a different thing instead. which is only filtering the ones from that location.
@@ -39,7 +39,7 @@ namespace Droid2.Fragments._Customers.DaldeVia
             return base.FilterLocation(currentTrip, trips);
         }
 
-        protected override List<Db<IdsService.Client, IdsService.AuthToken, IT>.Trip> OnFilterTrips(List<Db<IdsService.Client, IdsService.AuthToken, IT>.Trip> trips)
+        protected override List<Db.Trip> OnFilterTrips(List<Db.Trip> trips)
         {
             // The filter applies only while FilterTrips has set the address or city; otherwise all
             // trips pass.
@@ -58,7 +58,7 @@ namespace Droid2.Fragments._Customers.DaldeVia
 
 
 
-        async void OnTripLongClick(Db<IdsService.Client, IdsService.AuthToken, IT>.Trip trip)
+        async void OnTripLongClick(Db.Trip trip)
         {
             // A long press acts only on delivery-notification trips, and updates the whole group
             // once the user confirms.
@@ -78,14 +78,14 @@ namespace Droid2.Fragments._Customers.DaldeVia
         /// The filter fields are set only for this call and cleared afterwards, so later
         /// OnFilterTrips calls return every trip.
         /// </summary>
-        List<Db<IdsService.Client, IdsService.AuthToken, IT>.Trip> FilterTrips(ITrip currentTrip)
+        List<Db.Trip> FilterTrips(ITrip currentTrip)
         {
             FilterAddress = PackUpper(currentTrip.DeliveryAddressLine1);
             FilterCity = PackUpper(currentTrip.DeliveryCity);
-            var x = OnFilterTrips(TripListAdapter.Trips);
+            var filtered = OnFilterTrips(TripListAdapter.Trips);
             FilterCity = "";
             FilterAddress = "";
-            return x;
+            return filtered;
         }
 
 
