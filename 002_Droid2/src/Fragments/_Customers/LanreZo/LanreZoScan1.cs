@@ -5,7 +5,7 @@ using Droid2.Fragments._Customers.Lanvaria.BellaDor;
 using Droid2.Fragments._Standard_Customers.Lanvaria.BellaDor;
 
 using static Droid2.Globals.OperatingMode;
-using DS = Droid2.Globals.OperatingMode.OPERATING_MODE;
+using OPERATING_MODE = Droid2.Globals.OperatingMode.OPERATING_MODE;
 
 namespace Droid2.Fragments._Customers.LanreZo
 {
@@ -20,6 +20,6 @@ namespace Droid2.Fragments._Customers.LanreZo
         /// </summary>
         protected override string Title => "Lanrezo Dispatch Scan";
         protected override LanvariaClaimsPiecesAdapter GetLanvariaAdapter => new LanreZoClaimsPiecesAdapter(Activity, ListView);
-        protected override DS OnExit() => DS.LANREZO_SCAN1_SCAN2;
+        protected override OPERATING_MODE OnExit() => OPERATING_MODE.LANREZO_SCAN1_SCAN2;
     }
 }

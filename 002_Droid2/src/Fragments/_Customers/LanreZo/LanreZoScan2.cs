@@ -1,5 +1,5 @@
 using static Droid2.Globals.OperatingMode;
-using DS = Droid2.Globals.OperatingMode.OPERATING_MODE;
+using OPERATING_MODE = Droid2.Globals.OperatingMode.OPERATING_MODE;
 
 namespace Droid2.Fragments._Customers.LanreZo
 {
@@ -12,6 +12,6 @@ namespace Droid2.Fragments._Customers.LanreZo
         /// On leaving the audit screen it goes back to the Lanrezo scan1/scan2 menu, not the
         /// generic one.
         /// </summary>
-        protected override DS OnExit() => DS.LANREZO_SCAN1_SCAN2;
+        protected override OPERATING_MODE OnExit() => OPERATING_MODE.LANREZO_SCAN1_SCAN2;
     }
 }

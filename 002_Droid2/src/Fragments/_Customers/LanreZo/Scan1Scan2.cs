@@ -12,7 +12,7 @@ using Java.Lang;
 using Android.App;
 using Android.Content.PM;
 using static Droid2.Globals.OperatingMode;
-using DS = Droid2.Globals.OperatingMode.OPERATING_MODE;
+using OPERATING_MODE = Droid2.Globals.OperatingMode.OPERATING_MODE;
 using IT = Service.Interfaces.ITrip;
 using STATUS = Service.Interfaces.STATUS;
 using Android.Graphics;
@@ -29,7 +29,7 @@ namespace Droid2.Fragments._Customers.LanreZo
         /// The menu's two choices are pointed at the Lanrezo pickups and audit modes, so each
         /// screen stays in the Lanrezo flow.
         /// </summary>
-        protected override DS OnScan1() => DS.LANREZO_BELLADOR_PICKUPS;
-        protected override DS OnScan2() => DS.LANREZO_BELLADOR_AUDIT;
+        protected override OPERATING_MODE OnScan1() => OPERATING_MODE.LANREZO_BELLADOR_PICKUPS;
+        protected override OPERATING_MODE OnScan2() => OPERATING_MODE.LANREZO_BELLADOR_AUDIT;
     }
 }
