@@ -527,7 +527,7 @@ namespace Droid2.Fragments.Customers.Lanvaria
             }
         }
         
-        protected virtual void BeforeUpDateSatchel(Db< Client, AuthToken, remoteTrip >.Trip satchel) { }
+        protected virtual void BeforeUpdateSatchel(Db< Client, AuthToken, remoteTrip >.Trip satchel) { }
         protected override void AfterUpdateTrips()
         {
             // The satchel record is written once per save, only when a trip was stamped with the
@@ -557,7 +557,7 @@ namespace Droid2.Fragments.Customers.Lanvaria
                     DeliveryEmailAddress = SaveDeliveryEmailAddress,
                     CallerEmailAddress = SaveCallerEmailAddress,
                 };
-                BeforeUpDateSatchel(Sat);
+                BeforeUpdateSatchel(Sat);
                 Globals.Database.UpdateTrip(Sat, false);
             }
             // Per-save state is cleared here so the next save starts fresh.

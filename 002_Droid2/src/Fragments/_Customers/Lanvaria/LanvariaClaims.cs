@@ -22,8 +22,8 @@ namespace Droid2.Fragments._Customers.Lanvaria
             base.OnExecute(arg);
 
             Landscape = FindViewById<CheckBox>(Resource.Id.Landscape);
-            // The checkbox edits the shared LandscapeMode setting directly, and line 204 syncs it
-            // to the current value.
+            // The checkbox edits the shared LandscapeMode setting directly, and is then set to its
+            // current value.
             Landscape.Click += (object sender, EventArgs args) => LandscapeMode = Landscape.Checked;
             Landscape.Checked = LandscapeMode;
         }

@@ -45,9 +45,9 @@ namespace Droid2.Fragments._Customers.Lanvaria.BellaDor
 
         protected override Adapters.ScannedTrip MatchTrip(List<Db<Client, AuthToken, remoteTrip>.Trip> scannerTrips, string scannedId)
         {
-            // Item3 of the barcode details picks out barcodes that go to the first BellaDor trip
+            // The Valid flag of the barcode details picks out barcodes that go to the first BellaDor trip
             // in the list, whatever the id. If no BellaDor trip exists, the normal match is used.
-            if (GetLanvariaAdapter.GetBarcodeDetails(scannedId).Item3)
+            if (GetLanvariaAdapter.GetBarcodeDetails(scannedId).Valid)
             {
                 var trip = scannerTrips.Where(T => IsBellaDor(T)).Select(T => T as ScannedTrip).FirstOrDefault();
 
@@ -63,7 +63,7 @@ namespace Droid2.Fragments._Customers.Lanvaria.BellaDor
         /// </summary>
         public static bool IsBellaDor(ITrip t) => t.ServiceLevel.Compare(BELLADOR, System.StringComparison.OrdinalIgnoreCase) == 0;
 
-        protected override void BeforeUpDateSatchel(Db<Client, AuthToken, remoteTrip>.Trip satchel)
+        protected override void BeforeUpdateSatchel(Db<Client, AuthToken, remoteTrip>.Trip satchel)
         {
             // Uplift trips collected by ValidateLocation are marked deleted before the satchel is
             // saved, so they are replaced by the satchel.
@@ -142,8 +142,8 @@ namespace Droid2.Fragments._Customers.Lanvaria.BellaDor
                 if (ok)
                 {
                     // Only BellaDor uplift trips are kept, and they are deleted later in
-                    // BeforeUpDateSatchel.
-                    TripsToDelete = location.Trips.Where(T => IsBellaDor(T) && T.PackageType.Compare((string) UPLIFT, System.StringComparison.OrdinalIgnoreCase) == 0).ToList();
+                    // BeforeUpdateSatchel.
+                    TripsToDelete = location.Trips.Where(T => IsBellaDor(T) && T.PackageType.Compare(UPLIFT, System.StringComparison.OrdinalIgnoreCase) == 0).ToList();
                     // Exit is hidden once a location is accepted; TryGetLocation shows it again
                     // for the next scan.
                     RunOnUiThread(() => ExitButton.Visibility = Android.Views.ViewStates.Gone);
