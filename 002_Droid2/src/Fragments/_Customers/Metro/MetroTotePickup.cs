@@ -110,7 +110,7 @@ namespace Droid2.Fragments._Customers.Metro
                                     case 'T':
                                         // Duplicates are rejected by exact, case-sensitive match
                                         // against the codes already listed.
-                                        if (ToteAdapter.StringList.Where((string T) => T == Code).Any())
+                                        if (ToteAdapter.StringList.Contains(Code))
                                         {
                                             Err("Already scanned.");
                                         }
@@ -229,16 +229,16 @@ namespace Droid2.Fragments._Customers.Metro
                     // moves on before the updates finish.
                     Task.Run(() =>
                     {
-                        foreach (string i in ToteIds)
+                        foreach (string toteId in ToteIds)
                         {
                             // Each tote becomes its own trip, with the tote code as TripId and
                             // fixed account, address and service values, one piece and a weight of
                             // 1.
-                            var s = new CommsDb.Database.Db<IdsService.Client, IdsService.AuthToken, IdsService.org.pelravik.cynedex.remoteTrip>.Trip
+                            var trip = new CommsDb.Database.Db<IdsService.Client, IdsService.AuthToken, IdsService.org.pelravik.cynedex.remoteTrip>.Trip
                             {
                                 UseUpdateTripDetailedQuickForNew = true,
                                 Status = STATUS.PICKED_UP,
-                                TripId = i,
+                                TripId = toteId,
                                 DeliveryResellerId = "metro",
                                 PickupResellerId = "metro",
                                 DeliveryAccountId = "rbandh_metro",
@@ -273,7 +273,7 @@ namespace Droid2.Fragments._Customers.Metro
                                 PickupPostalCode = "A1A 1A1"
                             };
 
-                            Globals.Database.UpdateTrip(s);
+                            Globals.Database.UpdateTrip(trip);
                         }
                     });
                 }
@@ -294,15 +294,14 @@ namespace Droid2.Fragments._Customers.Metro
                 DoingPodSig = false;
                 DetailsLayout.Visibility = Android.Views.ViewStates.Gone;
                 ToteScanLayout.Visibility = Android.Views.ViewStates.Visible;
-            }; ;
+            };
         }
 
         private void EnablePickup()
         {
             // With RequiresPodName off, any non-null text enables Pickup; with it on, the trimmed
             // name must not be blank.
-            bool b = PodText.Text != null && (!Globals.Preferences.RequiresPodName || (Globals.Preferences.RequiresPodName && PodText.Text.Trim().IsNotNullOrWhiteSpace()));
-            PickupButton.Enabled = b;
+            PickupButton.Enabled = PodText.Text != null && (!Globals.Preferences.RequiresPodName || PodText.Text.Trim().IsNotNullOrWhiteSpace());
         }
 
         protected override void OnDestroyFragment()

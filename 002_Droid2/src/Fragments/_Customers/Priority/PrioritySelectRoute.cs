@@ -48,7 +48,7 @@ namespace Droid2.Fragments._Customers.Priority
         public override bool DispatchKeyEvent(KeyEvent e)
         {
             // Back is swallowed so the screen can only be left through Next or Close.
-            return e.KeyCode == Keycode.Back ? true : base.DispatchKeyEvent(e);
+            return e.KeyCode == Keycode.Back || base.DispatchKeyEvent(e);
         }
 
         internal static string GetItem(AdapterView spinner, AdapterView.ItemSelectedEventArgs e)
