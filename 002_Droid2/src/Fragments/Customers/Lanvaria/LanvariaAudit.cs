@@ -133,11 +133,11 @@ namespace Droid2.Fragments.Customers.Lanvaria
         /// </summary>
         private void ProcessManually()
         {
-            string underscan;
+            string noteHeader;
             bool over = Adapter.HasOverscan;
             bool under = Adapter.HasUnderScan;
             if (!under && !over)
-                underscan = "All Ok - Process Manually\r\n";
+                noteHeader = "All Ok - Process Manually\r\n";
             else
             {
                 var a = over
@@ -150,7 +150,7 @@ namespace Droid2.Fragments.Customers.Lanvaria
                     ? " and "
                     : "";
 
-                underscan = a + c + b + "\r\n";
+                noteHeader = a + c + b + "\r\n";
             }
 
             // Copied before cancelAll clears the adapter, for the same reason as in Process.
@@ -164,7 +164,7 @@ namespace Droid2.Fragments.Customers.Lanvaria
                          {
                              // The new note is prefixed, so earlier delivery notes are kept below
                              // it.
-                             t.DeliveryNote = underscan + t.DeliveryNote;
+                             t.DeliveryNote = noteHeader + t.DeliveryNote;
                              t.Status = STATUS.DELIVERING;
                              BeforeUpdateRemoteTrip(t);
                              Globals.Database.UpdateRemoteTrip(t);
@@ -188,7 +188,7 @@ namespace Droid2.Fragments.Customers.Lanvaria
                                  else
                                      line = "";
 
-                                 scanned.DeliveryNote = underscan + line + scanned.DeliveryNote;
+                                 scanned.DeliveryNote = noteHeader + line + scanned.DeliveryNote;
                                  scanned.Status = STATUS.DELIVERING;
                                  BeforeUpdateRemoteTrip(scanned);
                                  // Item trips are saved with UpdateTrip, while the bag trip above
@@ -347,21 +347,21 @@ namespace Droid2.Fragments.Customers.Lanvaria
             ShowHidden = FindViewById<CheckBox>(Resource.Id.showHiddenCheckbox);
             ShowHidden.Visibility = ViewStates.Gone;
             Landscape = FindViewById<CheckBox>(Resource.Id.landscapeCheckbox);
-            bool landscape = false;
-            // The landscape flag guards against re-entering the handler while LandscapeMode is
+            bool changingLandscape = false;
+            // This flag guards against re-entering the handler while LandscapeMode is
             // being set, since setting it changes Orientation.
             Landscape.Click += (sender, args) =>
                                {
-                                   if (!landscape)
+                                   if (!changingLandscape)
                                    {
-                                       landscape = true;
+                                       changingLandscape = true;
                                        try
                                        {
                                            LandscapeMode = Landscape.Checked;
                                        }
                                        finally
                                        {
-                                           landscape = false;
+                                           changingLandscape = false;
                                        }
                                    }
                                };

@@ -75,10 +75,7 @@ namespace Droid2.Fragments.Customers.Lanvaria
             get
             {
                 Adp = GetLanvariaAdapter;
-                Adp.OnRowClick = OnRowClick;
                 Adp.OnRowLongClick = OnRowClick;
-                // This replaces the handler set two lines up. Taps go to AcceptAdapterOnRowClick,
-                // and long presses still go to OnRowClick.
                 Adp.OnRowClick = AcceptAdapterOnRowClick;
                 ScannedCount = 0;
                 ShowScannedTotalOnly = true;
@@ -215,7 +212,7 @@ namespace Droid2.Fragments.Customers.Lanvaria
 
         protected override ScannedTrip MatchTrip(List<Db<Client, AuthToken, remoteTrip>.Trip> scannerTrips, string scannedId)
         {
-            var base_RetVal = base.MatchTrip(scannerTrips, scannedId);
+            var baseMatch = base.MatchTrip(scannerTrips, scannedId);
             foreach (var t in scannerTrips)
             {
                 // Any uplift trip in the list is returned ahead of the base match, whatever was
@@ -223,7 +220,7 @@ namespace Droid2.Fragments.Customers.Lanvaria
                 if (IsUpLift(t))
                     return new ScannedTrip(t);
             }
-            return base_RetVal;
+            return baseMatch;
         }
 
         protected override List<Db<Client, AuthToken, remoteTrip>.Trip> OnFilterTrips(List<Db<Client, AuthToken, remoteTrip>.Trip> trips) =>
@@ -306,14 +303,13 @@ namespace Droid2.Fragments.Customers.Lanvaria
                 Activity.StartActivity(i);
                 // Polls the static status every 100 ms on a pool thread until the satchel activity
                 // moves it off BUSY, then reads the scanned id.
-                var Id = await Task.Run(() =>
+                Satchel = await Task.Run(() =>
                 {
                     while (LanvariaScanSatchel.Status == LanvariaScanSatchel.STATUS.BUSY)
                         Thread.Sleep(100);
                     return LanvariaScanSatchel.Satchel;
                 });
 
-                Satchel = Id;
                 var RetVal = false;
                 // An empty satchel id, or any status other than OK, leaves RetVal false.
                 if (!string.IsNullOrEmpty(Satchel) && LanvariaScanSatchel.Status == LanvariaScanSatchel.STATUS.OK)
@@ -572,7 +568,7 @@ namespace Droid2.Fragments.Customers.Lanvaria
             if(IgnoreAdapterClicks)
                 return;
             ScannedTrip Trp = null;
-            bool B;            
+            bool proceed;            
             if (!Futile)
             {
                 LanvariaDriverVerificationOptionsActivity.Status = LanvariaDriverVerificationOptionsActivity.STATUS.BUSY;
@@ -597,7 +593,7 @@ namespace Droid2.Fragments.Customers.Lanvaria
                 }
                 var i = new Intent(Activity, typeof(LanvariaDriverVerificationOptionsActivity));
                 Activity.StartActivity(i);
-                B = await Task.Run(() =>
+                proceed = await Task.Run(() =>
                 {
                     while (LanvariaDriverVerificationOptionsActivity.Status == LanvariaDriverVerificationOptionsActivity.STATUS.BUSY)
                         Thread.Sleep(100);
@@ -608,7 +604,7 @@ namespace Droid2.Fragments.Customers.Lanvaria
             {
                 // The futile path skips the options screen. It acts on the first row and forces
                 // CANNOT_PICKUP, using the reason already chosen.
-                B = true;
+                proceed = true;
                 if(Adp == null || Adp.Trips.Count == 0)
                     return;
                 LanvariaDriverVerificationOptionsActivity.SelectedTrip = Adp.Trips[0] as MetroScannedTrip;
@@ -618,7 +614,7 @@ namespace Droid2.Fragments.Customers.Lanvaria
                         
             if (Trp == null)
                 return;
-            if (B)
+            if (proceed)
             { 
                 switch (LanvariaDriverVerificationOptionsActivity.Status)
                 {
@@ -637,9 +633,9 @@ namespace Droid2.Fragments.Customers.Lanvaria
                             _ => STATUS.COMPLETED
                         };                        
                         var Note = DateTime.Now.ToString("g");
-                        foreach (var bgm in Adapter.Trips)
+                        foreach (var adapterTrip in Adapter.Trips)
                         {
-                            if (bgm is not LanvariaScannedTrip j) continue;
+                            if (adapterTrip is not LanvariaScannedTrip j) continue;
                             j.Status = Status;
                             j.CannotPickupReason = Reason;
                             j.PickupNote = "Pickup Cancelled " + j.CannotPickupReason + " "+ Note +"\r\n" + j.PickupNote;
@@ -696,9 +692,9 @@ namespace Droid2.Fragments.Customers.Lanvaria
                         //======== What about the original trips? those with the product & who've been scanned ============
                         if (SaveAdapterTrips != null)
                         {
-                            foreach (var bgn in SaveAdapterTrips)
+                            foreach (var savedTrip in SaveAdapterTrips)
                             {
-                                if (bgn is not LanvariaScannedTrip s)
+                                if (savedTrip is not LanvariaScannedTrip s)
                                     continue;
                                 if (s.TripId != Trp.TripId)
                                     continue;
