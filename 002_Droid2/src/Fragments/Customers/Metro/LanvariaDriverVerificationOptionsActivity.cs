@@ -59,8 +59,8 @@ namespace Droid2.Fragments.Customers.Metro
 
             RunOnUiThread(() => FindViewById<TextView>(Resource.Id.tripidtext).Text = Trip.TripId);
 
-            var missingdriverport = FindViewById<Button>(Resource.Id.resetscan);
-            missingdriverport.Click += (sender, args) =>
+            var resetScanButton = FindViewById<Button>(Resource.Id.resetscan);
+            resetScanButton.Click += (sender, args) =>
             {
                 Status = STATUS.RESET_SCAN;
                 Finish();

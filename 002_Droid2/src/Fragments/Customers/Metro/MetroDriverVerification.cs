@@ -125,7 +125,6 @@ namespace Droid2.Fragments.Customers.Metro
                         // A trip drops out of the list once its balance reaches zero, which is
                         // what EnableClaim checks for.
                         currentTrip.Hidden = currentTrip.Balance == 0;
-                        currentTrip.Scanned = scanned;
                         break;
                     }
                 }
@@ -183,7 +182,7 @@ namespace Droid2.Fragments.Customers.Metro
                 await Globals.Database.DeleteAllTripsAsync();
         }
 
-        public MetroDriverVerification() : base(2131296283)
+        public MetroDriverVerification() : base(Resource.Layout.Metro_Fragment_DsdDriverVerification)
         {
         }
 
@@ -217,7 +216,7 @@ namespace Droid2.Fragments.Customers.Metro
         }
 
         private void ProcessNewTrip(ScannedTrip trip, PickupDeliveriesOptionsActivity.SCAN_STATUS action,
-            string b)
+            string zoneFilter)
         {
             if (action == PickupDeliveriesOptionsActivity.SCAN_STATUS.REMOVE)
             {
@@ -226,7 +225,7 @@ namespace Droid2.Fragments.Customers.Metro
             }
         }
 
-        private void ClaimButton_Click(object b, EventArgs d)
+        private void ClaimButton_Click(object sender, EventArgs e)
         {
             Globals.Dialogues.Confirm("Claim Totes?", () =>
                 {

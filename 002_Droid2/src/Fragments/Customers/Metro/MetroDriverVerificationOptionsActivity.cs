@@ -68,9 +68,8 @@ namespace Droid2.Fragments.Customers.Metro
                 Finish();
             };
 
-            // The button with id resetscan reports RESET_SCAN.
-            var missingdriverport = FindViewById<Button>(Resource.Id.resetscan);
-            missingdriverport.Click += (sender, args) =>
+            var resetScanButton = FindViewById<Button>(Resource.Id.resetscan);
+            resetScanButton.Click += (sender, args) =>
             {
                 ScanAction = SCAN_ACTION.RESET_SCAN;
                 Finish();

@@ -149,16 +149,16 @@ namespace Droid2.Fragments.Customers.Metro
 			// Saved asset trips are reset on every location scan so trips from an earlier stop do
 			// not carry over.
 			SavedAssetTrips = new List<Db.Trip>();
-			bool Temp = base.TryGetLocation(out Location, out locationCode);
+			bool found = base.TryGetLocation(out Location, out locationCode);
 			location = Location;
 			State = MetroDsdDeliveries.END_OF_PRECESSING_STATE.NORMAL;
 			// The ASSET stage is entered only when the Required setting is on and the stop has at
 			// least one trip with service level ASSET.
-			if (Temp && MetroDsdDeliveries.IsRequired())
+			if (found && MetroDsdDeliveries.IsRequired())
 			{
 				foreach (Db.Trip trip in location.Trips)
 				{
-					if (string.Compare(trip.ServiceLevel, "ASSET", StringComparison.OrdinalIgnoreCase) == 0)
+					if (string.Compare(trip.ServiceLevel, ASSET, StringComparison.OrdinalIgnoreCase) == 0)
 					{
 						State = MetroDsdDeliveries.END_OF_PRECESSING_STATE.ASSET;
 						UpdateTitle();
@@ -166,18 +166,18 @@ namespace Droid2.Fragments.Customers.Metro
 					}
 				}
 			}
-			return this.JustScannedLocationCode = Temp;
+			return this.JustScannedLocationCode = found;
 		}
 
 		protected override decimal AfterUpdatePieceCount()
 		{
-			decimal Temp = base.AfterUpdatePieceCount();
+			decimal pieceCount = base.AfterUpdatePieceCount();
 			RunOnUiThread(delegate {
 				// The comparison is exact, so a count above or below the total both keep Accept
 				// disabled.
-				AcceptButton.Enabled = (Temp == TotalPieces);
+				AcceptButton.Enabled = (pieceCount == TotalPieces);
 			});
-			return Temp;
+			return pieceCount;
 		}
 
 		protected virtual void ShowOnlyReturns(List<Db.Trip> trips)
@@ -200,7 +200,7 @@ namespace Droid2.Fragments.Customers.Metro
 		{
 			// The trip's status is temporarily set back to the original while times are changed,
 			// and the finally block restores it even if an assignment throws.
-			STATUS originalStatus2 = trip.Status;
+			STATUS currentStatus = trip.Status;
 			try
 			{
 				trip.Status = originalStatus;
@@ -215,7 +215,7 @@ namespace Droid2.Fragments.Customers.Metro
 			}
 			finally
 			{
-				trip.Status = originalStatus2;
+				trip.Status = currentStatus;
 			}
 		}
 
@@ -235,7 +235,7 @@ namespace Droid2.Fragments.Customers.Metro
 			}
 		}
 
-		protected void OnRowClick(View view1, object o1, EventArgs eventArgs)
+		protected void OnRowClick(View view, object o, EventArgs eventArgs)
 		{
 			if (Adapter != null)
 			{
@@ -274,15 +274,15 @@ namespace Droid2.Fragments.Customers.Metro
 
 		protected override ValueTuple<string, string, bool> GetBarcodeFromCompanyName(string companyName)
 		{
-			ValueTuple<string, string, bool> Temp = base.GetBarcodeFromCompanyName(companyName);
+			ValueTuple<string, string, bool> result = base.GetBarcodeFromCompanyName(companyName);
 			// When no barcode is mapped to the company, the company name itself is used as the
 			// barcode, and the result is always flagged as found.
-			if (!Temp.Item3)
+			if (!result.Item3)
 			{
-				Temp.Item2 = companyName;
+				result.Item2 = companyName;
 			}
-			Temp.Item3 = true;
-			return Temp;
+			result.Item3 = true;
+			return result;
 		}
 
 		protected override void OnExecute(object arg = null)
@@ -315,8 +315,7 @@ namespace Droid2.Fragments.Customers.Metro
 		{
 			UndeliverableReasonActivity.SelectedTrip = trip;
 			UndeliverableReasonActivity.ScanAction = UndeliverableReasonActivity.SCAN_ACTION.BUSY;
-			Intent Intent = new Intent(Activity, typeof(UndeliverableReasonActivity));
-			StartActivity(Intent);
+			StartActivity(new Intent(Activity, typeof(UndeliverableReasonActivity)));
 			// This blocks the calling thread, polling every 100 ms until the reason screen leaves
 			// BUSY, so it must not run on the UI thread or the reason screen could never answer.
 			while (UndeliverableReasonActivity.ScanAction == UndeliverableReasonActivity.SCAN_ACTION.BUSY)
@@ -356,7 +355,7 @@ namespace Droid2.Fragments.Customers.Metro
 			return string.Compare(Globals.Modifications.Fax, "Required", StringComparison.OrdinalIgnoreCase) == 0;
 		}
 
-		protected override string OnCancelBtnGetText(bool b)
+		protected override string OnCancelBtnGetText(bool inAccept)
 		{
 			// The base is always asked for the text with false, whatever value is passed in.
 			return base.OnCancelBtnGetText(false);
@@ -380,8 +379,7 @@ namespace Droid2.Fragments.Customers.Metro
 				// delivered CTT trip exists; BARCODES closes tote scanning and finalises; FINALISE,
 				// kept when missing pieces were not confirmed, finalises again. Only a true return
 				// lets the base class go on accepting.
-				MetroDsdDeliveries.END_OF_PRECESSING_STATE state = State;
-				switch (state)
+				switch (State)
 				{
 				case MetroDsdDeliveries.END_OF_PRECESSING_STATE.ASSET:
 				{
@@ -398,9 +396,7 @@ namespace Droid2.Fragments.Customers.Metro
 						return new MetroScannedTrip(T);
 					}).ToList();
 					List<Db.Trip> list = FilterLocationTrips(trips);
-					List<Db.Trip> temp = new List<Db.Trip>();
-					temp.AddRange(list);
-					Adapter.Replace(temp);
+					Adapter.Replace(new List<Db.Trip>(list));
 					break;
 				}
 				case MetroDsdDeliveries.END_OF_PRECESSING_STATE.NORMAL:
@@ -483,24 +479,21 @@ namespace Droid2.Fragments.Customers.Metro
 						tempTimer = null;
 					};
 					tempTimer.Start();
-					string code = await ToteScanner.Scan();
-					string code2 = code.Trim();
+					string code = (await ToteScanner.Scan()).Trim();
 					ToteScanner.Abort();
-					if (Strings.IsNotNullOrWhiteSpace(code2))
+					if (Strings.IsNotNullOrWhiteSpace(code))
 					{
-						char c = code2[0];
+						char c = code[0];
 						if (c == 'L' || c == 'T')
 						{
-							if (ToteAdapter.StringList.Where((string T) => {
-								return T == code2;
-							}).Any<string>())
+							if (ToteAdapter.StringList.Contains(code))
 							{
 								this.ShowError("Already scanned.");
 							}
 							else
 							{
 								RunOnUiThread(delegate {
-									ToteAdapter.Add(code2);
+									ToteAdapter.Add(code);
 									ToteOkButton.Enabled = true;
 								});
 							}
@@ -522,7 +515,7 @@ namespace Droid2.Fragments.Customers.Metro
 		protected override void BeforeUpdateTrips()
 		{
 			base.BeforeUpdateTrips();
-			string textTrip = "";
+			string cttTripId = "";
 			if (Adapter.Count > 0)
 			{
 				foreach (Db.Trip trip in Adapter.Trips)
@@ -539,16 +532,16 @@ namespace Droid2.Fragments.Customers.Metro
 					{
 						// Only the last CTT trip in the adapter's order is kept, so totes are
 						// saved against that one trip.
-						textTrip = trip.TripId;
+						cttTripId = trip.TripId;
 					}
 				}
 				List<string> totes = ToteAdapter.StringList;
 				// Totes are saved only when at least one was scanned and a delivered CTT trip
 				// exists; the account comes from the first trip in the adapter.
-				if (totes.Count > 0 && Strings.IsNotNullOrWhiteSpace(textTrip))
+				if (totes.Count > 0 && Strings.IsNotNullOrWhiteSpace(cttTripId))
 				{
 					string account = Adapter.Trips[0].AccountId;
-					Globals.Database.NorletoUpdateAssets(account, textTrip, totes);
+					Globals.Database.NorletoUpdateAssets(account, cttTripId, totes);
 				}
 			}
 		}
@@ -625,24 +618,24 @@ namespace Droid2.Fragments.Customers.Metro
 
 		private static bool IsAssetServiceLevel(ITrip t)
 		{
-			return string.Compare(t.ServiceLevel.Trim(), "ASSET", StringComparison.OrdinalIgnoreCase) == 0;
+			return string.Compare(t.ServiceLevel.Trim(), ASSET, StringComparison.OrdinalIgnoreCase) == 0;
 		}
 
 		private static bool IsAsset(ITrip t)
 		{
-			STATUS sTATUS = t.Status;
-			return (sTATUS == STATUS.COLLECTED || sTATUS == STATUS.DELIVERED) && MetroDsdDeliveries.IsAssetServiceLevel(t);
+			STATUS status = t.Status;
+			return (status == STATUS.COLLECTED || status == STATUS.DELIVERED) && MetroDsdDeliveries.IsAssetServiceLevel(t);
 		}
 
 		public static bool IsReturnTrip(Db.Trip t)
 		{
-			STATUS sTATUS = t.Status;
-			return (sTATUS == STATUS.COLLECTED || sTATUS == STATUS.DELIVERED) && t.ServiceLevel.ToUpper() == "RETURN";
+			STATUS status = t.Status;
+			return (status == STATUS.COLLECTED || status == STATUS.DELIVERED) && t.ServiceLevel.ToUpper() == RETURN;
 		}
 
 		public static bool IsCWD(string txt)
 		{
-			return txt.ToUpper() == "CWDSHIPMENT";
+			return txt.ToUpper() == CWD_SHIPMENT;
 		}
 
 		public static bool IsCWD(Db.Trip t)
@@ -675,12 +668,10 @@ namespace Droid2.Fragments.Customers.Metro
 		{
 			get
 			{
-				MetroDsdDeliveries metroDsdDeliveries = this;
 				MetroClaimsPiecesAdapter temp = new MetroClaimsPiecesAdapter(Activity, ListView)
-				{	OnRowLongClick = new Action<View, object, EventArgs>(OnRowClick)};
-				BaseTripAdapter result2 = temp;
-				metroDsdDeliveries.Adapter = temp;
-				return result2;
+				{	OnRowLongClick = OnRowClick};
+				Adapter = temp;
+				return temp;
 			}
 		}
 
