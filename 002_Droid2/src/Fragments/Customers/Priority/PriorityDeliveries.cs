@@ -139,9 +139,8 @@ namespace Droid2.Fragments.Customers.Priority
                         if (HyphenPos > 0)
                         {
                             LocationCompany sLoc = new LocationCompany(LocCompany);
-                            sLoc.LocationBarcode = LocationCode.Substring(0, HyphenPos - 0);
-                            var Dummy = sLoc;
-                            UpdateLocation(Dummy);
+                            sLoc.LocationBarcode = LocationCode.Substring(0, HyphenPos);
+                            UpdateLocation(sLoc);
                         }
                     }
                 }
@@ -178,7 +177,7 @@ namespace Droid2.Fragments.Customers.Priority
                         int HyphenPos = Loc.IndexOf('-');
                         if (HyphenPos > 0)
                         {
-                            Loc = Loc.Substring(0, HyphenPos - 0);
+                            Loc = Loc.Substring(0, HyphenPos);
                         }
                     }
                     else if (!Loc.Contains('+') && Loc.Contains('-'))
@@ -264,9 +263,8 @@ namespace Droid2.Fragments.Customers.Priority
         protected async Task<bool> SelectReason()
         {
             PrioritySelectReasonActivity.Status = PrioritySelectReasonActivity.STATUS.BUSY;
-            var SelectAStation = new Android.Content.Intent(this.Activity, typeof(PrioritySelectReasonActivity));
-            this.Activity.StartActivity(SelectAStation);
-            bool RetVal = await Task.Run(() =>
+            this.Activity.StartActivity(new Android.Content.Intent(this.Activity, typeof(PrioritySelectReasonActivity)));
+            return await Task.Run(() =>
             {
                 while (PrioritySelectReasonActivity.Status == PrioritySelectReasonActivity.STATUS.BUSY)
                 {
@@ -274,7 +272,6 @@ namespace Droid2.Fragments.Customers.Priority
                 }
                 return PrioritySelectReasonActivity.Status == PrioritySelectReasonActivity.STATUS.OK;
             });
-            return RetVal;
         }
         private static string GetLocationCode(string tripId)
         {
@@ -307,10 +304,10 @@ namespace Droid2.Fragments.Customers.Priority
             // The first LocationCompany for a barcode becomes the stored entry. Any later one with
             // the same barcode only adds its trips, so duplicates in the trip lists are not
             // filtered out.
-            if (!Locations.TryGetValue(LocationBarcode, out var LocationCompany)) { Locations.Add(LocationBarcode, location); }
+            if (!Locations.TryGetValue(LocationBarcode, out var existing)) { Locations.Add(LocationBarcode, location); }
             else
             {
-                LocationCompany.Trips.AddRange(location.Trips);
+                existing.Trips.AddRange(location.Trips);
             }
         }
         private async void OnReasonButtonClick(object sender, EventArgs args)

@@ -16,7 +16,7 @@ namespace Droid2.Fragments.Customers.Priority
         internal static bool IsPackageBarcode(this string str)
         {
             // True when the barcode contains any of '+', '-', '(' or ')'.
-            return !(-1 == str.IndexOfAny(new char[] { '+', '-', '(', ')' }));
+            return str.IndexOfAny(new char[] { '+', '-', '(', ')' }) != -1;
         }
 
     }
@@ -82,11 +82,11 @@ namespace Droid2.Fragments.Customers.Priority
                 {
                     WorkingList[i] = Location + WorkingList[i].Trim();
                 }
-                string RoueText = (Globals.Priority.Switches.SelectedServiceLevel == "Route") ? "Route: " : "";
+                string RouteText = (Globals.Priority.Switches.SelectedServiceLevel == "Route") ? "Route: " : "";
                 Task.Run(() =>
                 {
                     Globals.Database.CreateTripFromUpdateBarcode(WorkingList, DateTimeOffset.Now,
-                                                        RoueText + Globals.Priority.Switches.SelectedRoute,
+                                                        RouteText + Globals.Priority.Switches.SelectedRoute,
                                                         Globals.Priority.Switches.SelectedServiceLevel);
                 });
                 Reset = true;
