@@ -36,13 +36,13 @@ namespace Droid2.Adapters
                 {
                     PickupDeliveriesOptionsActivity.SelectedTrip = trip;
                     var intent = new Intent(Context, typeof(PickupDeliveriesOptionsActivity));
-                    intent.PutExtra("Minimal", ShowMinimalOptions);
+                    intent.PutExtra(PickupDeliveriesOptionsActivity.MINIMAL, ShowMinimalOptions);
                     if (trip.NotForThisLocation)
                     {
-                        intent.PutExtra("ShowRemove", true);
+                        intent.PutExtra(PickupDeliveriesOptionsActivity.SHOW_REMOVE, true);
                     }
-                    intent.PutExtra("ShowUndeliverable", showUndeliverable);
-                    intent.PutExtra("ZoneFilter", trip.Status == STATUS.DELIVERY ? trip.DeliveryZone : trip.PickupZone);
+                    intent.PutExtra(PickupDeliveriesOptionsActivity.SHOW_UNDELIVERABLE, showUndeliverable);
+                    intent.PutExtra(PickupDeliveriesOptionsActivity.ZONE_FILTER, trip.Status == STATUS.DELIVERY ? trip.DeliveryZone : trip.PickupZone);
 
                     Context.StartActivity(intent);
 
