@@ -1,6 +1,6 @@
 #!/bin/bash
 # Starts the back-office stand-in (stubs/Server) on 127.0.0.1 when it is not already running,
-# then the device (stubs/Device) with the app (002_Droid2), with the proxy setting pointing at the
+# then the device (stubs/Device) with the app (Droid2), with the proxy setting pointing at the
 # server. The device reads its commands from standard input and prints the screen after each:
 #   stubs/start.sh                 (type commands; quit ends)
 #   stubs/start.sh <<'END' ... END (a script of commands)
@@ -12,8 +12,8 @@ PORT=${PORT:-8085}
 
 find_built() { find "$1" -name "$2" -path '*/bin/*' 2>/dev/null | head -n 1; }
 
-APP=$(find_built "$ROOT/002_Droid2" Droid2.dll)
-[ -n "$APP" ] || { dotnet build "$ROOT/002_Droid2/Droid2.csproj" -v q -nologo >&2; APP=$(find_built "$ROOT/002_Droid2" Droid2.dll); }
+APP=$(find_built "$ROOT/Droid2" Droid2.dll)
+[ -n "$APP" ] || { dotnet build "$ROOT/Droid2/Droid2.csproj" -v q -nologo >&2; APP=$(find_built "$ROOT/Droid2" Droid2.dll); }
 DEVICE=$(find_built "$HERE/Device" Device.exe)
 [ -n "$DEVICE" ] || { dotnet build "$HERE/Device/Device.csproj" -v q -nologo >&2; DEVICE=$(find_built "$HERE/Device" Device.exe); }
 

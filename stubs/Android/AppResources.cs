@@ -94,7 +94,7 @@ namespace Android.StandIn
 
     /// <summary>
     /// The Resources folder: DROID2_RESOURCES, else Resources beside the app, else
-    /// 002_Droid2/Resources found upward from the app or the current folder.
+    /// Droid2/Resources found upward from the app or the current folder.
     /// </summary>
     public static string Folder
     {
@@ -115,7 +115,7 @@ namespace Android.StandIn
             return _Folder = Path.Combine(Start, "Resources");
           for (var Dir = new DirectoryInfo(Start); Dir != null; Dir = Dir.Parent)
           {
-            string Candidate = Path.Combine(Dir.FullName, "002_Droid2", "Resources");
+            string Candidate = Path.Combine(Dir.FullName, "Droid2", "Resources");
             if (Directory.Exists(Candidate))
               return _Folder = Candidate;
           }
