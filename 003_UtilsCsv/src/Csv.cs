@@ -120,14 +120,14 @@ namespace Utils.Csv
             s2.Replace((char)TOKENS.COMMA_IN_QUOTE, ',');
             // Trimming drops trailing newlines so no empty last row is created; it also trims
             // trailing spaces of the last cell.
-            var Rows = s2.ToString().TrimEnd();                                //  So it doesn't confuse me!
-            var _Rows = Rows.Split('\n');
+            var text = s2.ToString().TrimEnd();                                //  So it doesn't confuse me!
+            var lines = text.Split('\n');
 
             this._Rows = new Rows();
-            Len = _Rows.Length;
+            Len = lines.Length;
             for (int index = 0; index < Len; index++)
             {
-                this._Rows.AddRow(index, _Rows[index].Replace((char)TOKENS.LF_IN_QUOTE, '\n'));                         // Add row to the CSV table with it row number as index
+                this._Rows.AddRow(index, lines[index].Replace((char)TOKENS.LF_IN_QUOTE, '\n'));                         // Add row to the CSV table with it row number as index
             }
         }
 

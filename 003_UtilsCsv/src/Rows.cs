@@ -49,18 +49,17 @@ namespace Utils.Csv
                 foreach(Row r in this)
                 {
                     // Output always uses CR+LF, while parsing accepts LF or CR+LF.
-                    var g = r.AsFileString(Columns) + "\r\n";
-                    sb.Append(g);
+                    sb.Append(r.AsFileString(Columns) + "\r\n");
                 }
                 return sb.ToString();
             }
         }
         internal void AddRow(int ndx, string row)
         {
-            var rows = row.Split((char)Csv.TOKENS.COMMA);
+            var cells = row.Split((char)Csv.TOKENS.COMMA);
 
             var r = new Row();
-            r.AddRange(rows.Select(cellContent => new Cell{ AsString = cellContent }));
+            r.AddRange(cells.Select(cellContent => new Cell{ AsString = cellContent }));
             
 
             AddRow(ndx, r);
