@@ -149,9 +149,9 @@ namespace IdsService {
         /// </summary>
         public override Task<(ITrip, bool)> GetTrip(AuthToken authToken, string tripId, bool ignoreAddress = false) => Task.Run(() => {
             try {
-                var Trip = NewClient.findTrip(new findTrip { authToken = authToken?.Token, tripId = tripId })?.@return;
-                if (Trip != null) {
-                    return (ToTrip(Trip, ignoreAddress), true);
+                var ServerTrip = NewClient.findTrip(new findTrip { authToken = authToken?.Token, tripId = tripId })?.@return;
+                if (ServerTrip != null) {
+                    return (ToTrip(ServerTrip, ignoreAddress), true);
                 }
             } catch (Exception e) when (CallFailed(e)) {
             }
