@@ -13,10 +13,10 @@ namespace Protocol.Data
         public string TripId { get { return T; } set { T = value; } }
         public STATUS S { get; set; }
         [JsonIgnore]
-        public STATUS Status1 { get { return S; } set { S = value; } }
+        public STATUS Status { get { return S; } set { S = value; } }
         public STATUS1 S1 { get; set; }
         [JsonIgnore]
-        public STATUS1 Status2 { get { return S1; } set { S1 = value; } }
+        public STATUS1 Status1 { get { return S1; } set { S1 = value; } }
         public bool Rc { get; set; }
         [JsonIgnore]
         public bool ReceivedByDevice { get { return Rc; } set { Rc = value; } }

@@ -27,9 +27,9 @@ namespace Protocol.Data
     /// Setting true ORs the bit in and false clears it, leaving other bits unchanged.
     /// </summary>
     [JsonIgnore]
-    public bool ReceivedByDevice { get => (Ds & DEVICE_STATUS.RECEIVED_BY_DEVICE) != 0; set => Ds = (DEVICE_STATUS)(value ? Ds | DEVICE_STATUS.RECEIVED_BY_DEVICE : Ds & ~DEVICE_STATUS.RECEIVED_BY_DEVICE); }
+    public bool ReceivedByDevice { get => (Ds & DEVICE_STATUS.RECEIVED_BY_DEVICE) != 0; set => Ds = value ? Ds | DEVICE_STATUS.RECEIVED_BY_DEVICE : Ds & ~DEVICE_STATUS.RECEIVED_BY_DEVICE; }
     [JsonIgnore]
-    public bool ReadByDriver { get => (Ds & DEVICE_STATUS.READ_BY_DRIVER) != 0; set => Ds = (DEVICE_STATUS)(value ? Ds | DEVICE_STATUS.READ_BY_DRIVER : Ds & ~DEVICE_STATUS.READ_BY_DRIVER); }
+    public bool ReadByDriver { get => (Ds & DEVICE_STATUS.READ_BY_DRIVER) != 0; set => Ds = value ? Ds | DEVICE_STATUS.READ_BY_DRIVER : Ds & ~DEVICE_STATUS.READ_BY_DRIVER; }
 
     public STATUS S { get; set; }
     [JsonIgnore]
@@ -90,13 +90,13 @@ namespace Protocol.Data
     /// Each setter toggles one bit and keeps the rest of B.
     /// </summary>
     [JsonIgnore]
-    public bool BroadcastToDriversBoard { get => (B & BROADCAST.DRIVERS_BOARD) != 0; set => B = (BROADCAST)(value ? B | BROADCAST.DRIVERS_BOARD : B & ~BROADCAST.DRIVERS_BOARD); }
+    public bool BroadcastToDriversBoard { get => (B & BROADCAST.DRIVERS_BOARD) != 0; set => B = value ? B | BROADCAST.DRIVERS_BOARD : B & ~BROADCAST.DRIVERS_BOARD; }
     [JsonIgnore]
-    public bool BroadcastToDispatchBoard { get => (B & BROADCAST.DISPATCH_BOARD) != 0; set => B = (BROADCAST)(value ? B | BROADCAST.DISPATCH_BOARD : B & ~BROADCAST.DISPATCH_BOARD); }
+    public bool BroadcastToDispatchBoard { get => (B & BROADCAST.DISPATCH_BOARD) != 0; set => B = value ? B | BROADCAST.DISPATCH_BOARD : B & ~BROADCAST.DISPATCH_BOARD; }
     [JsonIgnore]
-    public bool BroadcastToDriver { get => (B & BROADCAST.DRIVER) != 0; set => B = (BROADCAST)(value ? B | BROADCAST.DRIVER : B & ~BROADCAST.DRIVER); }
+    public bool BroadcastToDriver { get => (B & BROADCAST.DRIVER) != 0; set => B = value ? B | BROADCAST.DRIVER : B & ~BROADCAST.DRIVER; }
     [JsonIgnore]
-    public bool BroadcastToSearchTrips { get => (B & BROADCAST.SEARCH_TRIPS) != 0; set => B = (BROADCAST)(value ? B | BROADCAST.SEARCH_TRIPS : B & ~BROADCAST.SEARCH_TRIPS); }
+    public bool BroadcastToSearchTrips { get => (B & BROADCAST.SEARCH_TRIPS) != 0; set => B = value ? B | BROADCAST.SEARCH_TRIPS : B & ~BROADCAST.SEARCH_TRIPS; }
 
     public TripUpdateStatus() { }
     /// <summary>
