@@ -99,7 +99,7 @@ namespace AzureRemoteService
             {
                 try
                 {
-                    var elapsed = DateTimeOffset.UtcNow - AzureRemoteService.Azure.SignInTime;
+                    var elapsed = DateTimeOffset.UtcNow - SignInTime;
 
                     // Whole hours go in Hours, and Minutes and Seconds hold only the remainder; 2h
                     // 5m 9s sends 2, 5, 9.
